@@ -1,0 +1,78 @@
+using UnityEngine;
+
+/// <summary>
+/// Hero model with random head, a shared body pool and a rod or shared equipment in the right hand.
+/// </summary>
+public class CMMage : CharacterModel
+{
+	/* 文件根目录 */
+	public const string FILE_ROOT = "Sprites/AnimationImage/MageAnimImage/";
+
+	public CMMage () {}
+
+	public override void setupSlot()
+	{
+		if (_armatureComp != null)
+		{
+			_headSlot = _armatureComp.armature.GetSlot ("head");
+			_bodySlot = _armatureComp.armature.GetSlot ("body");
+			_leftWeaponSlot = _armatureComp.armature.GetSlot ("leftEquip");
+			_rightWeaponSlot = _armatureComp.armature.GetSlot ("rightEquip");
+		}
+	}
+	
+	public override void initCharacterModel (int headId, int bodyId, int hand1Id, int hand2Id, int foot1Id, int foot2Id, int equip1Id, int equip2Id, float scale)
+	{
+		base.initCharacterModel (headId, bodyId, hand1Id, hand2Id, foot1Id, foot2Id, equip1Id, equip2Id, scale);
+		transform.localScale = new Vector3 (scale * scaleRatio, scale * scaleRatio, 1);
+		_headIndex = headId;
+		_bodyIndex = bodyId;
+		_leftWeaponIndex = equip1Id;
+		_rightWeaponIndex = equip2Id;
+		SetupSuit ();
+		
+		callbackSuitSetupCompleted();
+	}
+
+	public override void changeRandomSuit()
+	{
+		// Range 1..5, matching the "mage_head0N" and "rod0N" names.
+		_headIndex = Random.Range (0, 100) % 5 + 1;
+		_bodyIndex = Random.Range (0, 100) % 5 + 1;
+		_leftWeaponIndex = Random.Range (0, 100) % 5 + 1;
+		_rightWeaponIndex = Random.Range (0, 100) % 5 + 1;
+		
+		SetupSuit ();
+	}
+	
+	public override void SetupSuit()
+	{
+		setupSlot ();
+		changeModelAnim (SDConstants.AnimName_IDLE, true);
+	
+		_replaceHeadImg.sprite = Resources.Load<Sprite> (FILE_ROOT + "HeadImage/mage_head0" + _headIndex);
+		replaceSlotDisplay (_replaceHeadImg, _headSlot);
+		
+		// The body comes from the shared "body/bN" pool, seeded by linkedCharacterId, giving 1..30
+		// or 1..31 depending on whether Rand includes its upper bound.
+		int index = SDDataManager.Rand (1, 31, linkedCharacterId);
+		
+		_replaceBodyImg.sprite = Resources.Load<Sprite>("Sprites/AnimationImage/body/b" + index);
+
+		replaceSlotDisplay (_replaceBodyImg, _bodySlot);
+
+		_replaceEquipLeftImg.sprite = Resources.Load<Sprite> (EMPTY_FILE_ROOT);
+		replaceSlotDisplay (_replaceEquipLeftImg, _leftWeaponSlot);
+		
+		// Ids above 500 map to shared equipment images, otherwise to a rod, e.g. 3 -> "rod03".
+		if(_rightWeaponIndex > 500)
+		{
+			_replaceEquipRightImg.sprite = Resources.Load<Sprite> (EQUIP_FILE_ROOT + getHandheldImageName(_rightWeaponIndex));
+		}
+		else
+		{
+			_replaceEquipRightImg.sprite = Resources.Load<Sprite> (FILE_ROOT + "EquipImage/rod0" + _rightWeaponIndex);
+		}
+		replaceSlotDisplay (_replaceEquipRightImg, _rightWeaponSlot);
+	}
+}
