@@ -1,0 +1,28 @@
+// The scene table: each scene the game loads, with the root objects it holds (a component's type,
+// or the name of a blank object the scene's code finds by name), read off the code. The first row
+// is the first scene. The scenes' other content is not here; the engine stand-in fills it in with
+// placeholders.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class SceneTable
+{
+	public static void Register()
+	{
+		Engine.Scenes.Clear();
+		Add("Logo", typeof(RTLogoScene));
+		Add("begin");
+		Add("Open");
+		Add("new", typeof(optaptap), typeof(tapGoOn), typeof(jianChuXian));
+		Add("HomeScene");
+		Add("GameScene");
+		Add("customAd");
+		Add("customAd_template");
+		Add("NativeAdDemo");
+	}
+
+	static void Add(string name, params object[] roots)
+	{
+		Engine.Scenes.Add(new KeyValuePair<string, object[]>(name, roots));
+	}
+}

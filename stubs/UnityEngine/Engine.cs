@@ -1,0 +1,711 @@
+// Stand-in for the Unity engine's player loop: the scenes, the object lifecycle (Awake, OnEnable,
+// Start, Update, OnDisable, OnDestroy), coroutines, Invoke, Destroy at the end of the frame,
+// Instantiate as a deep copy, and the filling of unassigned serialized references with
+// placeholders for scene content that is not here. The start (player/) drives it. Not Unity's code.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public static class Engine
+	{
+		public const float FrameTime = 1f / 30f;
+
+		// The scene table: each scene's name and its root objects: a Type is an object holding that
+		// component, a string a blank object of that name. Both stand for scene content that is not
+		// here, so they are placeholders.
+		public static readonly List<KeyValuePair<string, object[]>> Scenes = new List<KeyValuePair<string, object[]>>();
+
+		// Exceptions thrown by the game's code, which Unity logs and goes on from.
+		public static readonly List<Exception> Errors = new List<Exception>();
+
+		public static bool QuitRequested { get; internal set; }
+
+		// Run once a frame after the coroutines, for the plugins that animate (DOTween).
+		internal static event Action Ticked;
+
+		static readonly List<GameObject> roots = new List<GameObject>();
+		static readonly List<Routine> routines = new List<Routine>();
+		static readonly List<Invocation> invocations = new List<Invocation>();
+		static readonly List<KeyValuePair<Object, float>> toDestroy = new List<KeyValuePair<Object, float>>();
+		static string pendingScene;
+		static bool building;
+		static readonly Assembly engineAssembly = typeof(Engine).Assembly;
+
+		internal static string activeScene = "";
+
+		// Clears everything, for a new game in the same process (tests).
+		public static void Reset()
+		{
+			foreach (GameObject go in roots.ToArray()) DestroyNow(go);
+			roots.Clear();
+			routines.Clear();
+			invocations.Clear();
+			toDestroy.Clear();
+			Errors.Clear();
+			pendingScene = null;
+			activeScene = "";
+			QuitRequested = false;
+			Time.Reset();
+			Input.Reset();
+			PlayerPrefs.Load();
+			Resources.cache.Clear();
+		}
+
+		public static void Start(string firstScene)
+		{
+			Build(firstScene);
+		}
+
+		// One frame of the player loop.
+		public static void Frame()
+		{
+			Time.Advance();
+			Input.BeginFrame();
+			foreach (Behaviour b in Behaviours().ToList())
+			{
+				if (!b.started && b.awoken && b.isActiveAndEnabled && !b.destroyed)
+				{
+					b.started = true;
+					object r = Call(b, "Start", null);
+					if (r is IEnumerator e && b is MonoBehaviour mb) StartCoroutine(mb, e);
+				}
+			}
+			foreach (Behaviour b in Behaviours().ToList())
+				if (b.started && b.isActiveAndEnabled && !b.destroyed) Call(b, "Update", null);
+			RunInvocations();
+			RunRoutines(false);
+			foreach (Behaviour b in Behaviours().ToList())
+				if (b.started && b.isActiveAndEnabled && !b.destroyed) Call(b, "LateUpdate", null);
+			Ticked?.Invoke();
+			RunRoutines(true);
+			EndOfFrame();
+		}
+
+		public static void RunSeconds(float seconds)
+		{
+			int frames = Mathf.Max(1, Mathf.RoundToInt(seconds / FrameTime));
+			for (int i = 0; i < frames && !QuitRequested; i++) Frame();
+		}
+
+		// Sends OnApplicationPause / OnApplicationFocus / OnApplicationQuit to every active behaviour.
+		public static void SendApplicationMessage(string message, object value)
+		{
+			foreach (Behaviour b in Behaviours().ToList()) if (b.isActiveAndEnabled) Call(b, message, value);
+			PlayerPrefs.Flush();
+		}
+
+		public static void Quit()
+		{
+			SendApplicationMessage("OnApplicationQuit", null);
+			QuitRequested = true;
+		}
+
+		internal static void Log(string text) { Console.Error.WriteLine(text); }
+
+		// -------- objects --------
+
+		internal static void AddRoot(GameObject go) { if (!roots.Contains(go)) roots.Add(go); }
+
+		internal static void RemoveRoot(GameObject go) { roots.Remove(go); }
+
+		internal static IEnumerable<GameObject> Roots() { return roots.ToArray(); }
+
+		internal static IEnumerable<GameObject> AllObjects()
+		{
+			var all = new List<GameObject>();
+			foreach (GameObject r in roots.ToArray()) Walk(r.transform, all);
+			return all;
+		}
+
+		static void Walk(Transform t, List<GameObject> all)
+		{
+			if (t.gameObject.destroyed) return;
+			all.Add(t.gameObject);
+			foreach (Transform c in t.children.ToArray()) Walk(c, all);
+		}
+
+		static IEnumerable<Behaviour> Behaviours()
+		{
+			foreach (GameObject go in AllObjects())
+				if (go.activeInHierarchy)
+					foreach (Component c in go.components.ToArray())
+						if (c is Behaviour b) yield return b;
+		}
+
+		internal static GameObject MakePlaceholderChild(Transform parent, string name, bool active)
+		{
+			var go = new GameObject(name, false);
+			go.isAsset = false;
+			go.isPlaceholder = true;
+			go.activeSelfFlag = active;
+			bool wasBuilding = building;
+			building = true;
+			go.transform.SetParent(parent, false);
+			building = wasBuilding;
+			return go;
+		}
+
+		// -------- lifecycle --------
+
+		internal static void ComponentAdded(Component c)
+		{
+			if (building || !(c is Behaviour b) || !c.gameObject.activeInHierarchy) return;
+			Awake(b);
+			if (b.enabled && !b.destroyed) Enable(b);
+		}
+
+		internal static void HierarchyActiveChanged(GameObject go, bool nowActive)
+		{
+			if (building) return;
+			var list = new List<GameObject>();
+			Walk(go.transform, list);
+			foreach (GameObject g in list)
+			{
+				foreach (Component c in g.components.ToArray())
+				{
+					if (!(c is Behaviour b) || b.destroyed) continue;
+					if (nowActive && g.activeInHierarchy)
+					{
+						if (!b.awoken) Awake(b);
+						if (b.enabled && !b.onEnableCalled && !b.destroyed) Enable(b);
+					}
+					else if (!nowActive)
+					{
+						if (b.onEnableCalled) Disable(b);
+						StopCoroutine(b as MonoBehaviour, null, null);
+					}
+				}
+			}
+		}
+
+		internal static void EnabledChanged(Behaviour b)
+		{
+			if (building || b.gameObject == null || !b.gameObject.activeInHierarchy) return;
+			if (b.enabled)
+			{
+				if (!b.awoken) Awake(b);
+				if (!b.onEnableCalled) Enable(b);
+			}
+			else if (b.onEnableCalled) Disable(b);
+		}
+
+		static void Awake(Behaviour b)
+		{
+			b.awoken = true;
+			FillReferences(b);
+			Call(b, "Awake", null);
+		}
+
+		static void Enable(Behaviour b)
+		{
+			b.onEnableCalled = true;
+			Call(b, "OnEnable", null);
+		}
+
+		static void Disable(Behaviour b)
+		{
+			b.onEnableCalled = false;
+			Call(b, "OnDisable", null);
+		}
+
+		static void Activate(GameObject go)
+		{
+			if (go.activeInHierarchy) HierarchyActiveChanged(go, true);
+		}
+
+		// -------- scenes --------
+
+		internal static void LoadScene(string name) { pendingScene = name; }
+
+		internal static string SceneName(int index)
+		{
+			return index >= 0 && index < Scenes.Count ? Scenes[index].Key : null;
+		}
+
+		internal static int SceneIndex(string name) { return Scenes.FindIndex(s => s.Key == name); }
+
+		static void Build(string name)
+		{
+			int index = SceneIndex(name);
+			if (index < 0)
+			{
+				Debug.LogError("Scene '" + name + "' couldn't be loaded because it is not in the scene table");
+				return;
+			}
+			foreach (GameObject go in roots.ToArray())
+				if (!go.keptAcrossScenes) DestroyNow(go);
+			activeScene = name;
+			var made = new List<GameObject>();
+			building = true;
+			foreach (object entry in Scenes[index].Value)
+			{
+				var t = entry as Type;
+				var go = new GameObject(t != null ? t.Name : entry.ToString()) { isPlaceholder = true };
+				if (t != null) go.AddComponent(t);
+				made.Add(go);
+			}
+			building = false;
+			foreach (GameObject go in made) Activate(go);
+		}
+
+		// Before a component's Awake, each unassigned serialized reference is filled: a field of one
+		// of the game's own MonoBehaviours with the one object of that type there is, else with a new
+		// placeholder holding it; any other field with a blank placeholder of its own. Arrays and
+		// lists stay empty.
+		static void FillReferences(Behaviour owner)
+		{
+			Type type = owner.GetType();
+			if (type.Assembly == engineAssembly) return;
+			foreach (FieldInfo f in SerializedFields(type))
+			{
+				if (f.GetValue(owner) != null) continue;
+				Type ft = f.FieldType;
+				object value = null;
+				if (ft.IsArray) value = Array.CreateInstance(ft.GetElementType(), 0);
+				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) value = Activator.CreateInstance(ft);
+				else if (ft == typeof(string)) value = "";
+				else if (typeof(Object).IsAssignableFrom(ft)) value = Placeholder(owner, f.Name, ft);
+				if (value != null) f.SetValue(owner, value);
+			}
+		}
+
+		static object Placeholder(Behaviour owner, string name, Type ft)
+		{
+			if (ft == typeof(GameObject)) return MakePlaceholderChild(owner.transform, name, false);
+			if (typeof(Transform).IsAssignableFrom(ft))
+			{
+				GameObject go = MakePlaceholderChild(owner.transform, name, false);
+				if (ft == typeof(RectTransform)) go.UseRectTransform();
+				return go.transform;
+			}
+			if (typeof(Component).IsAssignableFrom(ft))
+			{
+				if (ft.IsAbstract || ft == typeof(Component)) return null;
+				bool own = typeof(MonoBehaviour).IsAssignableFrom(ft) && ft.Assembly != engineAssembly;
+				if (own)
+				{
+					foreach (GameObject g in AllObjects())
+					{
+						Component found = g.components.FirstOrDefault(c => ft.IsInstanceOfType(c) && c != owner && !c.destroyed);
+						if (found != null) return found;
+					}
+				}
+				GameObject go = MakePlaceholderChild(owner.transform, name, !own);
+				bool wasBuilding = building;
+				building = go.activeInHierarchy ? wasBuilding : true;
+				Component made = go.AddComponent(ft);
+				building = wasBuilding;
+				return made;
+			}
+			ConstructorInfo ctor = ft.GetConstructor(Type.EmptyTypes);
+			if (ctor == null || ft.IsAbstract) return null;
+			var asset = (Object)ctor.Invoke(null);
+			asset.name = name;
+			return asset;
+		}
+
+		static readonly Dictionary<Type, FieldInfo[]> serializedFields = new Dictionary<Type, FieldInfo[]>();
+
+		internal static FieldInfo[] SerializedFields(Type type)
+		{
+			if (serializedFields.TryGetValue(type, out FieldInfo[] fields)) return fields;
+			var list = new List<FieldInfo>();
+			for (Type t = type; t != null && t.Assembly != engineAssembly && t != typeof(object); t = t.BaseType)
+			{
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute))) continue;
+					if (f.IsPublic || f.IsDefined(typeof(SerializeField))) list.Add(f);
+				}
+			}
+			fields = list.ToArray();
+			serializedFields[type] = fields;
+			return fields;
+		}
+
+		// -------- messages --------
+
+		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+
+		internal static MethodInfo FindMethod(Type type, string name)
+		{
+			string key = type.FullName + "::" + name;
+			if (methods.TryGetValue(key, out MethodInfo found)) return found;
+			for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
+			{
+				found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+					.Where(m => m.Name == name && m.GetParameters().Length <= 1 && !m.IsGenericMethodDefinition)
+					.OrderBy(m => m.GetParameters().Length).FirstOrDefault();
+				if (found != null) break;
+			}
+			methods[key] = found;
+			return found;
+		}
+
+		internal static object Call(Component target, string name, object arg)
+		{
+			MethodInfo m = FindMethod(target.GetType(), name);
+			if (m == null) return null;
+			ParameterInfo[] ps = m.GetParameters();
+			object[] args = ps.Length == 0 ? null : new[] { arg ?? (ps[0].HasDefaultValue ? ps[0].DefaultValue : null) };
+			try
+			{
+				return m.Invoke(target, args);
+			}
+			catch (TargetInvocationException e)
+			{
+				Report(e.InnerException ?? e);
+				return null;
+			}
+		}
+
+		internal static void Report(Exception e)
+		{
+			Errors.Add(e);
+			Log("Exception: " + e.GetType().Name + ": " + e.Message + Environment.NewLine + e.StackTrace);
+		}
+
+		internal static void SendMessage(GameObject go, string name, object value, bool broadcast)
+		{
+			var list = new List<GameObject>();
+			if (broadcast) Walk(go.transform, list);
+			else list.Add(go);
+			foreach (GameObject g in list)
+			{
+				if (broadcast && !g.activeInHierarchy) continue;
+				foreach (Component c in g.components.ToArray())
+					if (c is MonoBehaviour) Call(c, name, value);
+			}
+		}
+
+		// -------- coroutines and Invoke --------
+
+		sealed class Routine
+		{
+			public MonoBehaviour owner;
+			public Coroutine handle;
+			public IEnumerator first;
+			public readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+			public object wait;
+			public float resumeAt;
+			public int yieldFrame;
+		}
+
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+		{
+			if (routine == null) return null;
+			var r = new Routine { owner = owner, handle = new Coroutine(), first = routine };
+			r.stack.Push(routine);
+			if (!owner.isActiveAndEnabled && owner.gameObject != null && !owner.gameObject.activeInHierarchy)
+			{
+				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
+				return r.handle;
+			}
+			routines.Add(r);
+			Step(r);
+			return r.handle;
+		}
+
+		internal static void StopCoroutine(MonoBehaviour owner, Coroutine handle, IEnumerator routine)
+		{
+			if (owner == null) return;
+			foreach (Routine r in routines.ToArray())
+			{
+				if (r.owner != owner) continue;
+				if ((handle == null && routine == null) || r.handle == handle || r.first == routine)
+				{
+					routines.Remove(r);
+					r.handle.done = true;
+				}
+			}
+		}
+
+		static void Step(Routine r)
+		{
+			while (r.stack.Count > 0)
+			{
+				IEnumerator top = r.stack.Peek();
+				bool moved;
+				try
+				{
+					moved = top.MoveNext();
+				}
+				catch (Exception e)
+				{
+					Report(e);
+					Finish(r);
+					return;
+				}
+				if (!routines.Contains(r)) return;
+				if (!moved)
+				{
+					r.stack.Pop();
+					continue;
+				}
+				object y = top.Current;
+				if (y is IEnumerator nested)
+				{
+					r.stack.Push(nested);
+					continue;
+				}
+				r.wait = y;
+				r.yieldFrame = Time.frameCount;
+				if (y is WaitForSeconds w) r.resumeAt = Time.time + w.seconds;
+				else if (y is WaitForSecondsRealtime wr) r.resumeAt = Time.unscaledTime + wr.waitTime;
+				return;
+			}
+			Finish(r);
+		}
+
+		static void Finish(Routine r)
+		{
+			routines.Remove(r);
+			r.handle.done = true;
+		}
+
+		static bool Ready(Routine r, bool endOfFrame)
+		{
+			object w = r.wait;
+			if (w is WaitForEndOfFrame) return endOfFrame;
+			if (endOfFrame || Time.frameCount <= r.yieldFrame) return false;
+			if (w == null) return true;
+			if (w is WaitForSeconds) return Time.time >= r.resumeAt - 1e-5f;
+			if (w is WaitForSecondsRealtime) return Time.unscaledTime >= r.resumeAt - 1e-5f;
+			if (w is Coroutine c) return c.done;
+			if (w is CustomYieldInstruction cy) return !cy.keepWaiting;
+			if (w is AsyncOperation op) return op.isDone;
+			return true;
+		}
+
+		static void RunRoutines(bool endOfFrame)
+		{
+			foreach (Routine r in routines.ToArray())
+			{
+				if (!routines.Contains(r)) continue;
+				if (r.owner == null || r.owner.gameObject == null || !r.owner.gameObject.activeInHierarchy)
+				{
+					Finish(r);
+					continue;
+				}
+				if (Ready(r, endOfFrame)) Step(r);
+			}
+		}
+
+		sealed class Invocation
+		{
+			public MonoBehaviour owner;
+			public string method;
+			public float at;
+			public float repeat;
+		}
+
+		internal static void Invoke(MonoBehaviour owner, string method, float delay, float repeat)
+		{
+			invocations.Add(new Invocation { owner = owner, method = method, at = Time.time + delay, repeat = repeat });
+		}
+
+		internal static void CancelInvoke(MonoBehaviour owner, string method)
+		{
+			invocations.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
+		}
+
+		internal static bool IsInvoking(MonoBehaviour owner, string method)
+		{
+			return invocations.Any(i => i.owner == owner && i.method == method);
+		}
+
+		static void RunInvocations()
+		{
+			foreach (Invocation i in invocations.ToArray())
+			{
+				if (Time.time < i.at - 1e-5f) continue;
+				if (i.owner == null)
+				{
+					invocations.Remove(i);
+					continue;
+				}
+				if (i.repeat > 0f) i.at += i.repeat;
+				else invocations.Remove(i);
+				if (i.owner.isActiveAndEnabled || i.repeat <= 0f) Call(i.owner, i.method, null);
+			}
+		}
+
+		// -------- destroy --------
+
+		internal static void Destroy(Object obj, float delay)
+		{
+			if (obj == null) return;
+			toDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
+		}
+
+		static void EndOfFrame()
+		{
+			foreach (KeyValuePair<Object, float> d in toDestroy.ToArray())
+			{
+				if (Time.time + 1e-5f < d.Value) continue;
+				toDestroy.Remove(d);
+				DestroyNow(d.Key);
+			}
+			if (pendingScene != null)
+			{
+				string name = pendingScene;
+				pendingScene = null;
+				Build(name);
+			}
+			PlayerPrefs.Flush();
+		}
+
+		internal static void DestroyNow(Object obj)
+		{
+			if (obj == null) return;
+			if (obj is GameObject go)
+			{
+				var list = new List<GameObject>();
+				Walk(go.transform, list);
+				foreach (GameObject g in list)
+					foreach (Component c in g.components.ToArray()) DestroyComponent(c);
+				foreach (GameObject g in list) g.destroyed = true;
+				if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
+				else roots.Remove(go);
+			}
+			else if (obj is Transform t) DestroyNow(t.gameObject);
+			else if (obj is Component c)
+			{
+				DestroyComponent(c);
+				c.gameObject.components.Remove(c);
+			}
+			else obj.destroyed = true;
+		}
+
+		static void DestroyComponent(Component c)
+		{
+			if (c.destroyed) return;
+			if (c is Behaviour b)
+			{
+				if (b.onEnableCalled) Disable(b);
+				StopCoroutine(b as MonoBehaviour, null, null);
+				invocations.RemoveAll(i => i.owner == b);
+				if (b.awoken) Call(b, "OnDestroy", null);
+			}
+			c.destroyed = true;
+		}
+
+		// -------- Instantiate --------
+
+		internal static T Clone<T>(T original, Transform parent) where T : Object
+		{
+			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
+			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
+			if (source == null) return (T)CloneAsset(original);
+			var map = new Dictionary<Object, Object>();
+			bool wasBuilding = building;
+			building = true;
+			GameObject copy = CloneObject(source, map);
+			foreach (KeyValuePair<Object, Object> pair in map.ToArray())
+				if (pair.Key is Component from) CopyFields(from, (Component)pair.Value, map);
+			copy.name = source.name + "(Clone)";
+			copy.isAsset = false;
+			if (parent != null) copy.transform.SetParent(parent, false);
+			else AddRoot(copy);
+			building = wasBuilding;
+			if (!building) Activate(copy);
+			return (T)map[original];
+		}
+
+		static GameObject CloneObject(GameObject source, Dictionary<Object, Object> map)
+		{
+			var copy = new GameObject(source.name, false, source.transform is RectTransform);
+			copy.isAsset = false;
+			copy.tag = source.tag;
+			copy.layer = source.layer;
+			copy.isPlaceholder = source.isPlaceholder;
+			copy.activeSelfFlag = source.activeSelfFlag;
+			map[source] = copy;
+			map[source.transform] = copy.transform;
+			foreach (Component c in source.components)
+			{
+				if (c is Transform || c.destroyed) continue;
+				var made = (Component)Activator.CreateInstance(c.GetType());
+				copy.Attach(made);
+				map[c] = made;
+			}
+			foreach (Transform child in source.transform.children)
+			{
+				if (child.gameObject.destroyed) continue;
+				GameObject c = CloneObject(child.gameObject, map);
+				c.transform.SetParent(copy.transform, false);
+			}
+			return copy;
+		}
+
+		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
+		{
+			if (from is Behaviour fb) ((Behaviour)to).enabled = fb.enabled;
+			if (from is Transform ft)
+			{
+				((Transform)to).CopyPlace(ft);
+				if (from is RectTransform fr && to is RectTransform tr)
+				{
+					tr.sizeDelta = fr.sizeDelta;
+					tr.anchorMin = fr.anchorMin;
+					tr.anchorMax = fr.anchorMax;
+					tr.pivot = fr.pivot;
+				}
+				return;
+			}
+			Type type = from.GetType();
+			IEnumerable<FieldInfo> fields = type.Assembly == engineAssembly ? EngineFields(type) : SerializedFields(type);
+			foreach (FieldInfo f in fields) f.SetValue(to, MapValue(f.GetValue(from), map, 0));
+		}
+
+		static IEnumerable<FieldInfo> EngineFields(Type type)
+		{
+			for (Type t = type; t != typeof(Behaviour) && t != typeof(Component) && t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsInitOnly && !typeof(Delegate).IsAssignableFrom(f.FieldType) && !typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType))
+						yield return f;
+		}
+
+		static object MapValue(object v, Dictionary<Object, Object> map, int depth)
+		{
+			if (v == null) return null;
+			if (v is Object o) return map.TryGetValue(o, out Object m) ? m : o;
+			Type t = v.GetType();
+			if (t.IsPrimitive || t.IsEnum || v is string || t.IsValueType) return v;
+			if (v is Array a)
+			{
+				Array copy = Array.CreateInstance(t.GetElementType(), a.Length);
+				for (int i = 0; i < a.Length; i++) copy.SetValue(MapValue(a.GetValue(i), map, depth), i);
+				return copy;
+			}
+			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+			{
+				var list = (IList)Activator.CreateInstance(t);
+				foreach (object item in (IList)v) list.Add(MapValue(item, map, depth));
+				return list;
+			}
+			if (typeof(Events.UnityEventBase).IsAssignableFrom(t)) return Activator.CreateInstance(t);
+			if (t.IsDefined(typeof(SerializableAttribute), false) && depth < 8 && t.GetConstructor(Type.EmptyTypes) != null && !typeof(Delegate).IsAssignableFrom(t))
+			{
+				object copy = Activator.CreateInstance(t);
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+					if (!f.IsDefined(typeof(NonSerializedAttribute))) f.SetValue(copy, MapValue(f.GetValue(v), map, depth + 1));
+				return copy;
+			}
+			return v;
+		}
+
+		static Object CloneAsset(Object original)
+		{
+			var copy = (Object)Activator.CreateInstance(original.GetType());
+			foreach (FieldInfo f in original.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				if (f.DeclaringType != typeof(Object) || f.Name == "m_Name") f.SetValue(copy, f.GetValue(original));
+			copy.name = original.name + "(Clone)";
+			return copy;
+		}
+	}
+}

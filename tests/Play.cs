@@ -1,0 +1,34 @@
+// Starts a new game through the player's scene table and typed commands, with its save in a new
+// folder of its own.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Play
+{
+	public static void NewGame(string language = "English")
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", dir);
+		I2.Loc.LocalizationManager.CurrentLanguage = language;
+		Commands.StartGame();
+	}
+
+	// Runs typed commands and returns what they printed.
+	public static string Run(params string[] lines)
+	{
+		var output = new StringWriter();
+		foreach (string line in lines) Commands.Run(line, output);
+		return output.ToString();
+	}
+
+	public static string Scene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; } }
+
+	public static void NoErrors()
+	{
+		Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
+	}
+}
