@@ -16,9 +16,9 @@ public static class SceneTable
 		Add("new", typeof(optaptap), typeof(tapGoOn), typeof(jianChuXian));
 		Add("HomeScene");
 		Add("GameScene");
-		Add("customAd");
-		Add("customAd_template");
-		Add("NativeAdDemo");
+		Add("customAd", typeof(CustomAd));
+		Add("customAd_template", typeof(CustomAdTemplate));
+		Add("NativeAdDemo", typeof(NativeAdDemo));
 	}
 
 	static void Add(string name, params object[] roots)
