@@ -1,5 +1,5 @@
-// Starts a new game through the player's scene table and typed commands, with its save in a new
-// folder of its own.
+// Starts a new game through the player's scene table and typed commands, with its save and its cloud
+// store in a new folder of its own.
 using System;
 using System.IO;
 using UnityEngine;
@@ -13,6 +13,7 @@ public static class Play
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", dir);
+		Environment.SetEnvironmentVariable("LEANCLOUD_STORE", Path.Combine(dir, "leancloud"));
 		I2.Loc.LocalizationManager.CurrentLanguage = language;
 		Commands.StartGame();
 	}
