@@ -55,7 +55,7 @@ public class SDAOELightning : SDBasicSkillController
     {
         // Integer math, rate as a percentage bonus: damage 20 with rate 50 gives 20 * 150 / 100 =
         // 30.
-        int damage = performer.getUnitMGDamage () * (performer.getUnitMGRate () + 100) / 100;
+        int damage = (int)(performer.getUnitMGDamage () * (performer.getUnitMGRate () + 100) / 100);
         // Never less than 1, so the skill always deals some damage.
         if (damage <= 0) {
             damage = 1;

@@ -47,7 +47,7 @@ public class SDAddMp : SDBasicSkillController
 
     public int addMpValCaused (SDBattleUnit performer, SDBattleUnit target)
     {
-        int addMp = performer.getUnitSTR () * 3;
+        int addMp = (int)(performer.getUnitSTR () * 3);
         return addMp;
     }
 

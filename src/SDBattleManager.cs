@@ -423,7 +423,7 @@ public class SDBattleManager : MonoBehaviour
     }
     public void checkCurrentUnitTag()
     {
-        if (currentActionUnit._battleUnitType == SDConstants.BattleUnitType.Hero)
+        if (currentActionUnit._battleUnitType == SDConstants.CharacterType.Hero)
         {
             currentActionUnitTag = SDConstants.HERO_TAG;
         }

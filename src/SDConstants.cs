@@ -174,7 +174,17 @@ public class SDConstants : MonoBehaviour
         GoodsRefresh = 9,
         RandomEquip = 10,
         FreeCoin = 11,
-        UpgadeEquip = 12
+        UpgadeEquip = 12,
+        FLOOR = 13
+    }
+
+    /// <summary>
+    /// Sounds SLSoundManager.PlayButtonSound plays by number: OtherSubBtn is the reward reveal's,
+    /// as 7 is where the other reveals pass the number.
+    /// </summary>
+    public static class ButtonClickSoundType
+    {
+        public const int OtherSubBtn = 7;
     }
 
     public static string CURR_VERSION_CODE = "20180913";
@@ -211,7 +221,10 @@ public class SDConstants : MonoBehaviour
         Tramp = 6,//流浪汉
         Elf = 7,//精灵
         Angel = 8,//天使
-        NONE  = 9//所有的限制都无效，成为通用任务替代品，圣杯和时间用,任务
+        NONE  = 9,//所有的限制都无效，成为通用任务替代品，圣杯和时间用,任务
+        // Older names of career 0, whose skills are Taunt, Block and Slash.
+        Warrior = Soldier,
+        Knight = Soldier
     }
     //伤害类型
     public enum HpAddType
@@ -228,7 +241,10 @@ public class SDConstants : MonoBehaviour
     public enum SleepType
     {
         None,//无状态
-        Sleep//沉睡状态
+        Sleep,//沉睡状态
+        // Older names of None: awake.
+        NoSleep = None,
+        NormalSleepState = None
     }
     public enum RageType
     {
@@ -262,7 +278,8 @@ public class SDConstants : MonoBehaviour
     {
         None,//无状态
         Defense,//防御
-        SuperDefense//超级防御
+        SuperDefense,//超级防御
+        NonDefense = None
         
     }
     //职业动画类型
@@ -277,7 +294,8 @@ public class SDConstants : MonoBehaviour
         Tramp = 6,//流浪汉
         Elf = 7,//精灵
         Angel = 8,//天使
-        Enemy = 9//敌人
+        Enemy = 9,//敌人
+        Knight = Soldier
     }
     //物品类型
     public enum BagItemsType
@@ -396,7 +414,17 @@ public class SDConstants : MonoBehaviour
         TrainConsume = 7,
         StarUp = 8,
         Wake = 9,
-        Replace = 10
+        Replace = 10,
+        // Not opened for any of the above: the hero select panel.
+        None = 11
+    }
+
+    /// <summary>
+    /// A hero's GDE state: 1 while it is in the battle team.
+    /// </summary>
+    public enum KnightState
+    {
+        InBattle = 1
     }
 
     public enum KnightStatusType
@@ -500,13 +528,16 @@ public class SDConstants : MonoBehaviour
     //骑士模型类型
     public enum CharacterType{
         Hero = 0,
-        Enemy = 1
+        Enemy = 1,
+        hero = Hero
     }
     //征途品级类型
     public enum GameType{
         Normal = 0,
         Hut = 1,
-        Mountain = 2
+        Mountain = 2,
+        // Older name of Normal: the tower's endless floors.
+        Endless = Normal
     }
 
 

@@ -50,7 +50,7 @@ public class SDCriticalAttack : SDBasicSkillController
 
     public int damageCaused (SDBattleUnit performer, SDBattleUnit target)
     {
-        int rawDamage = performer.getUnitSTR ();
+        int rawDamage = (int)performer.getUnitSTR ();
         // Random.Range with ints excludes 100, so a CRI of 30 gives a 30% chance.
         if (Random.Range (0, 100) < performer.getUnitCRI ()) {
             rawDamage = rawDamage * (100 + performer.getUnitCRIDmg ()) / 100;

@@ -107,7 +107,7 @@ public class SDDaggerToss : SDBasicSkillController
     public int damageCaused (SDBattleUnit performer, SDBattleUnit target)
     {
         // Damage is strength minus defence, never below 1.
-        int damage = performer.getUnitSTR () - target.getUnitDEF ();
+        int damage = (int)(performer.getUnitSTR () - target.getUnitDEF ());
         if (damage <= 0) {
             damage = 1;
         }

@@ -45,7 +45,7 @@ public class SDFiftyFifty : SDBasicSkillController
     public int damageCaused (SDBattleUnit performer, SDBattleUnit target)
     {
         // Integer halving rounds down, so a target at 1 HP takes 0 even on a win.
-        int damage = target._hpController.CurrentHp / 2;
+        int damage = (int)(target._hpController.CurrentHp / 2);
         // Even chance: Random.Range(0, 2) returns 0 or 1.
         if (Random.Range (0, 2) == 0) {
             damage = 0;

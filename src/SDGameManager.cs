@@ -256,6 +256,15 @@ public class SDGameManager : PersistentSingleton<SDGameManager>
 		return text;
 	}
 
+	/// <summary>
+	/// Opens the in-purchase store as its button in the player info bar does. The first-charge gift
+	/// passes true and the panels short of diamonds pass false; the store opens the same way.
+	/// </summary>
+	public void goToStore(SLPlayerInfoController playerInfoController, bool isChargeGift)
+	{
+		playerInfoController.inPurchaseStoreBtnTapped();
+	}
+
 	public Font getDefaultFont()
 	{
 		// Loaded on first use and cached; if the load fails, the field stays null and every call

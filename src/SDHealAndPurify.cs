@@ -48,7 +48,7 @@ public class SDHealAndPurify : SDBasicSkillController
     public int healValCaused (SDBattleUnit performer, SDBattleUnit target)
     {
         // Same formula as the lightning damage but with no floor, so a heal of 0 is possible.
-        int healValue = performer.getUnitMGDamage () * (performer.getUnitMGRate () + 100) / 100;
+        int healValue = (int)(performer.getUnitMGDamage () * (performer.getUnitMGRate () + 100) / 100);
         return healValue;
     }
 

@@ -52,7 +52,7 @@ public class SDHealGroup : SDBasicSkillController
     public int healValCaused (SDBattleUnit performer, SDBattleUnit target)
     {
         // Integer math: power 20 with rate 50 heals 30 each.
-        int healValue = performer.getUnitMGDamage () * (performer.getUnitMGRate () + 100) / 100;
+        int healValue = (int)(performer.getUnitMGDamage () * (performer.getUnitMGRate () + 100) / 100);
         return healValue;
     }
 

@@ -49,7 +49,7 @@ public class SDPilfer : SDBasicSkillController
 
     public int GoldStoled (SDBattleUnit target)
     {
-        int goldRate = target.getUnitGoldRate ();
+        int goldRate = (int)target.getUnitGoldRate ();
         if (goldRate <= 0) {
             goldRate = 1;
         }

@@ -47,7 +47,7 @@ public class SDStoneAttack : SDBasicSkillController
     {
         // The difference is tripled before the floor: strength 10, defence 4 gives 18; strength 3,
         // defence 5 gives -6, raised to 1.
-        int damage = (performer.getUnitSTR () - target.getUnitDEF ()) * 3;
+        int damage = (int)((performer.getUnitSTR () - target.getUnitDEF ()) * 3);
         if (damage <= 0) {
             damage = 1;
         }

@@ -49,7 +49,7 @@ public class SDStoneGroupAtk : SDBasicSkillController
     public int damageCaused (SDBattleUnit performer, SDBattleUnit target)
     {
         // Worked number: strength 8 gives 16 to each enemy.
-        int damage = performer.getUnitSTR () * 2;
+        int damage = (int)(performer.getUnitSTR () * 2);
         if (damage <= 0) {
             damage = 1;
         }

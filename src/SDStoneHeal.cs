@@ -38,7 +38,7 @@ public class SDStoneHeal : SDBasicSkillController
     public int healValCaused(SDBattleUnit performer,SDBattleUnit target)
     {
         // The heal ignores the target; a caster with strength 15 heals 30.
-        int val = performer.getUnitSTR() * 2;
+        int val = (int)(performer.getUnitSTR() * 2);
         return val;
     }
 
