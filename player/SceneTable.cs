@@ -12,7 +12,7 @@ public static class SceneTable
 		Engine.Scenes.Clear();
 		Add("Logo", typeof(RTLogoScene));
 		Add("begin");
-		Add("Open");
+		Add("Open", typeof(RTStartScene));
 		Add("new", typeof(optaptap), typeof(tapGoOn), typeof(jianChuXian));
 		Add("HomeScene");
 		Add("GameScene");

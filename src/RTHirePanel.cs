@@ -212,7 +212,7 @@ public class RTHirePanel : MonoBehaviour
             // The id encodes career * 100000 plus a band of 20000 per star. Example: career 2 with
             // star 3 gives an id from 240000 to 259999.
             int employerId = randomIndex * 100000 + UnityEngine.Random.Range((star - 1) * 20000, star * 20000);
-            PersistentSingleton<SDDataManager>.Instance.setEmployer(i, employerId, star, expNestedInThisLevel);
+            PersistentSingleton<SDDataManager>.Instance.setEmployer(i, employerId, star, expNestedInThisLevel, false);
         }
         updateEmployersState();
     }

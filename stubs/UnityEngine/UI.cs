@@ -172,7 +172,25 @@ namespace UnityEngine.UI
 
 	public class ScrollRect : UIBehaviour
 	{
-		public RectTransform content;
+		RectTransform contentRect;
+
+		// A placeholder scroll view stands for one whose content is not here: asked for its content,
+		// it makes a blank child for it.
+		public RectTransform content
+		{
+			get
+			{
+				if (contentRect == null && gameObject.isPlaceholder)
+				{
+					GameObject go = Engine.MakePlaceholderChild(transform, "content", true);
+					go.UseRectTransform();
+					contentRect = (RectTransform)go.transform;
+				}
+				return contentRect;
+			}
+			set { contentRect = value; }
+		}
+
 		public bool horizontal = true;
 		public bool vertical = true;
 		public Vector2 normalizedPosition;
