@@ -309,10 +309,10 @@ public class RTAdsInit : MonoBehaviour
     public void doubleCoin()
     {
         Debug.Log("Callback:doubleCoin");
-        // NormalLevel uses gameSuccess and every other game type uses gameSuccessHut. The counter
+        // Normal uses gameSuccess and every other game type uses gameSuccessHut. The counter
         // only grows when the matching panel exists.
         if (PersistentSingleton<SDGameManager>.Instance.gameType ==
-            SDConstants.GameType.NormalLevel)
+            SDConstants.GameType.Normal)
         {
             if (gameSuccess != null)
             {

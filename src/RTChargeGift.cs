@@ -91,7 +91,7 @@ public class RTChargeGift : MonoBehaviour                                       
 		getRandomRareKnightPriest();
 		// 展示 信息
 		var info = rareHeroInfoPanel.GetComponent<RTHeroInfo>();
-		info.initHeroInfoPanel (0, "0", "0", "0", "0");
+		info.initHeroInfoPanel();
 		// 展示获得提示文字
 		info.getRareKnigts();
 		// 获取  领取物品
@@ -142,7 +142,7 @@ public class RTChargeGift : MonoBehaviour                                       
 		info.currentSelectHeroExp = exp;
 		info.currentSelectHeroLv = rareLevel;
 
-		info.initHeroInfoPanel (0, "0", "0", "0", "0");
+		info.initHeroInfoPanel();
 	}
 	// 等级的随机经验
 	public Number getRandomExpByLevel(int lv){

@@ -411,7 +411,7 @@ public class RTSingleCharge : MonoBehaviour
 		PersistentSingleton<UIEffectManager>.Instance.showAnimFadeIn(this.signUpPanel.rareHeroInfoPanel);
 		this.getRandomRareKnight(starNum);
 		RTHeroInfo info = this.signUpPanel.rareHeroInfoPanel.GetComponent<RTHeroInfo>();
-		info.initHeroInfoPanel(0, "0", "0", "0", "0");
+		info.initHeroInfoPanel();
 		info.getRareKnigts();
 		yield break;
 	}
@@ -445,7 +445,7 @@ public class RTSingleCharge : MonoBehaviour
 		component.currentSelectHeroId = num4;
 		component.currentSelectHeroExp = randomExpByLevel;
 		component.currentSelectHeroLv = num3;
-		component.initHeroInfoPanel(0, "0", "0", "0", "0");
+		component.initHeroInfoPanel();
 	}
 
 	/// <summary>

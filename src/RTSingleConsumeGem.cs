@@ -342,7 +342,7 @@ public class RTSingleConsumeGem : MonoBehaviour
 		PersistentSingleton<UIEffectManager>.Instance.showAnimFadeIn(this.signUpPanel.rareHeroInfoPanel);
 		this.getRandomRareKnight(starNum);
 		RTHeroInfo info = this.signUpPanel.rareHeroInfoPanel.GetComponent<RTHeroInfo>();
-		info.initHeroInfoPanel(0, "0", "0", "0", "0");
+		info.initHeroInfoPanel();
 		info.getRareKnigts();
 		yield break;
 	}
@@ -373,7 +373,7 @@ public class RTSingleConsumeGem : MonoBehaviour
 		component.currentSelectHeroId = num4;
 		component.currentSelectHeroExp = randomExpByLevel;
 		component.currentSelectHeroLv = num3;
-		component.initHeroInfoPanel(0, "0", "0", "0", "0");
+		component.initHeroInfoPanel();
 	}
 
 	/// <summary>

@@ -1416,6 +1416,14 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
     }
 
     /// <summary>
+    /// Same rule as above, with any batch size, as checkPotionUpToMaxNum(int) has.
+    /// </summary>
+    public bool checkHandheldUnequipedUpToMaxNum(int num)
+    {
+        return GetAllUnequipHandheld(false).Count > (getHandheldUnlockedNum() - num);
+    }
+
+    /// <summary>
     /// Counts only unequipped armor, with the same 1 or 10 free-slot rule.
     /// </summary>
     public bool checkArmorUnequipedUpToMaxNum(bool isTen = false)
@@ -1433,6 +1441,14 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
     }
 
     /// <summary>
+    /// Same rule as above, with any batch size, as checkPotionUpToMaxNum(int) has.
+    /// </summary>
+    public bool checkArmorUnequipedUpToMaxNum(int num)
+    {
+        return GetAllUnequipArmors(false).Count > (getArmorUnlockedNum() - num);
+    }
+
+    /// <summary>
     /// Counts only unequipped stones, with the same 1 or 10 free-slot rule.
     /// </summary>
     public bool checkStoneUnequipedUpToMaxNum(bool isTen = false)
@@ -1447,5 +1463,13 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
         }
 
         return upToMax;
+    }
+
+    /// <summary>
+    /// Same rule as above, with any batch size, as checkPotionUpToMaxNum(int) has.
+    /// </summary>
+    public bool checkStoneUnequipedUpToMaxNum(int num)
+    {
+        return GetAllUnequipStones(false).Count > (getStoneUnlockedNum() - num);
     }
 }
