@@ -1530,6 +1530,8 @@ public class SDBattleUnit : MonoBehaviour
     {
         if (this.healthStateLastTimes > 0)
         {
+            // The poison hurts once a turn while it lasts.
+            _hpController.getExtraDamaged(getPoisonDamage(), true);
             this.healthStateLastTimes--;
 
             if (this.healthStateLastTimes == 0)

@@ -31,7 +31,7 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
     /// random draws in the game are not disturbed. Integer overload: b is exclusive, so Rand(1, 3,
     /// ...) yields 1 or 2. If a equals b, Unity returns a.
     /// </summary>
-    public static int Rand(int a, int b, int id, int key)
+    public static int Rand(int a, int b, int id, int key = 0)
     {
         // The state must be saved before InitState and restored after Range; dropping either step
         // would make every later UnityEngine.Random call in the game repeat the same sequence

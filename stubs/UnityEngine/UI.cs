@@ -287,6 +287,20 @@ namespace UnityEngine
 
 		public static ILocalUser localUser { get { return player; } }
 
+		// No leaderboard or achievement service here: a report is logged and succeeds for a
+		// signed-in player.
+		public static void ReportScore(long score, string board, Action<bool> callback)
+		{
+			Engine.Log("Social.ReportScore " + board + " " + score);
+			callback?.Invoke(player.authenticated);
+		}
+
+		public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
+		{
+			Engine.Log("Social.ReportProgress " + achievementID + " " + progress);
+			callback?.Invoke(player.authenticated);
+		}
+
 		// For the Google Play Games stand-in's SignOut.
 		internal static void SignOut() { player.SignOut(); }
 	}
