@@ -153,7 +153,7 @@ public class SDGameManager : PersistentSingleton<SDGameManager>
 
 	public SDConstants.GameType gameType;
 
-	private void Awake()
+	protected override void Awake()
 	{
 		base.Awake();
 		// Only the instance that the base Awake kept as Instance adds the ResourceManager, so

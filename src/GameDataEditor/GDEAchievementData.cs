@@ -120,7 +120,7 @@ namespace GameDataEditor
 		}
 
 
-		public void ResetAll()
+		public override void ResetAll()
 		{
 			GDEDataManager.ResetToDefault( _key, isRewardReceivedKey );
 			GDEDataManager.ResetToDefault( _key, idKey );

@@ -390,7 +390,7 @@ namespace GameDataEditor
 			GDEDataManager.Get(_key, out genDict);
 			genDict.TryGetInt(earnGemKey, out _earnGem);
 		}
-		public void ResetAll()
+		public override void ResetAll()
 		{
 			GDEDataManager.ResetToDefault(_key, loginKey);
 			GDEDataManager.ResetToDefault(_key, killEnemyKey);

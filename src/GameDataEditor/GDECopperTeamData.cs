@@ -146,7 +146,7 @@ namespace GameDataEditor
 		/// <summary>
 		/// All three slot entries are reset before the single reload through LoadFromDict.
 		/// </summary>
-		public void ResetAll()
+		public override void ResetAll()
 		{
 			GDEDataManager.ResetToDefault(_key, knight1HashcodeKey);			
 			GDEDataManager.ResetToDefault(_key, knight2HashcodeKey);			

@@ -251,7 +251,7 @@ namespace GameDataEditor
 		/// after the reset. If Get yields a null dict, LoadFromDict takes its saved-data path, and
 		/// fields with no saved entry keep their current values.
 		/// </summary>
-		public void ResetAll()
+		public override void ResetAll()
 		{
 			GDEDataManager.ResetToDefault(_key, idKey);			
 			GDEDataManager.ResetToDefault(_key, lvKey);			
@@ -433,7 +433,7 @@ namespace GameDataEditor
 		/// <summary>
 		/// All three slot entries are reset before the single reload through LoadFromDict.
 		/// </summary>
-		public void ResetAll()
+		public override void ResetAll()
 		{
 			GDEDataManager.ResetToDefault(_key, knight1HashcodeKey);			
 			GDEDataManager.ResetToDefault(_key, knight2HashcodeKey);			
@@ -593,7 +593,7 @@ namespace GameDataEditor
 			dict.TryGetInt(numKey, out _num);
 		}
 
-		public void ResetAll()
+		public override void ResetAll()
 		{
 			GDEDataManager.ResetToDefault(_key, idKey);			
 			GDEDataManager.ResetToDefault(_key, lvKey);			
@@ -840,7 +840,7 @@ namespace GameDataEditor
 		/// The order of these resets differs from the field order. All six entries are still reset
 		/// before the one reload.
 		/// </summary>
-		public void ResetAll()
+		public override void ResetAll()
 		{
 			GDEDataManager.ResetToDefault(_key, targetNumKey);			
 			GDEDataManager.ResetToDefault(_key, targetIDKey);			
@@ -1011,7 +1011,7 @@ namespace GameDataEditor
 			dict.TryGetInt(knight3HashcodeKey, out _knight3Hashcode);
 		}
 
-		public void ResetAll()
+		public override void ResetAll()
 		{
 			GDEDataManager.ResetToDefault(_key, knight1HashcodeKey);			
 			GDEDataManager.ResetToDefault(_key, knight2HashcodeKey);			

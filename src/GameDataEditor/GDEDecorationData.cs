@@ -442,7 +442,7 @@ namespace GameDataEditor
 				dict.TryGetInt(MainCastleExpKey, out this._MainCastleExp);
 			}
 
-		public void ResetAll()
+		public override void ResetAll()
 		{
 			// All stored values are reset before the single reload, so the reload sees the
 			// defaults for every field.

@@ -282,7 +282,7 @@ namespace GameDataEditor
 				dict.TryGetInt(CopperNumKey, out this._CopperNum);
 			}
 
-		public void ResetAll()
+		public override void ResetAll()
 		{
 			GDEDataManager.ResetToDefault(_key, WoodMineLvKey);
 			GDEDataManager.ResetToDefault(_key, StoneMineLvKey);

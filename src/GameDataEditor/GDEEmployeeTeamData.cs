@@ -184,7 +184,7 @@ namespace GameDataEditor
 				dict.TryGetInt(employee3HashcodeKey, out this._employee3Hashcode);
 			}
 
-		public void ResetAll()
+		public override void ResetAll()
 		{
 			GDEDataManager.ResetToDefault(_key, employee1HashcodeKey);
 			GDEDataManager.ResetToDefault(_key, employee2HashcodeKey);

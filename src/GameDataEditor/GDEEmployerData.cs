@@ -232,7 +232,7 @@ namespace GameDataEditor
 			GDEDataManager.Get(_key, out genDict);
 			genDict.TryGetString(n_employerExpKey, out _n_employerExp);
 		}
-		public void ResetAll()
+		public override void ResetAll()
 		{
 			// All keys are reset before the one reload, so their order here does not matter.
 			GDEDataManager.ResetToDefault(_key, employerIdKey);

@@ -229,7 +229,7 @@ namespace GameDataEditor
 			GDEDataManager.Get(_key, out genDict);
 			genDict.TryGetInt(equipUpLvKey, out _equipUpLv);
 		}
-		public void ResetAll()
+		public override void ResetAll()
 		{
 			GDEDataManager.ResetToDefault(_key, equipIdKey);
 			GDEDataManager.ResetToDefault(_key, equipLvKey);

@@ -115,7 +115,7 @@ namespace GameDataEditor
 			GDEDataManager.Get(_key, out genDict);
 			genDict.TryGetInt(forgeExpKey, out _forgeExp);
 		}
-		public void ResetAll()
+		public override void ResetAll()
 		{
 			GDEDataManager.ResetToDefault(_key, forgeExpKey);
 

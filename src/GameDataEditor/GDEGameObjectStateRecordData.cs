@@ -139,7 +139,7 @@ namespace GameDataEditor
 			GDEDataManager.Get(_key, out genDict);
 			genDict.TryGetString(stateKey, out _state);
 		}
-		public void ResetAll()
+		public override void ResetAll()
 		{
 			GDEDataManager.ResetToDefault(_key, idKey);
 			GDEDataManager.ResetToDefault(_key, stateKey);

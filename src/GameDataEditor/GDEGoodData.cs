@@ -172,7 +172,7 @@ namespace GameDataEditor
 			GDEDataManager.Get(_key, out genDict);
 			genDict.TryGetInt(goodTypeKey, out _goodType);
 		}
-		public void ResetAll()
+		public override void ResetAll()
 		{
 			GDEDataManager.ResetToDefault(_key, isSoldKey);
 			GDEDataManager.ResetToDefault(_key, idKey);

@@ -253,7 +253,7 @@ namespace GameDataEditor
 			GDEDataManager.Get(_key, out genDict);
 			genDict.TryGetInt(upLvKey, out _upLv);
 		}
-		public void ResetAll()
+		public override void ResetAll()
 		{
 			// Every key is reset before the single reload below.
 			GDEDataManager.ResetToDefault(_key, idKey);

@@ -815,7 +815,7 @@ namespace GameDataEditor
 			_equipedStone2 = new GDEEquipmentData(n_key);
 			equipedStone2.ResetAll();
 		}
-		public void ResetAll()
+		public override void ResetAll()
 		{
 			GDEDataManager.ResetToDefault(_key, idKey);
 			GDEDataManager.ResetToDefault(_key, indexKey);

@@ -195,7 +195,7 @@ namespace GameDataEditor
 			GDEDataManager.Get(_key, out dict);
 			dict.TryGetString(n_goldCurrNumKey, out _n_goldCurrNum);
 		}
-		public void ResetAll()
+		public override void ResetAll()
 		{
 			// Every key is reset before the reload, so LoadFromDict picks up the default for every
 			// field.

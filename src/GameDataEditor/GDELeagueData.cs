@@ -478,7 +478,7 @@ namespace GameDataEditor
 			GDEDataManager.Get(_key, out dict);
 			dict.TryGetInt(unlockLvElfKey, out _unlockLvElf);
 		}
-		public void ResetAll()
+		public override void ResetAll()
 		{
 			// All thirteen keys are reset before a single fetch, so one LoadFromDict call
 			// refreshes every field at once. A null dictionary falls back to saved data.

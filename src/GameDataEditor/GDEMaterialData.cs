@@ -131,7 +131,7 @@ namespace GameDataEditor
 			GDEDataManager.Get(_key, out dict);
 			dict.TryGetInt(numKey, out _num);
 		}
-		public void ResetAll()
+		public override void ResetAll()
 		{
 			// Both keys are reset before the reload, so LoadFromDict sees the defaults for both
 			// fields.

@@ -133,7 +133,7 @@ namespace GameDataEditor
 			GDEDataManager.Get(_key, out dict);
 			dict.TryGetInt(targetIdKey, out _targetId);
 		}
-		public void ResetAll()
+		public override void ResetAll()
 		{
 			// Both keys are reset before one fetch and reload, so both fields end up at their
 			// defaults.

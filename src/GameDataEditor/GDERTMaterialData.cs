@@ -124,7 +124,7 @@ namespace GameDataEditor
 		/// After both keys are reset, LoadFromDict re-reads the manager's dictionary and then saved
 		/// data, refreshing both fields at once.
 		/// </summary>
-		public void ResetAll()
+		public override void ResetAll()
 		{
 			GDEDataManager.ResetToDefault( _key, idKey );
 			GDEDataManager.ResetToDefault( _key, numKey );

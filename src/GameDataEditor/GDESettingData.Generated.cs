@@ -4158,7 +4158,7 @@ namespace GameDataEditor
     /// pass. It does not call the individual Reset_ methods, so the record dictionary is fetched
     /// once instead of once per value.
     /// </summary>
-    public void ResetAll()
+    public override void ResetAll()
     {
       // The keys are listed in an order unlike the declaration order. Nothing in this method reads
       // a value between these calls, so the fields in memory stay stale until the final reload.

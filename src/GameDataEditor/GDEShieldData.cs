@@ -150,7 +150,7 @@ namespace GameDataEditor
 		}
 
 
-		public void ResetAll()
+		public override void ResetAll()
 		{
 			GDEDataManager.ResetToDefault( _key, idKey );
 			GDEDataManager.ResetToDefault( _key, lvKey );
