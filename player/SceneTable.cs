@@ -10,11 +10,12 @@ public static class SceneTable
 	public static void Register()
 	{
 		Engine.Scenes.Clear();
-		Add("Logo", typeof(RTLogoScene));
-		Add("begin");
+		Add("Logo", typeof(RTLogoScene), typeof(RTAndroidBackController));
+		Add("begin", typeof(RTOpenScene));
 		Add("Open", typeof(RTStartScene));
-		Add("new", typeof(optaptap), typeof(tapGoOn), typeof(jianChuXian));
-		Add("HomeScene");
+		Add("new", typeof(optaptap), typeof(tapGoOn), typeof(jianbunengdong), typeof(bajian), typeof(jianChuXian), "jian", "tex", "pic");
+		Add("HomeScene", typeof(SDHomeScene), typeof(RTHomeUIController), typeof(RTTutsController), typeof(RTSaveDataPerMin),
+			typeof(RTAdsInit), typeof(RTAdsController), typeof(SLPlayerInfoController), typeof(RTSettingPanel));
 		Add("GameScene");
 		Add("customAd", typeof(CustomAd));
 		Add("customAd_template", typeof(CustomAdTemplate));

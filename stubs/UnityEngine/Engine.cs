@@ -254,22 +254,32 @@ namespace UnityEngine
 
 		// Before a component's Awake, each unassigned serialized reference is filled: a field of one
 		// of the game's own MonoBehaviours with the one object of that type there is, else with a new
-		// placeholder holding it; any other field with a blank placeholder of its own. Arrays and
-		// lists stay empty.
+		// placeholder holding it; any other field with a blank placeholder of its own.
 		static void FillReferences(Behaviour owner)
 		{
 			Type type = owner.GetType();
 			if (type.Assembly == engineAssembly) return;
 			foreach (FieldInfo f in SerializedFields(type))
+				if (f.GetValue(owner) == null && typeof(Object).IsAssignableFrom(f.FieldType))
+				{
+					object value = Placeholder(owner, f.Name, f.FieldType);
+					if (value != null) f.SetValue(owner, value);
+				}
+		}
+
+		// As a component is made, its serialized arrays, lists and strings are there, empty, as
+		// Unity's serializer leaves them, whether or not the object is active.
+		internal static void FillDefaults(Component c)
+		{
+			Type type = c.GetType();
+			if (type.Assembly == engineAssembly) return;
+			foreach (FieldInfo f in SerializedFields(type))
 			{
-				if (f.GetValue(owner) != null) continue;
+				if (f.GetValue(c) != null) continue;
 				Type ft = f.FieldType;
-				object value = null;
-				if (ft.IsArray) value = Array.CreateInstance(ft.GetElementType(), 0);
-				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) value = Activator.CreateInstance(ft);
-				else if (ft == typeof(string)) value = "";
-				else if (typeof(Object).IsAssignableFrom(ft)) value = Placeholder(owner, f.Name, ft);
-				if (value != null) f.SetValue(owner, value);
+				if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
+				else if (ft == typeof(string)) f.SetValue(c, "");
 			}
 		}
 

@@ -82,6 +82,7 @@ namespace UnityEngine
 		{
 			if (type == typeof(RectTransform)) { UseRectTransform(); return transform; }
 			var c = (Component)Activator.CreateInstance(type);
+			Engine.FillDefaults(c);
 			Attach(c);
 			Engine.ComponentAdded(c);
 			return c;
