@@ -18,6 +18,12 @@ public static class Play
 		Commands.StartGame();
 	}
 
+	// Starts the game again on the same save, as a returning player does.
+	public static void Restart()
+	{
+		Commands.StartGame();
+	}
+
 	// Runs typed commands and returns what they printed.
 	public static string Run(params string[] lines)
 	{
