@@ -18,6 +18,13 @@ public static class Play
 		Commands.StartGame();
 	}
 
+	// A new game opened on the home screen, as the editor opens a scene.
+	public static void NewGameAtHome()
+	{
+		NewGame();
+		Run("scene HomeScene", "wait 0.5");
+	}
+
 	// Starts the game again on the same save, as a returning player does.
 	public static void Restart()
 	{

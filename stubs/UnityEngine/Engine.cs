@@ -32,7 +32,7 @@ namespace UnityEngine
 		static readonly List<Invocation> invocations = new List<Invocation>();
 		static readonly List<KeyValuePair<Object, float>> toDestroy = new List<KeyValuePair<Object, float>>();
 		static string pendingScene;
-		static bool building;
+		static bool building, makingScene;
 		static readonly Assembly engineAssembly = typeof(Engine).Assembly;
 
 		internal static string activeScene = "";
@@ -153,6 +153,7 @@ namespace UnityEngine
 
 		internal static void ComponentAdded(Component c)
 		{
+			if (!makingScene && c is Behaviour made) FillReferences(made);
 			if (building || !(c is Behaviour b) || !c.gameObject.activeInHierarchy) return;
 			Awake(b);
 			if (b.enabled && !b.destroyed) Enable(b);
@@ -240,7 +241,7 @@ namespace UnityEngine
 				if (!go.keptAcrossScenes) DestroyNow(go);
 			activeScene = name;
 			var made = new List<GameObject>();
-			building = true;
+			building = makingScene = true;
 			foreach (object entry in Scenes[index].Value)
 			{
 				var t = entry as Type;
@@ -248,13 +249,17 @@ namespace UnityEngine
 				if (t != null) go.AddComponent(t);
 				made.Add(go);
 			}
-			building = false;
+			building = makingScene = false;
+			foreach (GameObject go in made)
+				foreach (Component c in go.components.ToArray())
+					if (c is Behaviour b) FillReferences(b);
 			foreach (GameObject go in made) Activate(go);
 		}
 
-		// Before a component's Awake, each unassigned serialized reference is filled: a field of one
-		// of the game's own MonoBehaviours with the one object of that type there is, else with a new
-		// placeholder holding it; any other field with a blank placeholder of its own.
+		// As a component is made (a scene's roots once they are all made), each unassigned serialized
+		// reference is filled, as a scene's references are there before anything wakes: a field of
+		// one of the game's own MonoBehaviours with the one object of that type there is, else with
+		// a new placeholder holding it; any other field with a blank placeholder of its own.
 		static void FillReferences(Behaviour owner)
 		{
 			Type type = owner.GetType();
@@ -305,11 +310,7 @@ namespace UnityEngine
 					}
 				}
 				GameObject go = MakePlaceholderChild(owner.transform, name, !own);
-				bool wasBuilding = building;
-				building = go.activeInHierarchy ? wasBuilding : true;
-				Component made = go.AddComponent(ft);
-				building = wasBuilding;
-				return made;
+				return go.AddComponent(ft);
 			}
 			ConstructorInfo ctor = ft.GetConstructor(Type.EmptyTypes);
 			if (ctor == null || ft.IsAbstract) return null;
@@ -622,6 +623,8 @@ namespace UnityEngine
 			if (parent != null) copy.transform.SetParent(parent, false);
 			else AddRoot(copy);
 			building = wasBuilding;
+			foreach (Object made in map.Values)
+				if (made is Behaviour b) FillReferences(b);
 			if (!building) Activate(copy);
 			return (T)map[original];
 		}

@@ -53,6 +53,10 @@ namespace UnityEngine
 			{
 				p.children.Add(this);
 				gameObject.isAsset = p.gameObject.isAsset;
+				// A blank placeholder the game puts objects into stands for a list's content,
+				// which shows with its panel, not for a panel waiting to be shown.
+				GameObject holder = p.gameObject;
+				if (holder.isPlaceholder && !holder.activeSelf && holder.components.Count == 1) holder.SetActive(true);
 			}
 			else if (!gameObject.isAsset) Engine.AddRoot(gameObject);
 			if (worldPositionStays) position = world;
