@@ -19,6 +19,10 @@ namespace UnityEngine
 		// here, so they are placeholders.
 		public static readonly List<KeyValuePair<string, object[]>> Scenes = new List<KeyValuePair<string, object[]>>();
 
+		// Fixed sets of slots a scene holds in an array field (a list's rows made in the editor), by
+		// the component type and the field: each is filled with that many placeholders.
+		public static readonly Dictionary<KeyValuePair<Type, string>, int> SceneSlots = new Dictionary<KeyValuePair<Type, string>, int>();
+
 		// Exceptions thrown by the game's code, which Unity logs and goes on from.
 		public static readonly List<Exception> Errors = new List<Exception>();
 
@@ -265,11 +269,20 @@ namespace UnityEngine
 			Type type = owner.GetType();
 			if (type.Assembly == engineAssembly) return;
 			foreach (FieldInfo f in SerializedFields(type))
-				if (f.GetValue(owner) == null && typeof(Object).IsAssignableFrom(f.FieldType))
+			{
+				object current = f.GetValue(owner);
+				if (current == null && typeof(Object).IsAssignableFrom(f.FieldType))
 				{
 					object value = Placeholder(owner, f.Name, f.FieldType);
 					if (value != null) f.SetValue(owner, value);
 				}
+				else if (current is Array a && a.Length == 0 && SceneSlots.TryGetValue(new KeyValuePair<Type, string>(f.DeclaringType, f.Name), out int count))
+				{
+					Array slots = Array.CreateInstance(f.FieldType.GetElementType(), count);
+					for (int i = 0; i < count; i++) slots.SetValue(Placeholder(owner, f.Name + i, f.FieldType.GetElementType(), true), i);
+					f.SetValue(owner, slots);
+				}
+			}
 		}
 
 		// As a component is made, its serialized arrays, lists and strings are there, empty, as
@@ -288,7 +301,7 @@ namespace UnityEngine
 			}
 		}
 
-		static object Placeholder(Behaviour owner, string name, Type ft)
+		static object Placeholder(Behaviour owner, string name, Type ft, bool fresh = false)
 		{
 			if (ft == typeof(GameObject)) return MakePlaceholderChild(owner.transform, name, false);
 			if (typeof(Transform).IsAssignableFrom(ft))
@@ -301,7 +314,7 @@ namespace UnityEngine
 			{
 				if (ft.IsAbstract || ft == typeof(Component)) return null;
 				bool own = typeof(MonoBehaviour).IsAssignableFrom(ft) && ft.Assembly != engineAssembly;
-				if (own)
+				if (own && !fresh)
 				{
 					foreach (GameObject g in AllObjects())
 					{
