@@ -18,6 +18,7 @@ public class SDGameFail : MonoBehaviour {
 		// Replay restarts from the run's starting level, so this must be set before the scene
 		// loads.
 		PersistentSingleton<SDGameManager>.Instance.currentLevel = PersistentSingleton<SDGameManager>.Instance.startLevel;
+		PersistentSingleton<SDGameManager>.Instance.isGameFinished = false;
 		SLLoadingSceneController.loadingScenePreAnimationName = string.Empty;
 		SLLoadingSceneController.LoadScene("GameScene");
 	}

@@ -7,6 +7,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 
 namespace UnityEngine
 {
@@ -20,8 +21,15 @@ namespace UnityEngine
 		public static readonly List<KeyValuePair<string, object[]>> Scenes = new List<KeyValuePair<string, object[]>>();
 
 		// Fixed sets of slots a scene holds in an array field (a list's rows made in the editor), by
-		// the component type and the field: each is filled with that many placeholders.
+		// the component type and the field: each is filled with that many placeholders, shown with
+		// their panel.
 		public static readonly Dictionary<KeyValuePair<Type, string>, int> SceneSlots = new Dictionary<KeyValuePair<Type, string>, int>();
+
+		// What a scene holds in a component's field where the stand-in's filling can't say (a
+		// prefab's content, a mask, places, a panel two components share), by the component type
+		// and the field: made from the owner as the component is made, while the field is unset. A
+		// null answer leaves the field to the usual filling.
+		public static readonly Dictionary<KeyValuePair<Type, string>, Func<Component, object>> SceneFields = new Dictionary<KeyValuePair<Type, string>, Func<Component, object>>();
 
 		// Exceptions thrown by the game's code, which Unity logs and goes on from.
 		public static readonly List<Exception> Errors = new List<Exception>();
@@ -140,6 +148,14 @@ namespace UnityEngine
 						if (c is Behaviour b) yield return b;
 		}
 
+		// A placeholder object for the scene table: a child of parent, or with no parent a prefab
+		// (an asset outside the scene that Instantiate copies).
+		public static GameObject Placeholder(string name, Transform parent, bool active = true)
+		{
+			if (parent != null) return MakePlaceholderChild(parent, name, active);
+			return new GameObject(name, false) { isPlaceholder = true, activeSelfFlag = active };
+		}
+
 		internal static GameObject MakePlaceholderChild(Transform parent, string name, bool active)
 		{
 			var go = new GameObject(name, false);
@@ -157,7 +173,8 @@ namespace UnityEngine
 
 		internal static void ComponentAdded(Component c)
 		{
-			if (!makingScene && c is Behaviour made) FillReferences(made);
+			// A prefab's references are filled as it is copied into a scene.
+			if (!makingScene && !c.gameObject.isAsset && c is Behaviour made) FillReferences(made);
 			if (building || !(c is Behaviour b) || !c.gameObject.activeInHierarchy) return;
 			Awake(b);
 			if (b.enabled && !b.destroyed) Enable(b);
@@ -263,7 +280,10 @@ namespace UnityEngine
 		// As a component is made (a scene's roots once they are all made), each unassigned serialized
 		// reference is filled, as a scene's references are there before anything wakes: a field of
 		// one of the game's own MonoBehaviours with the one object of that type there is, else with
-		// a new placeholder holding it; any other field with a blank placeholder of its own.
+		// a new placeholder holding it; any other field with a blank placeholder of its own. A
+		// reference the game's own code stores into is its runtime state (the unit acting, the skill
+		// chosen, a lookup it caches), which a scene leaves unset as Unity leaves a field the scene
+		// never assigned: it stays null until the code sets it.
 		static void FillReferences(Behaviour owner)
 		{
 			Type type = owner.GetType();
@@ -271,7 +291,17 @@ namespace UnityEngine
 			foreach (FieldInfo f in SerializedFields(type))
 			{
 				object current = f.GetValue(owner);
-				if (current == null && typeof(Object).IsAssignableFrom(f.FieldType))
+				if (SceneFields.TryGetValue(new KeyValuePair<Type, string>(f.DeclaringType, f.Name), out Func<Component, object> held) &&
+					(current == null || (current is Array e && e.Length == 0) || (f.FieldType.IsValueType && current.Equals(Activator.CreateInstance(f.FieldType)))))
+				{
+					object value = held(owner);
+					if (value != null)
+					{
+						f.SetValue(owner, value);
+						continue;
+					}
+				}
+				if (current == null && typeof(Object).IsAssignableFrom(f.FieldType) && !StoredByCode(f))
 				{
 					object value = Placeholder(owner, f.Name, f.FieldType);
 					if (value != null) f.SetValue(owner, value);
@@ -322,7 +352,8 @@ namespace UnityEngine
 						if (found != null) return found;
 					}
 				}
-				GameObject go = MakePlaceholderChild(owner.transform, name, !own);
+				// A slot (a row of a list the scene holds) shows with its panel.
+				GameObject go = MakePlaceholderChild(owner.transform, name, !own || fresh);
 				return go.AddComponent(ft);
 			}
 			ConstructorInfo ctor = ft.GetConstructor(Type.EmptyTypes);
@@ -333,6 +364,47 @@ namespace UnityEngine
 		}
 
 		static readonly Dictionary<Type, FieldInfo[]> serializedFields = new Dictionary<Type, FieldInfo[]>();
+		static readonly Dictionary<Assembly, HashSet<FieldInfo>> storedFields = new Dictionary<Assembly, HashSet<FieldInfo>>();
+		static readonly Dictionary<short, OpCode> opCodes = typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static)
+			.Select(f => (OpCode)f.GetValue(null)).ToDictionary(o => o.Value);
+
+		// Whether a method of the field's assembly stores into it (an stfld in its IL).
+		static bool StoredByCode(FieldInfo field)
+		{
+			Assembly assembly = field.DeclaringType.Assembly;
+			if (!storedFields.TryGetValue(assembly, out HashSet<FieldInfo> stored))
+			{
+				stored = new HashSet<FieldInfo>();
+				const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+				foreach (Type t in assembly.GetTypes())
+					foreach (MethodBase m in t.GetMethods(all).Cast<MethodBase>().Concat(t.GetConstructors(all)))
+					{
+						byte[] il = m.GetMethodBody()?.GetILAsByteArray();
+						for (int i = 0; il != null && i < il.Length;)
+						{
+							short value = il[i++];
+							if (value == 0xFE) value = (short)(0xFE00 | il[i++]);
+							OpCode op = opCodes[value];
+							if (op == OpCodes.Stfld)
+							{
+								try { stored.Add(m.Module.ResolveField(BitConverter.ToInt32(il, i), t.IsGenericType ? t.GetGenericArguments() : null, null)); }
+								catch (ArgumentException) { }
+							}
+							switch (op.OperandType)
+							{
+								case OperandType.InlineNone: break;
+								case OperandType.ShortInlineBrTarget: case OperandType.ShortInlineI: case OperandType.ShortInlineVar: i += 1; break;
+								case OperandType.InlineVar: i += 2; break;
+								case OperandType.InlineI8: case OperandType.InlineR: i += 8; break;
+								case OperandType.InlineSwitch: i += 4 + 4 * BitConverter.ToInt32(il, i); break;
+								default: i += 4; break;
+							}
+						}
+					}
+				storedFields[assembly] = stored;
+			}
+			return stored.Contains(field);
+		}
 
 		internal static FieldInfo[] SerializedFields(Type type)
 		{
@@ -629,6 +701,8 @@ namespace UnityEngine
 			bool wasBuilding = building;
 			building = true;
 			GameObject copy = CloneObject(source, map);
+			// A placeholder the game copies stands for a prefab, whose copies are active.
+			if (source.isPlaceholder) copy.activeSelfFlag = true;
 			foreach (KeyValuePair<Object, Object> pair in map.ToArray())
 				if (pair.Key is Component from) CopyFields(from, (Component)pair.Value, map);
 			copy.name = source.name + "(Clone)";

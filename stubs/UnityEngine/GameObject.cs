@@ -136,14 +136,15 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
 			var found = new List<T>();
-			Collect(this, includeInactive, found);
+			Collect(this, includeInactive, found, true);
 			return found.ToArray();
 		}
 
-		static void Collect<T>(GameObject go, bool includeInactive, List<T> found)
+		// The object asked is always searched, active or not; its children as includeInactive says.
+		static void Collect<T>(GameObject go, bool includeInactive, List<T> found, bool asked = false)
 		{
-			if (!includeInactive && !go.activeInHierarchy && !go.isAsset) return;
-			if (!includeInactive && go.isAsset && !go.activeSelfFlag) return;
+			if (!asked && !includeInactive && !go.activeInHierarchy && !go.isAsset) return;
+			if (!asked && !includeInactive && go.isAsset && !go.activeSelfFlag) return;
 			found.AddRange(go.GetComponents<T>());
 			foreach (Transform child in go.transform.children.ToArray()) Collect(child.gameObject, includeInactive, found);
 		}
