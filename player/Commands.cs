@@ -143,12 +143,15 @@ public static class Commands
 		if (target == null) return;
 		string name = words[0].Substring(dot + 1);
 		FieldInfo field = target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-		if (field == null || !(field.GetValue(target) is InputField input))
+		// An InputField, or the Text an input field writes what is typed into.
+		object box = field?.GetValue(target);
+		if (!(box is InputField) && !(box is Text))
 		{
 			output.WriteLine("no InputField " + name + " on " + target.GetType().Name);
 			return;
 		}
-		input.text = words.Length > 1 ? words[1] : "";
+		if (box is InputField input) input.text = words.Length > 1 ? words[1] : "";
+		else ((Text)box).text = words.Length > 1 ? words[1] : "";
 	}
 
 	// The screen: the active objects of the scene, with their own components and their text.

@@ -15,6 +15,8 @@ public static class Play
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", dir);
 		Environment.SetEnvironmentVariable("LEANCLOUD_STORE", Path.Combine(dir, "leancloud"));
 		I2.Loc.LocalizationManager.CurrentLanguage = language;
+		// A new player has not signed in.
+		GooglePlayGames.PlayGamesPlatform.Instance.SignOut();
 		Commands.StartGame();
 	}
 

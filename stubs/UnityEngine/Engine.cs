@@ -20,7 +20,8 @@ namespace UnityEngine
 		public static readonly List<KeyValuePair<string, object[]>> Scenes = new List<KeyValuePair<string, object[]>>();
 
 		// Fixed sets of slots a scene holds in an array field (a list's rows made in the editor), by
-		// the component type and the field: each is filled with that many placeholders.
+		// the component type and the field: each is filled with that many placeholders, active, as
+		// a list's rows show with their list.
 		public static readonly Dictionary<KeyValuePair<Type, string>, int> SceneSlots = new Dictionary<KeyValuePair<Type, string>, int>();
 
 		// Exceptions thrown by the game's code, which Unity logs and goes on from.
@@ -322,7 +323,7 @@ namespace UnityEngine
 						if (found != null) return found;
 					}
 				}
-				GameObject go = MakePlaceholderChild(owner.transform, name, !own);
+				GameObject go = MakePlaceholderChild(owner.transform, name, !own || fresh);
 				return go.AddComponent(ft);
 			}
 			ConstructorInfo ctor = ft.GetConstructor(Type.EmptyTypes);

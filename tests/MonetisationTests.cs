@@ -1,0 +1,127 @@
+using System;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class MonetisationTests
+{
+	static SDDataManager Data { get { return PersistentSingleton<SDDataManager>.Instance; } }
+
+	[Fact]
+	public void BuyingIsRefusedAsUnpaidAndGrantsNothing()
+	{
+		Play.NewGameAtHome();
+		string screen = Play.Run("tap SLPlayerInfoController.inPurchaseStoreBtnTapped", "tap RTPurchasePanel.buyGem50",
+			"tap RTPurchasePanel.buyNoviceGift1", "tap SLPopoutController#2.confirmBtnTapped", "wait 0.5", "show");
+		Assert.Equal(2, screen.Split("contentText: \"OP_FAIL\"").Length - 1);
+		Assert.Equal(0, Data.GetGem());
+		Assert.True(Data.GetCoin() == 1000);
+		Assert.Equal(0, PlayerPrefs.GetInt("NoviceGift1Finish", 0));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void PaidGemsAndDoubleCoinDoubleTheGemExchange()
+	{
+		Play.NewGameAtHome();
+		UnityPurchasing.paid = true;
+		try
+		{
+			Play.Run("tap SLPlayerInfoController.inPurchaseStoreBtnTapped", "tap RTPurchasePanel.buyGem50", "tap RTPurchasePanel.buyDoubleCoin", "wait 0.5");
+		}
+		finally
+		{
+			UnityPurchasing.paid = false;
+		}
+		Assert.Equal(50, Data.GetGem());
+		Assert.Equal(2, Data.getDoubleCoinRatio());
+		string screen = Play.Run("tap SLPlayerInfoController.inPurchaseStoreBtnTapped", "tap RTPurchasePanel.exchangeFor1000Coin", "show");
+		Assert.Contains("gem10ChangeCoinNum: \"<color=#FFFFFF>①</color> x100K\"", screen);
+		Assert.Equal(40, Data.GetGem());
+		Assert.True(Data.GetCoin() == 101000);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void TenGemsExchangeForFiftyThousandCoinsAndTooFewAreRefused()
+	{
+		Play.NewGameAtHome();
+		Play.Run("type RTRedeem.inputField zalrelixgamescool", "tap RTRedeem.redeemBtnTapped",
+			"tap SLPlayerInfoController.inPurchaseStoreBtnTapped", "tap RTPurchasePanel.exchangeFor1000Coin", "tap RTPurchasePanel.exchangeFor10000Coin");
+		Assert.Equal(40, Data.GetGem());
+		Assert.True(Data.GetCoin() == 51000);
+		Assert.Contains("contentText: \"DiamondNotEnough\"", Play.Run("show"));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void RestoringPurchasesFindsNothingAndEndsTheSubscription()
+	{
+		Play.NewGameAtHome();
+		Data.SetSubscibeState(true);
+		string screen = Play.Run("tap SLPlayerInfoController.inPurchaseStoreBtnTapped", "tap RTPurchasePanel.resumeBtnTapped", "show");
+		Assert.Contains("contentText: \"OP_FAIL\"", screen);
+		Assert.False(Data.GetSubscibeState());
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void TheHomeAdGivesTwoGemsAndThenWaitsTwentyMinutes()
+	{
+		Play.NewGameAtHome();
+		string screen = Play.Run("tap RTAdsController.watchAdsFor5Gem", "wait 0.5", "show");
+		Assert.Equal(2, Data.GetGem());
+		Assert.Contains("watchAdsCDTimeText: \"00:19:5", screen);
+		Assert.False(Object.FindObjectOfType<SDHomeScene>().watchAdsBtn.GetComponent<Button>().enabled);
+		PlayerPrefs.SetString("watchVideoFor5Gem", DateTime.Now.AddMinutes(-21).ToString("yyyyMMddHHmmss"));
+		Play.Run("scene HomeScene", "wait 0.5");
+		Assert.True(Object.FindObjectOfType<SDHomeScene>().watchAdsBtn.GetComponent<Button>().enabled);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void EachAdGrantsItsOwnReward()
+	{
+		Play.NewGameAtHome();
+		int items = Data.playerData.handhelds.Count + Data.playerData.armors.Count + Data.playerData.stones.Count;
+		Play.Run("tap RTAdsController.watchAdsFor500Coin", "tap RTAdsController.watchAdsFor10Gem", "tap RTAdsController.watchAdsForRandomEquip",
+			"tap RTAdsController.watchAdsForKnightsRefresh", "tap RTAdsController.watchAdsForGoodsRefresh", "wait 0.5");
+		Assert.True(Data.GetCoin() == 1500);
+		Assert.Equal(2, Data.GetGem());
+		Assert.Equal(items + 1, Data.playerData.handhelds.Count + Data.playerData.armors.Count + Data.playerData.stones.Count);
+		Assert.Equal(5, PlayerPrefs.GetInt("WatchAdsSuccessNum", 0));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void ATicketOrTwoGemsStandInForTheVideo()
+	{
+		Play.NewGameAtHome();
+		Play.Run("tap RTAdsController.watchAdsFor5Gem", "tap SLPopoutController.confirmBtnTapped", "tap RTAdsController.getTennAdsTickets", "wait 2.5");
+		Assert.Contains("PopoutPurchaseAds1", Play.Run("tap RTAdsController.watchAdsFor500Coin", "show"));
+		Play.Run("tap SLPopoutController.confirmBtnTapped", "tap SLPopoutController.confirmBtnTapped");
+		Assert.Equal(9, Data.getAdsTicketsNum());
+		Assert.True(Data.GetCoin() == 1500);
+		Play.Run("tap RTAdsController.watchAdsFor500Coin", "tap RTAdsController.getRewardByGem");
+		Assert.Equal(0, Data.GetGem());
+		Assert.True(Data.GetCoin() == 2000);
+		Assert.Contains("contentText: \"DiamondNotEnough\"", Play.Run("tap RTAdsController.getRewardByGem", "show"));
+		Assert.True(Data.GetCoin() == 2000);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void ARedeemCodeWorksOnceAndIsRefusedTheSecondTime()
+	{
+		Play.NewGameAtHome();
+		string screen = Play.Run("tap RTRedeem.showRedeemPanel", "type RTRedeem.inputField taptaphappynewyear", "tap RTRedeem.redeemBtnTapped", "show");
+		Assert.Equal(50, Data.GetGem());
+		Assert.Contains("contentText: \"<color=#FFFFFF>②</color>50\"", screen);
+		screen = Play.Run("tap SLPopoutController.confirmBtnTapped", "tap RTRedeem.redeemBtnTapped", "show");
+		Assert.Equal(50, Data.GetGem());
+		Assert.Contains("contentText: \"RedeemUsed\"", screen);
+		Play.NoErrors();
+	}
+}
