@@ -12,6 +12,10 @@ public static class SceneTable
 	{
 		Engine.Scenes.Clear();
 		Engine.SceneSlots.Clear();
+		Engine.SceneSlotRows.Clear();
+		Engine.SceneSlotsHidden.Clear();
+		Engine.SceneParts.Clear();
+		Engine.SceneSharedObjects.Clear();
 		Add("Logo", typeof(RTLogoScene), typeof(RTAndroidBackController));
 		Add("begin", typeof(RTOpenScene));
 		Add("Open", typeof(RTStartScene));
@@ -21,15 +25,64 @@ public static class SceneTable
 		Add("GameScene");
 		// The level list of a chapter: SDLevelSelect's levelNum rows.
 		Slots(typeof(SDLevelSelect), "levelItems", 10);
+		// The knights' screens: the hire cards (SDConstants.maxHireNumPerTime), a hero or equipment
+		// list's slots in rows of three (equipNumPerPage, the larger of it and
+		// roundTableHeroesNumPerPage), the battle team's seats (maxKnightBattleNum), the six
+		// fodder slots of training, a knight's five stars and their two sprites (empty, lit).
+		Slots(typeof(RTHirePanel), "hireItems", 9);
+		Slots(typeof(SDPageController), "items", 60, 3, true);
+		Slots(typeof(SDHeroSelect), "heroes", 6);
+		Slots(typeof(RTTrainPageController), "items", 6);
+		Slots(typeof(RTKnightStar), "stars", 5);
+		Slots(typeof(RTKnightStar), "starsAnim", 5);
+		Slots(typeof(RTKnightStar), "starSps", 2);
+		// A knight's skill row: up to three skills (addSkillByCareerType), 27 skill icons by code.
+		Slots(typeof(SDSkillPanelController), "skillImgs", 3);
+		Slots(typeof(SDSkillPanelController), "skillIds", 3);
+		Slots(typeof(SDSkillPanelController), "skillNames", 3);
+		Slots(typeof(SDSkillPanelController), "allSkillsSprites", 27);
+		// A level row's three backgrounds (open, locked, the current one).
+		Slots(typeof(RTSingleLevelItem), "bgSprites", 3);
+		// Lists shown inside their panels, each panel with its own.
+		Part(typeof(RTKnightManagePanel), "pageController");
+		Part(typeof(SDHeroesSelect), "pageController");
+		Part(typeof(SDEquipSelect), "pageController");
+		Part(typeof(RTTrainPanel), "pageController");
+		Part(typeof(SDLevelSelect), "heroSelect");
+		// The altar's star-up panel opens from the field (RTFieldPanel.altarBtnTapped).
+		Part(typeof(RTFieldPanel), "rTStarUpPanel", false);
+		// A knight's detail holds the two stone slots it binds by child order (SDHeroDetail.setHero).
+		Part(typeof(SDHeroDetail), "_stone1");
+		Part(typeof(SDHeroDetail), "_stone2");
+		// A hire card's item is on its button (RTHirePanel.autoHireBtnTapped reads it there).
+		Shared(typeof(RTSingleHireItem), "singleEmployer", "employerBtn");
 		Add("customAd", typeof(CustomAd));
 		Add("customAd_template", typeof(CustomAdTemplate));
 		Add("NativeAdDemo", typeof(NativeAdDemo));
 	}
 
 	// A fixed set of rows that a scene holds in a component's array field, which the code indexes.
-	static void Slots(Type type, string field, int count)
+	// perRow: the slots stand in rows of that many, each row their parent; hidden: they start
+	// hidden, as the code shows the ones it fills.
+	static void Slots(Type type, string field, int count, int perRow = 0, bool hidden = false)
 	{
-		Engine.SceneSlots[new KeyValuePair<Type, string>(type, field)] = count;
+		var key = new KeyValuePair<Type, string>(type, field);
+		Engine.SceneSlots[key] = count;
+		if (perRow > 0) Engine.SceneSlotRows[key] = perRow;
+		if (hidden) Engine.SceneSlotsHidden.Add(key);
+	}
+
+	// A field whose object is its owner's own: a shown part (a list in its panel), or with
+	// shown false a panel it opens.
+	static void Part(Type type, string field, bool shown = true)
+	{
+		Engine.SceneParts[new KeyValuePair<Type, string>(type, field)] = shown;
+	}
+
+	// A field whose component is on the object of another field of the same owner.
+	static void Shared(Type type, string field, string holder)
+	{
+		Engine.SceneSharedObjects[new KeyValuePair<Type, string>(type, field)] = holder;
 	}
 
 	static void Add(string name, params object[] roots)

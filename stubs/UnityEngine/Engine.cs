@@ -20,8 +20,22 @@ namespace UnityEngine
 		public static readonly List<KeyValuePair<string, object[]>> Scenes = new List<KeyValuePair<string, object[]>>();
 
 		// Fixed sets of slots a scene holds in an array field (a list's rows made in the editor), by
-		// the component type and the field: each is filled with that many placeholders.
+		// the component type and the field: each is filled with that many placeholders, shown.
 		public static readonly Dictionary<KeyValuePair<Type, string>, int> SceneSlots = new Dictionary<KeyValuePair<Type, string>, int>();
+
+		// Of those, the ones laid out in rows: that many slots share a row object (their parent).
+		public static readonly Dictionary<KeyValuePair<Type, string>, int> SceneSlotRows = new Dictionary<KeyValuePair<Type, string>, int>();
+
+		// Of those, the ones that start hidden, for code that shows the slots it fills.
+		public static readonly HashSet<KeyValuePair<Type, string>> SceneSlotsHidden = new HashSet<KeyValuePair<Type, string>>();
+
+		// Fields whose object is its owner's own (a list inside its panel, a panel it opens), never
+		// another owner's: each gets a new placeholder child, shown (true) or hidden till opened.
+		public static readonly Dictionary<KeyValuePair<Type, string>, bool> SceneParts = new Dictionary<KeyValuePair<Type, string>, bool>();
+
+		// Fields whose component sits on the object of another field of the same owner (a card's
+		// item on its button): field -> that other field.
+		public static readonly Dictionary<KeyValuePair<Type, string>, string> SceneSharedObjects = new Dictionary<KeyValuePair<Type, string>, string>();
 
 		// Exceptions thrown by the game's code, which Unity logs and goes on from.
 		public static readonly List<Exception> Errors = new List<Exception>();
@@ -271,15 +285,25 @@ namespace UnityEngine
 			foreach (FieldInfo f in SerializedFields(type))
 			{
 				object current = f.GetValue(owner);
+				var key = new KeyValuePair<Type, string>(f.DeclaringType, f.Name);
 				if (current == null && typeof(Object).IsAssignableFrom(f.FieldType))
 				{
-					object value = Placeholder(owner, f.Name, f.FieldType);
+					bool part = SceneParts.TryGetValue(key, out bool shown);
+					object value = SceneSharedObjects.TryGetValue(key, out string holder) && type.GetField(holder)?.GetValue(owner) is Component on
+						? (on.GetComponent(f.FieldType) ?? on.gameObject.AddComponent(f.FieldType))
+						: Placeholder(owner, f.Name, f.FieldType, part, null, shown);
 					if (value != null) f.SetValue(owner, value);
 				}
-				else if (current is Array a && a.Length == 0 && SceneSlots.TryGetValue(new KeyValuePair<Type, string>(f.DeclaringType, f.Name), out int count))
+				else if (current is Array a && a.Length == 0 && SceneSlots.TryGetValue(key, out int count))
 				{
 					Array slots = Array.CreateInstance(f.FieldType.GetElementType(), count);
-					for (int i = 0; i < count; i++) slots.SetValue(Placeholder(owner, f.Name + i, f.FieldType.GetElementType(), true), i);
+					SceneSlotRows.TryGetValue(key, out int perRow);
+					Transform row = owner.transform;
+					for (int i = 0; i < count; i++)
+					{
+						if (perRow > 0 && i % perRow == 0) row = MakePlaceholderChild(owner.transform, f.Name + "Row" + i / perRow, true).transform;
+						slots.SetValue(Placeholder(owner, f.Name + i, f.FieldType.GetElementType(), true, row, !SceneSlotsHidden.Contains(key)), i);
+					}
 					f.SetValue(owner, slots);
 				}
 			}
@@ -301,12 +325,13 @@ namespace UnityEngine
 			}
 		}
 
-		static object Placeholder(Behaviour owner, string name, Type ft, bool fresh = false)
+		static object Placeholder(Behaviour owner, string name, Type ft, bool fresh = false, Transform parent = null, bool shown = false)
 		{
-			if (ft == typeof(GameObject)) return MakePlaceholderChild(owner.transform, name, false);
+			Transform at = parent ?? owner.transform;
+			if (ft == typeof(GameObject)) return MakePlaceholderChild(at, name, shown);
 			if (typeof(Transform).IsAssignableFrom(ft))
 			{
-				GameObject go = MakePlaceholderChild(owner.transform, name, false);
+				GameObject go = MakePlaceholderChild(at, name, shown);
 				if (ft == typeof(RectTransform)) go.UseRectTransform();
 				return go.transform;
 			}
@@ -316,13 +341,19 @@ namespace UnityEngine
 				bool own = typeof(MonoBehaviour).IsAssignableFrom(ft) && ft.Assembly != engineAssembly;
 				if (own && !fresh)
 				{
+					// An ancestor of that type first (a panel's part points at its panel), then any.
+					for (Transform up = owner.transform.parent; up != null; up = up.parent)
+					{
+						Component mine = up.gameObject.Find(ft);
+						if (mine != null) return mine;
+					}
 					foreach (GameObject g in AllObjects())
 					{
 						Component found = g.components.FirstOrDefault(c => ft.IsInstanceOfType(c) && c != owner && !c.destroyed);
 						if (found != null) return found;
 					}
 				}
-				GameObject go = MakePlaceholderChild(owner.transform, name, !own);
+				GameObject go = MakePlaceholderChild(at, name, !own || shown);
 				return go.AddComponent(ft);
 			}
 			ConstructorInfo ctor = ft.GetConstructor(Type.EmptyTypes);
