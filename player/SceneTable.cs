@@ -54,6 +54,15 @@ public static class SceneTable
 		// A knight's detail holds the two stone slots it binds by child order (SDHeroDetail.setHero).
 		Part(typeof(SDHeroDetail), "_stone1");
 		Part(typeof(SDHeroDetail), "_stone2");
+		// The red dots of these screens, each its own (not one shared by every field of that type).
+		Part(typeof(SDHomeScene), "fieldRedDotController");
+		Part(typeof(RTLeague), "redDotController");
+		Part(typeof(RTLeague), "redDotAchieve");
+		Part(typeof(RTLeague), "redDotCongress");
+		Part(typeof(RTHirePanel), "redDotController");
+		Part(typeof(RTTrainPanel), "redDotController");
+		Part(typeof(RTFieldPanel), "redDotController");
+		Part(typeof(SDHeroDetail), "redDotController");
 		// A hire card's item is on its button (RTHirePanel.autoHireBtnTapped reads it there).
 		Shared(typeof(RTSingleHireItem), "singleEmployer", "employerBtn");
 		Add("customAd", typeof(CustomAd));

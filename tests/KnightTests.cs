@@ -186,7 +186,10 @@ public class KnightTests
 		Data.addHandheld(10007, 2, 0, (int)SDConstants.HandheldType.Shield);
 		Play.Run("tap SDHomeScene.LeagueBtnTapped", "tap RTLeague.knightBtnTapped", "wait 0.5");
 		RTKnightManagePanel manage = Object.FindObjectOfType<RTKnightManagePanel>();
-		Play.Run(Tap(manage.pageController, i => i.itemHashcode == knight), "wait 0.5", "tap SDHeroDetail.armorBtnTapped", "wait 0.5");
+		Play.Run(Tap(manage.pageController, i => i.itemHashcode == knight), "wait 0.5");
+		SDHeroDetail detail = Object.FindObjectOfType<SDHeroDetail>();
+		Assert.True(detail.redDotController.redDot.gameObject.activeInHierarchy);
+		Play.Run("tap SDHeroDetail.armorBtnTapped", "wait 0.5");
 		SDEquipSelect select = Object.FindObjectOfType<SDEquipSelect>();
 		Play.Run(Tap(select, i => i.itemId == 10002), "wait 0.5");
 		Assert.Equal(10002, Data.GetHeroEquipArmor(knight).equipId);
@@ -194,6 +197,7 @@ public class KnightTests
 
 		string screen = Play.Run("tap SDHeroDetail.autoEquipBtnTapped", "show");
 		Assert.Equal(10007, Data.GetHeroEquipMasterHand(knight).equipId);
+		Assert.False(detail.redDotController.isShowRedDot);
 		Assert.Contains("fightForce: \"" + Data.getHeroWithEquipFightForce(knight) + "\"", screen);
 		Play.NoErrors();
 	}
