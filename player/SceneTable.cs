@@ -14,13 +14,18 @@ public static class SceneTable
 	{
 		Engine.Scenes.Clear();
 		Engine.SceneSlots.Clear();
+		Engine.SceneSlotRows.Clear();
+		Engine.SceneSlotsHidden.Clear();
+		Engine.SceneParts.Clear();
+		Engine.SceneSharedObjects.Clear();
 		Engine.SceneFields.Clear();
 		Add("Logo", typeof(RTLogoScene), typeof(RTAndroidBackController), typeof(SDGameManager));
 		Add("begin", typeof(RTOpenScene));
 		Add("Open", typeof(RTStartScene));
 		Add("new", typeof(optaptap), typeof(tapGoOn), typeof(jianbunengdong), typeof(bajian), typeof(jianChuXian), "jian", "tex", "pic");
 		Add("HomeScene", typeof(SDHomeScene), typeof(RTHomeUIController), typeof(RTTutsController), typeof(RTSaveDataPerMin),
-			typeof(RTAdsInit), typeof(RTAdsController), typeof(SLPlayerInfoController), typeof(RTSettingPanel));
+			typeof(RTAdsInit), typeof(RTAdsController), typeof(SLPlayerInfoController), typeof(RTSettingPanel),
+			typeof(RTSaveManager), typeof(RTRedeem));
 		Add("GameScene", typeof(SDGameController), typeof(SDBattleManager), typeof(SDGameUIController), typeof(RTPotionFunctions),
 			typeof(RTAdsInit), typeof(RTAdsController), typeof(SLPlayerInfoController), typeof(RTSettingPanel));
 		Battle();
@@ -29,8 +34,55 @@ public static class SceneTable
 		Field(typeof(RTFieldPanel), "moutainPanel", c => House(c, "moutainPanel", "MOUNTAIN"));
 		// The level list of a chapter: SDLevelSelect's levelNum rows.
 		Slots(typeof(SDLevelSelect), "levelItems", 10);
-		// A level row's backgrounds: locked, open, and the one holding the best level.
+		// The two sprites of a pair of tab buttons or of a button (selected or open, and not).
+		Slots(typeof(RTSaveManager), "btSprites", 2);
+		Slots(typeof(RTInvitePanel), "btSprites", 2);
+		Slots(typeof(RTSingleInvite), "btnBgSps", 2);
+		Slots(typeof(RTRewardWeekly), "bgSps", 2);
+		// The invite panel's reward tiers, for 1, 2 and 3 invites.
+		Slots(typeof(RTInvitePanel), "invites", 3);
+		// The store's goods that an ad refreshes.
+		Slots(typeof(RTStorePanel), "storeItems", SDConstants.storeItemsNum);
+		// The knights' screens: the hire cards (SDConstants.maxHireNumPerTime), a hero or equipment
+		// list's slots in rows of three (equipNumPerPage, the larger of it and
+		// roundTableHeroesNumPerPage), the battle team's seats (maxKnightBattleNum), the six
+		// fodder slots of training, a knight's five stars and their two sprites (empty, lit).
+		Slots(typeof(RTHirePanel), "hireItems", SDConstants.maxHireNumPerTime);
+		Slots(typeof(SDPageController), "items", 60, 3, true);
+		Slots(typeof(SDHeroSelect), "heroes", 6);
+		Slots(typeof(RTTrainPageController), "items", 6);
+		Slots(typeof(RTKnightStar), "stars", 5);
+		Slots(typeof(RTKnightStar), "starsAnim", 5);
+		Slots(typeof(RTKnightStar), "starSps", 2);
+		// A knight's skill row: up to three skills (addSkillByCareerType), 27 skill icons by code.
+		Slots(typeof(SDSkillPanelController), "skillImgs", 3);
+		Slots(typeof(SDSkillPanelController), "skillIds", 3);
+		Slots(typeof(SDSkillPanelController), "skillNames", 3);
+		Slots(typeof(SDSkillPanelController), "allSkillsSprites", 27);
+		// A level row's three backgrounds (open, locked, the current one).
 		Slots(typeof(RTSingleLevelItem), "bgSprites", 3);
+		// Lists shown inside their panels, each panel with its own.
+		Part(typeof(RTKnightManagePanel), "pageController");
+		Part(typeof(SDHeroesSelect), "pageController");
+		Part(typeof(SDEquipSelect), "pageController");
+		Part(typeof(RTTrainPanel), "pageController");
+		Part(typeof(SDLevelSelect), "heroSelect");
+		// The altar's star-up panel opens from the field (RTFieldPanel.altarBtnTapped).
+		Part(typeof(RTFieldPanel), "rTStarUpPanel", false);
+		// A knight's detail holds the two stone slots it binds by child order (SDHeroDetail.setHero).
+		Part(typeof(SDHeroDetail), "_stone1");
+		Part(typeof(SDHeroDetail), "_stone2");
+		// The red dots of these screens, each its own (not one shared by every field of that type).
+		Part(typeof(SDHomeScene), "fieldRedDotController");
+		Part(typeof(RTLeague), "redDotController");
+		Part(typeof(RTLeague), "redDotAchieve");
+		Part(typeof(RTLeague), "redDotCongress");
+		Part(typeof(RTHirePanel), "redDotController");
+		Part(typeof(RTTrainPanel), "redDotController");
+		Part(typeof(RTFieldPanel), "redDotController");
+		Part(typeof(SDHeroDetail), "redDotController");
+		// A hire card's item is on its button (RTHirePanel.autoHireBtnTapped reads it there).
+		Shared(typeof(RTSingleHireItem), "singleEmployer", "employerBtn");
 		Add("customAd", typeof(CustomAd));
 		Add("customAd_template", typeof(CustomAdTemplate));
 		Add("NativeAdDemo", typeof(NativeAdDemo));
@@ -67,8 +119,8 @@ public static class SceneTable
 		// A boss's chests: closed, open.
 		Slots(typeof(SDBonus), "boxState", 2);
 		// The potion panel shows its list and the chosen potion's detail.
-		Field(typeof(RTPotionPanel), "potionDetail", c => Engine.Placeholder("potionDetail", c.transform).AddComponent<RTPotionDetail>());
-		Field(typeof(RTPotionPanel), "pageController", c => Engine.Placeholder("pageController", c.transform).AddComponent<RTPageController>());
+		Part(typeof(RTPotionPanel), "potionDetail");
+		Part(typeof(RTPotionPanel), "pageController");
 		// The units are on the Default layer.
 		Field(typeof(SDBattleManager), "mask", c => (LayerMask)LayerMask.GetMask("Default"));
 	}
@@ -157,9 +209,27 @@ public static class SceneTable
 	}
 
 	// A fixed set of rows that a scene holds in a component's array field, which the code indexes.
-	static void Slots(Type type, string field, int count)
+	// perRow: the slots stand in rows of that many, each row their parent; hidden: they start
+	// hidden, as the code shows the ones it fills.
+	static void Slots(Type type, string field, int count, int perRow = 0, bool hidden = false)
 	{
-		Engine.SceneSlots[new KeyValuePair<Type, string>(type, field)] = count;
+		var key = new KeyValuePair<Type, string>(type, field);
+		Engine.SceneSlots[key] = count;
+		if (perRow > 0) Engine.SceneSlotRows[key] = perRow;
+		if (hidden) Engine.SceneSlotsHidden.Add(key);
+	}
+
+	// A field whose object is its owner's own: a shown part (a list in its panel), or with
+	// shown false a panel it opens.
+	static void Part(Type type, string field, bool shown = true)
+	{
+		Engine.SceneParts[new KeyValuePair<Type, string>(type, field)] = shown;
+	}
+
+	// A field whose component is on the object of another field of the same owner.
+	static void Shared(Type type, string field, string holder)
+	{
+		Engine.SceneSharedObjects[new KeyValuePair<Type, string>(type, field)] = holder;
 	}
 
 	static void Add(string name, params object[] roots)

@@ -21,9 +21,22 @@ namespace UnityEngine
 		public static readonly List<KeyValuePair<string, object[]>> Scenes = new List<KeyValuePair<string, object[]>>();
 
 		// Fixed sets of slots a scene holds in an array field (a list's rows made in the editor), by
-		// the component type and the field: each is filled with that many placeholders, shown with
-		// their panel.
+		// the component type and the field: each is filled with that many placeholders, shown.
 		public static readonly Dictionary<KeyValuePair<Type, string>, int> SceneSlots = new Dictionary<KeyValuePair<Type, string>, int>();
+
+		// Of those, the ones laid out in rows: that many slots share a row object (their parent).
+		public static readonly Dictionary<KeyValuePair<Type, string>, int> SceneSlotRows = new Dictionary<KeyValuePair<Type, string>, int>();
+
+		// Of those, the ones that start hidden, for code that shows the slots it fills.
+		public static readonly HashSet<KeyValuePair<Type, string>> SceneSlotsHidden = new HashSet<KeyValuePair<Type, string>>();
+
+		// Fields whose object is its owner's own (a list inside its panel, a panel it opens), never
+		// another owner's: each gets a new placeholder child, shown (true) or hidden till opened.
+		public static readonly Dictionary<KeyValuePair<Type, string>, bool> SceneParts = new Dictionary<KeyValuePair<Type, string>, bool>();
+
+		// Fields whose component sits on the object of another field of the same owner (a card's
+		// item on its button): field -> that other field.
+		public static readonly Dictionary<KeyValuePair<Type, string>, string> SceneSharedObjects = new Dictionary<KeyValuePair<Type, string>, string>();
 
 		// What a scene holds in a component's field where the stand-in's filling can't say (a
 		// prefab's content, a mask, places, a panel two components share), by the component type
@@ -281,9 +294,9 @@ namespace UnityEngine
 		// reference is filled, as a scene's references are there before anything wakes: a field of
 		// one of the game's own MonoBehaviours with the one object of that type there is, else with
 		// a new placeholder holding it; any other field with a blank placeholder of its own. A
-		// reference the game's own code stores into is its runtime state (the unit acting, the skill
-		// chosen, a lookup it caches), which a scene leaves unset as Unity leaves a field the scene
-		// never assigned: it stays null until the code sets it.
+		// reference the game's own code both sets and tests for null is one it expects to find unset
+		// (the unit whose turn it is, a lookup it caches, an object it makes on first use): Unity
+		// leaves a field the scene never assigned null, and the code handles that, so it stays null.
 		static void FillReferences(Behaviour owner)
 		{
 			Type type = owner.GetType();
@@ -291,7 +304,8 @@ namespace UnityEngine
 			foreach (FieldInfo f in SerializedFields(type))
 			{
 				object current = f.GetValue(owner);
-				if (SceneFields.TryGetValue(new KeyValuePair<Type, string>(f.DeclaringType, f.Name), out Func<Component, object> held) &&
+				var key = new KeyValuePair<Type, string>(f.DeclaringType, f.Name);
+				if (SceneFields.TryGetValue(key, out Func<Component, object> held) &&
 					(current == null || (current is Array e && e.Length == 0) || (f.FieldType.IsValueType && current.Equals(Activator.CreateInstance(f.FieldType)))))
 				{
 					object value = held(owner);
@@ -301,15 +315,25 @@ namespace UnityEngine
 						continue;
 					}
 				}
-				if (current == null && typeof(Object).IsAssignableFrom(f.FieldType) && !StoredByCode(f))
+				if (current == null && typeof(Object).IsAssignableFrom(f.FieldType) &&
+					(!ManagedByCode(f) || SceneParts.ContainsKey(key) || SceneSharedObjects.ContainsKey(key)))
 				{
-					object value = Placeholder(owner, f.Name, f.FieldType);
+					bool part = SceneParts.TryGetValue(key, out bool shown);
+					object value = SceneSharedObjects.TryGetValue(key, out string holder) && type.GetField(holder)?.GetValue(owner) is Component on
+						? (on.GetComponent(f.FieldType) ?? on.gameObject.AddComponent(f.FieldType))
+						: Placeholder(owner, f.Name, f.FieldType, part, null, shown);
 					if (value != null) f.SetValue(owner, value);
 				}
-				else if (current is Array a && a.Length == 0 && SceneSlots.TryGetValue(new KeyValuePair<Type, string>(f.DeclaringType, f.Name), out int count))
+				else if (current is Array a && a.Length == 0 && SceneSlots.TryGetValue(key, out int count))
 				{
 					Array slots = Array.CreateInstance(f.FieldType.GetElementType(), count);
-					for (int i = 0; i < count; i++) slots.SetValue(Placeholder(owner, f.Name + i, f.FieldType.GetElementType(), true), i);
+					SceneSlotRows.TryGetValue(key, out int perRow);
+					Transform row = owner.transform;
+					for (int i = 0; i < count; i++)
+					{
+						if (perRow > 0 && i % perRow == 0) row = MakePlaceholderChild(owner.transform, f.Name + "Row" + i / perRow, true).transform;
+						slots.SetValue(Placeholder(owner, f.Name + i, f.FieldType.GetElementType(), true, row, !SceneSlotsHidden.Contains(key)), i);
+					}
 					f.SetValue(owner, slots);
 				}
 			}
@@ -331,12 +355,13 @@ namespace UnityEngine
 			}
 		}
 
-		static object Placeholder(Behaviour owner, string name, Type ft, bool fresh = false)
+		static object Placeholder(Behaviour owner, string name, Type ft, bool fresh = false, Transform parent = null, bool shown = false)
 		{
-			if (ft == typeof(GameObject)) return MakePlaceholderChild(owner.transform, name, false);
+			Transform at = parent ?? owner.transform;
+			if (ft == typeof(GameObject)) return MakePlaceholderChild(at, name, shown);
 			if (typeof(Transform).IsAssignableFrom(ft))
 			{
-				GameObject go = MakePlaceholderChild(owner.transform, name, false);
+				GameObject go = MakePlaceholderChild(at, name, shown);
 				if (ft == typeof(RectTransform)) go.UseRectTransform();
 				return go.transform;
 			}
@@ -346,14 +371,20 @@ namespace UnityEngine
 				bool own = typeof(MonoBehaviour).IsAssignableFrom(ft) && ft.Assembly != engineAssembly;
 				if (own && !fresh)
 				{
-					foreach (GameObject g in AllObjects())
+					// An ancestor of that type first (a panel's part points at its panel), then any.
+					for (Transform up = owner.transform.parent; up != null; up = up.parent)
+					{
+						Component mine = up.gameObject.Find(ft);
+						if (mine != null) return mine;
+					}
+					// An active one first: a hidden placeholder stands in for content not here.
+					foreach (GameObject g in AllObjects().OrderBy(o => o.activeInHierarchy ? 0 : 1))
 					{
 						Component found = g.components.FirstOrDefault(c => ft.IsInstanceOfType(c) && c != owner && !c.destroyed);
 						if (found != null) return found;
 					}
 				}
-				// A slot (a row of a list the scene holds) shows with its panel.
-				GameObject go = MakePlaceholderChild(owner.transform, name, !own || fresh);
+				GameObject go = MakePlaceholderChild(at, name, !own || shown);
 				return go.AddComponent(ft);
 			}
 			ConstructorInfo ctor = ft.GetConstructor(Type.EmptyTypes);
@@ -364,32 +395,39 @@ namespace UnityEngine
 		}
 
 		static readonly Dictionary<Type, FieldInfo[]> serializedFields = new Dictionary<Type, FieldInfo[]>();
-		static readonly Dictionary<Assembly, HashSet<FieldInfo>> storedFields = new Dictionary<Assembly, HashSet<FieldInfo>>();
+		static readonly Dictionary<Assembly, HashSet<FieldInfo>> managedFields = new Dictionary<Assembly, HashSet<FieldInfo>>();
 		static readonly Dictionary<short, OpCode> opCodes = typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static)
 			.Select(f => (OpCode)f.GetValue(null)).ToDictionary(o => o.Value);
 
-		// Whether a method of the field's assembly stores into it (an stfld in its IL).
-		static bool StoredByCode(FieldInfo field)
+		// Whether the code of the field's assembly both stores into it and tests it for null
+		// (x == null, x != null, if (x), x?.): a lookup it caches on first use, an object it makes
+		// when there is none, the unit whose turn it is.
+		static bool ManagedByCode(FieldInfo field)
 		{
 			Assembly assembly = field.DeclaringType.Assembly;
-			if (!storedFields.TryGetValue(assembly, out HashSet<FieldInfo> stored))
+			if (!managedFields.TryGetValue(assembly, out HashSet<FieldInfo> managed))
 			{
-				stored = new HashSet<FieldInfo>();
+				var stored = new HashSet<FieldInfo>();
+				var tested = new HashSet<FieldInfo>();
 				const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 				foreach (Type t in assembly.GetTypes())
 					foreach (MethodBase m in t.GetMethods(all).Cast<MethodBase>().Concat(t.GetConstructors(all)))
 					{
 						byte[] il = m.GetMethodBody()?.GetILAsByteArray();
+						var code = new List<KeyValuePair<OpCode, object>>();
 						for (int i = 0; il != null && i < il.Length;)
 						{
 							short value = il[i++];
 							if (value == 0xFE) value = (short)(0xFE00 | il[i++]);
 							OpCode op = opCodes[value];
-							if (op == OpCodes.Stfld)
+							object operand = null;
+							try
 							{
-								try { stored.Add(m.Module.ResolveField(BitConverter.ToInt32(il, i), t.IsGenericType ? t.GetGenericArguments() : null, null)); }
-								catch (ArgumentException) { }
+								if (op.OperandType == OperandType.InlineField) operand = m.Module.ResolveField(BitConverter.ToInt32(il, i), t.IsGenericType ? t.GetGenericArguments() : null, null);
+								else if (op.OperandType == OperandType.InlineMethod) operand = m.Module.ResolveMethod(BitConverter.ToInt32(il, i), t.IsGenericType ? t.GetGenericArguments() : null, null);
 							}
+							catch (ArgumentException) { }
+							code.Add(new KeyValuePair<OpCode, object>(op, operand));
 							switch (op.OperandType)
 							{
 								case OperandType.InlineNone: break;
@@ -400,10 +438,25 @@ namespace UnityEngine
 								default: i += 4; break;
 							}
 						}
+						for (int k = 0; k < code.Count; k++)
+						{
+							if (!(code[k].Value is FieldInfo f)) continue;
+							if (code[k].Key == OpCodes.Stfld) stored.Add(f);
+							if (code[k].Key != OpCodes.Ldfld) continue;
+							int next = k + 1 < code.Count && code[k + 1].Key == OpCodes.Dup ? k + 2 : k + 1;
+							if (next < code.Count && code[next].Key == OpCodes.Ldnull) next++;
+							if (next >= code.Count) continue;
+							OpCode op = code[next].Key;
+							if (op == OpCodes.Brtrue || op == OpCodes.Brtrue_S || op == OpCodes.Brfalse || op == OpCodes.Brfalse_S ||
+								(code[next].Value is MethodInfo call && call.DeclaringType == typeof(Object) && call.Name.StartsWith("op_")))
+								tested.Add(f);
+						}
 					}
-				storedFields[assembly] = stored;
+				stored.IntersectWith(tested);
+				managed = stored;
+				managedFields[assembly] = managed;
 			}
-			return stored.Contains(field);
+			return managed.Contains(field);
 		}
 
 		internal static FieldInfo[] SerializedFields(Type type)
