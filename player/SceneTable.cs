@@ -16,6 +16,7 @@ public static class SceneTable
 		Engine.SceneSlotsHidden.Clear();
 		Engine.SceneParts.Clear();
 		Engine.SceneSharedObjects.Clear();
+		Engine.SceneValues.Clear();
 		Add("Logo", typeof(RTLogoScene), typeof(RTAndroidBackController));
 		Add("begin", typeof(RTOpenScene));
 		Add("Open", typeof(RTStartScene));
@@ -75,6 +76,21 @@ public static class SceneTable
 		Part(typeof(SDHeroDetail), "redDotController");
 		// A hire card's item is on its button (RTHirePanel.autoHireBtnTapped reads it there).
 		Shared(typeof(RTSingleHireItem), "singleEmployer", "employerBtn");
+		// The buildings' upgrade effects, one over each building by SDConstants.BuildingType.
+		Slots(typeof(RTDecorationPanel), "upgradeImgs", 10, 0, true);
+		// The gold workplaces: one of each SDConstants.JobsType, each with the six backgrounds.
+		Slots(typeof(RTJobsPanel), "jobs", 6);
+		Value(typeof(RTJobsPanel), "jobs", (c, i) => ((RTSingleJob)c).jobsType = (SDConstants.JobsType)i);
+		Slots(typeof(RTSingleJob), "bgSps", 6);
+		// The mines are on the jobs screen (the home's dispatchPanel; the mines' tutorial is
+		// "tut_jobs"): the wood, stone and copper mine, each open from the level passed at which
+		// the data manager's speed for it starts (get*MineSpeed), and the exchange's rows: the five
+		// materials of a type (material.csv).
+		Value(typeof(SDHomeScene), "dispatchPanel", (c, i) => c.gameObject.AddComponent<RTDispatchPanel>());
+		Mine("woodMission", SDConstants.MineType.WoodMine, 1);
+		Mine("stoneMission", SDConstants.MineType.StoneMine, 5);
+		Mine("copperMission", SDConstants.MineType.CopperMine, 10);
+		Slots(typeof(RTDispatchExchange), "exchangeItems", 5);
 		Add("customAd", typeof(CustomAd));
 		Add("customAd_template", typeof(CustomAdTemplate));
 		Add("NativeAdDemo", typeof(NativeAdDemo));
@@ -102,6 +118,19 @@ public static class SceneTable
 	static void Shared(Type type, string field, string holder)
 	{
 		Engine.SceneSharedObjects[new KeyValuePair<Type, string>(type, field)] = holder;
+	}
+
+	// What the editor set on the object made for a field (or on each of its slots, by index): a
+	// value of its component, or another component beside it.
+	static void Value(Type type, string field, Action<Component, int> set)
+	{
+		Engine.SceneValues[new KeyValuePair<Type, string>(type, field)] = set;
+	}
+
+	static void Mine(string field, SDConstants.MineType type, int unlockedLevel)
+	{
+		Part(typeof(RTDispatchPanel), field);
+		Value(typeof(RTDispatchPanel), field, (c, i) => { ((RTDispatchMission)c).mineType = type; ((RTDispatchMission)c).unlockedLevel = unlockedLevel; });
 	}
 
 	static void Add(string name, params object[] roots)

@@ -102,6 +102,7 @@ public class RTDecorationPanel : MonoBehaviour
         initStable();
         initUtilityRoom();
         initMageHall();
+        initTheater();
 
         // The castle is refreshed last. This only updates text and the bar and raises no popups,
         // unlike initMainCastle.

@@ -289,6 +289,9 @@ public class RTDispatchMission : MonoBehaviour
 
 	public void showHeroesSelectPanel(int index)
 	{
+		PersistentSingleton<SDGameManager>.Instance.isSelectKnight = true;
+		PersistentSingleton<SDGameManager>.Instance.knightSelectType = SDConstants.KnightSelectType.Dispatch;
+		PersistentSingleton<SDGameManager>.Instance.currentMineType = mineType;
 		heroesSelectPanel.localScale = Vector3.one;
 		PersistentSingleton<UIEffectManager>.Instance.showAnimFadeIn(heroesSelectPanel);
 

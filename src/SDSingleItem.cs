@@ -214,6 +214,13 @@ public class SDSingleItem : MonoBehaviour
 			PersistentSingleton<SDDataManager>.Instance.SetHeroTeam(heroesSelect.index, itemHashcode);
 			heroesSelect.heroSelectPanel.HeroPanelInit();
 		}
+		else if (selectType == SDConstants.KnightSelectType.Dispatch)
+		{
+			// The mine's slot (the mine RTDispatchMission.showHeroesSelectPanel set) takes the hero.
+			PersistentSingleton<SDDataManager>.Instance.removeFromTeam(itemHashcode);
+			PersistentSingleton<SDDataManager>.Instance.addToDispatchTeam(heroesSelect.index, itemHashcode);
+			heroesSelect.dispatchPanel.initDispatchPanel();
+		}
 		else if (selectType == SDConstants.KnightSelectType.Train)
 		{
 			heroesSelect.trainPanel.chooseKnightToTrain(itemHashcode);

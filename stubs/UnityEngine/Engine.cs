@@ -37,6 +37,10 @@ namespace UnityEngine
 		// item on its button): field -> that other field.
 		public static readonly Dictionary<KeyValuePair<Type, string>, string> SceneSharedObjects = new Dictionary<KeyValuePair<Type, string>, string>();
 
+		// What the editor set on the object made for a field, or on each of its slots (by index): a
+		// workplace's or a mine's own kind, a panel's other component. Field -> what it sets.
+		public static readonly Dictionary<KeyValuePair<Type, string>, Action<Component, int>> SceneValues = new Dictionary<KeyValuePair<Type, string>, Action<Component, int>>();
+
 		// Exceptions thrown by the game's code, which Unity logs and goes on from.
 		public static readonly List<Exception> Errors = new List<Exception>();
 
@@ -293,6 +297,7 @@ namespace UnityEngine
 						? (on.GetComponent(f.FieldType) ?? on.gameObject.AddComponent(f.FieldType))
 						: Placeholder(owner, f.Name, f.FieldType, part, null, shown);
 					if (value != null) f.SetValue(owner, value);
+					if (value is Component made && SceneValues.TryGetValue(key, out Action<Component, int> set)) set(made, 0);
 				}
 				else if (current is Array a && a.Length == 0 && SceneSlots.TryGetValue(key, out int count))
 				{
@@ -303,6 +308,7 @@ namespace UnityEngine
 					{
 						if (perRow > 0 && i % perRow == 0) row = MakePlaceholderChild(owner.transform, f.Name + "Row" + i / perRow, true).transform;
 						slots.SetValue(Placeholder(owner, f.Name + i, f.FieldType.GetElementType(), true, row, !SceneSlotsHidden.Contains(key)), i);
+						if (slots.GetValue(i) is Component made && SceneValues.TryGetValue(key, out Action<Component, int> set)) set(made, i);
 					}
 					f.SetValue(owner, slots);
 				}
