@@ -14,6 +14,10 @@ public static class SceneTable
 		Engine.SceneSlots.Clear();
 		Engine.SceneSlotRows.Clear();
 		Engine.SceneSlotsHidden.Clear();
+		Engine.SceneSlotKinds.Clear();
+		Engine.SceneSlotIndexes.Clear();
+		Engine.ScenePrefabs.Clear();
+		Engine.SceneSameObjects.Clear();
 		Engine.SceneParts.Clear();
 		Engine.SceneSharedObjects.Clear();
 		Add("Logo", typeof(RTLogoScene), typeof(RTAndroidBackController));
@@ -22,7 +26,7 @@ public static class SceneTable
 		Add("new", typeof(optaptap), typeof(tapGoOn), typeof(jianbunengdong), typeof(bajian), typeof(jianChuXian), "jian", "tex", "pic");
 		Add("HomeScene", typeof(SDHomeScene), typeof(RTHomeUIController), typeof(RTTutsController), typeof(RTSaveDataPerMin),
 			typeof(RTAdsInit), typeof(RTAdsController), typeof(SLPlayerInfoController), typeof(RTSettingPanel),
-			typeof(RTSaveManager), typeof(RTRedeem));
+			typeof(RTSaveManager), typeof(RTRedeem), typeof(RTMainTarget), typeof(SDReactiveDoor));
 		Add("GameScene");
 		// The level list of a chapter: SDLevelSelect's levelNum rows.
 		Slots(typeof(SDLevelSelect), "levelItems", 10);
@@ -75,6 +79,28 @@ public static class SceneTable
 		Part(typeof(SDHeroDetail), "redDotController");
 		// A hire card's item is on its button (RTHirePanel.autoHireBtnTapped reads it there).
 		Shared(typeof(RTSingleHireItem), "singleEmployer", "employerBtn");
+		// The home screen's store is the one the player's info bar opens (its subscriber's weekly
+		// reward, the panel a purchase or a restore reports to).
+		Same(typeof(SLPlayerInfoController), "inPurchaseStorePanelGP", typeof(SDHomeScene), "inPurchaseStorePanelGP");
+		// Quests: the council's three NPCs, each with its id; a quest row's and the main quest's
+		// button backgrounds and hints (in progress, done); the panels the main quest leads to
+		// (hire, train, level select, forge, buildings, targets).
+		Slots(typeof(RTCongressPanel), "congressNPCs", 3);
+		SlotIndex(typeof(RTCongressPanel), "congressNPCs", "npcId");
+		Prefab(typeof(RTTargetPanel), "singleTargetPrefab");
+		Prefab(typeof(RTAchievementPanel), "singleAchievePrefab");
+		Slots(typeof(RTSingleTarget), "btnBgSps", 2);
+		Slots(typeof(RTMainTarget), "btnBgSps", 2);
+		Slots(typeof(RTMainTarget), "hintBgSps", 2);
+		Slots(typeof(RTMainTarget), "scenes", 6, 0, true);
+		// The seven days of the sign-in, each cell's two backgrounds (plain, today's) and two
+		// rewards (gold, gem); the home screen's badges that it checks on start: the sign-in's.
+		Slots(typeof(RTSignUpPanel), "signUpItems", 7);
+		Slots(typeof(RTSignUpItem), "bgSprites", 2);
+		Slots(typeof(RTSignUpItem), "contentSprites", 2);
+		Slots(typeof(SDHomeScene), "reddotsController", typeof(RTRedDotSignUp));
+		// The elf stone store's relics (SDConstants.elfStoreStoneNum).
+		Slots(typeof(RTElfStorePanel), "elfstoneItems", SDConstants.elfStoreStoneNum);
 		Add("customAd", typeof(CustomAd));
 		Add("customAd_template", typeof(CustomAdTemplate));
 		Add("NativeAdDemo", typeof(NativeAdDemo));
@@ -89,6 +115,32 @@ public static class SceneTable
 		Engine.SceneSlots[key] = count;
 		if (perRow > 0) Engine.SceneSlotRows[key] = perRow;
 		if (hidden) Engine.SceneSlotsHidden.Add(key);
+	}
+
+	// A fixed set of slots each holding a component of its own kind (badges of several kinds in an
+	// array of badges).
+	static void Slots(Type type, string field, params Type[] kinds)
+	{
+		Slots(type, field, kinds.Length);
+		Engine.SceneSlotKinds[new KeyValuePair<Type, string>(type, field)] = kinds;
+	}
+
+	// Each slot of a set holds its index in that field of its own (an id set in the editor).
+	static void SlotIndex(Type type, string field, string indexField)
+	{
+		Engine.SceneSlotIndexes[new KeyValuePair<Type, string>(type, field)] = indexField;
+	}
+
+	// A field holding what another component's field holds (one panel, two owners).
+	static void Same(Type type, string field, Type otherType, string otherField)
+	{
+		Engine.SceneSameObjects[new KeyValuePair<Type, string>(type, field)] = new KeyValuePair<Type, string>(otherType, otherField);
+	}
+
+	// A field holding a prefab the code instantiates (a list's row).
+	static void Prefab(Type type, string field)
+	{
+		Engine.ScenePrefabs.Add(new KeyValuePair<Type, string>(type, field));
 	}
 
 	// A field whose object is its owner's own: a shown part (a list in its panel), or with

@@ -29,13 +29,29 @@ namespace UnityEngine
 		// Of those, the ones that start hidden, for code that shows the slots it fills.
 		public static readonly HashSet<KeyValuePair<Type, string>> SceneSlotsHidden = new HashSet<KeyValuePair<Type, string>>();
 
+		// Of those, the ones whose slots hold other components than the field's element type (a
+		// badge of its own kind in an array of badges): the component of each slot, in order.
+		public static readonly Dictionary<KeyValuePair<Type, string>, Type[]> SceneSlotKinds = new Dictionary<KeyValuePair<Type, string>, Type[]>();
+
+		// Of those, the ones whose slots each hold their index in a field of their own (an id set
+		// in the editor): the field's name.
+		public static readonly Dictionary<KeyValuePair<Type, string>, string> SceneSlotIndexes = new Dictionary<KeyValuePair<Type, string>, string>();
+
 		// Fields whose object is its owner's own (a list inside its panel, a panel it opens), never
 		// another owner's: each gets a new placeholder child, shown (true) or hidden till opened.
 		public static readonly Dictionary<KeyValuePair<Type, string>, bool> SceneParts = new Dictionary<KeyValuePair<Type, string>, bool>();
 
+		// Fields holding a prefab (a list's row that the code instantiates): a blank asset, shown,
+		// outside the scene, so its copies show.
+		public static readonly HashSet<KeyValuePair<Type, string>> ScenePrefabs = new HashSet<KeyValuePair<Type, string>>();
+
 		// Fields whose component sits on the object of another field of the same owner (a card's
 		// item on its button): field -> that other field.
 		public static readonly Dictionary<KeyValuePair<Type, string>, string> SceneSharedObjects = new Dictionary<KeyValuePair<Type, string>, string>();
+
+		// Fields that hold what a field of another component of the scene holds (one panel two
+		// owners point at): field -> that component's type and field.
+		public static readonly Dictionary<KeyValuePair<Type, string>, KeyValuePair<Type, string>> SceneSameObjects = new Dictionary<KeyValuePair<Type, string>, KeyValuePair<Type, string>>();
 
 		// Exceptions thrown by the game's code, which Unity logs and goes on from.
 		public static readonly List<Exception> Errors = new List<Exception>();
@@ -291,7 +307,8 @@ namespace UnityEngine
 					bool part = SceneParts.TryGetValue(key, out bool shown);
 					object value = SceneSharedObjects.TryGetValue(key, out string holder) && type.GetField(holder)?.GetValue(owner) is Component on
 						? (on.GetComponent(f.FieldType) ?? on.gameObject.AddComponent(f.FieldType))
-						: Placeholder(owner, f.Name, f.FieldType, part, null, shown);
+						: ScenePrefabs.Contains(key) ? Prefab(f.Name, f.FieldType)
+						: SameObject(key, f.FieldType) ?? Placeholder(owner, f.Name, f.FieldType, part, null, shown);
 					if (value != null) f.SetValue(owner, value);
 				}
 				else if (current is Array a && a.Length == 0 && SceneSlots.TryGetValue(key, out int count))
@@ -302,7 +319,10 @@ namespace UnityEngine
 					for (int i = 0; i < count; i++)
 					{
 						if (perRow > 0 && i % perRow == 0) row = MakePlaceholderChild(owner.transform, f.Name + "Row" + i / perRow, true).transform;
-						slots.SetValue(Placeholder(owner, f.Name + i, f.FieldType.GetElementType(), true, row, !SceneSlotsHidden.Contains(key)), i);
+						Type kind = SceneSlotKinds.TryGetValue(key, out Type[] kinds) ? kinds[i] : f.FieldType.GetElementType();
+						object slot = Placeholder(owner, f.Name + i, kind, true, row, !SceneSlotsHidden.Contains(key));
+						if (SceneSlotIndexes.TryGetValue(key, out string index)) kind.GetField(index).SetValue(slot, i);
+						slots.SetValue(slot, i);
 					}
 					f.SetValue(owner, slots);
 				}
@@ -323,6 +343,22 @@ namespace UnityEngine
 				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
 				else if (ft == typeof(string)) f.SetValue(c, "");
 			}
+		}
+
+		static object SameObject(KeyValuePair<Type, string> key, Type ft)
+		{
+			if (!SceneSameObjects.TryGetValue(key, out KeyValuePair<Type, string> other)) return null;
+			Component holder = AllObjects().SelectMany(g => g.components).FirstOrDefault(c => other.Key.IsInstanceOfType(c) && !c.destroyed);
+			if (!(other.Key.GetField(other.Value)?.GetValue(holder) is Component on)) return null;
+			if (ft == typeof(GameObject)) return on.gameObject;
+			return typeof(Transform).IsAssignableFrom(ft) ? on.transform : (object)on.GetComponent(ft);
+		}
+
+		static object Prefab(string name, Type ft)
+		{
+			var go = new GameObject(name, false) { isPlaceholder = true };
+			if (ft == typeof(GameObject)) return go;
+			return typeof(Transform).IsAssignableFrom(ft) ? go.transform : (object)go.GetComponent(ft);
 		}
 
 		static object Placeholder(Behaviour owner, string name, Type ft, bool fresh = false, Transform parent = null, bool shown = false)
@@ -347,11 +383,14 @@ namespace UnityEngine
 						Component mine = up.gameObject.Find(ft);
 						if (mine != null) return mine;
 					}
-					foreach (GameObject g in AllObjects())
-					{
-						Component found = g.components.FirstOrDefault(c => ft.IsInstanceOfType(c) && c != owner && !c.destroyed);
-						if (found != null) return found;
-					}
+					// One of that very type before one of a type made from it (a plain badge before a
+					// badge with its own rule).
+					foreach (bool exact in new[] { true, false })
+						foreach (GameObject g in AllObjects())
+						{
+							Component found = g.components.FirstOrDefault(c => (exact ? c.GetType() == ft : ft.IsInstanceOfType(c)) && c != owner && !c.destroyed);
+							if (found != null) return found;
+						}
 				}
 				GameObject go = MakePlaceholderChild(at, name, !own || shown);
 				return go.AddComponent(ft);
