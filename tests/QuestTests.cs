@@ -68,6 +68,32 @@ public class QuestTests
 	}
 
 	[Fact]
+	public void WhileAGuideQuestIsOpenTheNpcsWaitAndItCannotBeAbandonedButACouncilQuestCan()
+	{
+		Play.NewGameAtHome();
+		Offer(12026);
+		Data.addToTargetList(11001, "passLv", 0, "items", 3);
+		string screen = Play.Run("tap SDHomeScene.LeagueBtnTapped", "tap RTLeague.congressBtnTapped", "tap RTCongressNPC#1.npcBtnTapped", "show");
+		Assert.Contains("contentText: \"FINISH_INTRO_TARGET_FIRST\"", screen);
+		screen = Play.Run("tap RTCongressPanel.targetBtnTapped", "tap RTSingleTarget.TargetStateBtnTapped", "show");
+		Assert.Contains("contentText: \"QUEST_CANNOT_CANCEL\"", screen);
+		Assert.Single(Data.getTargets());
+
+		Data.SetMaxPassLevel(3);
+		Play.Run("wait 2.5", "tap RTTargetPanel.closeBtnTapped", "tap RTCongressPanel.targetBtnTapped", "tap RTSingleTarget.TargetStateBtnTapped", "tap SLPopoutController.confirmBtnTapped",
+			"tap RTTargetPanel.closeBtnTapped", "tap RTCongressNPC#1.npcBtnTapped", "tap SLDialogManager.nextDialogBtnTapped", "tap SLPopoutController.confirmBtnTapped");
+		Assert.True(Data.GetCoin() == 1200);
+		Assert.Equal(12026, Assert.Single(Data.getTargets()).id);
+		screen = Play.Run("tap RTCongressPanel.targetBtnTapped", "tap RTSingleTarget.TargetStateBtnTapped", "show");
+		Assert.Contains("AbandonQuestBring 10 Rough Wood.", screen);
+		Play.Run("tap SLPopoutController.confirmBtnTapped");
+		Assert.Empty(Data.getTargets());
+		Assert.True(Data.GetCoin() == 1200);
+		Assert.Equal(SDConstants.NPCState.Idle, Data.getNpcState(0));
+		Play.NoErrors();
+	}
+
+	[Fact]
 	public void TheMainQuestLeadsToItsPanelThenPaysAndMovesToTheNext()
 	{
 		Play.NewGameAtHome();

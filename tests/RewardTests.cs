@@ -55,6 +55,27 @@ public class RewardTests
 	}
 
 	[Fact]
+	public void ALaterRebirthWaitsUntilTheElfStoneCompensationIsTaken()
+	{
+		Play.NewGameAtHome();
+		Data.SetDimension(1);
+		Data.SetMaxPassLevel(150);
+		Play.Run("scene HomeScene", "wait 0.5");
+		Assert.Contains("contentText: \"ElfStoneCompensation\"", Play.Run("tap SDReactiveDoor.doorBtnTapped", "show"));
+		Play.Run("tap SLPopoutController.cancelBtnTapped", "tap RTRelicSelect.confirmReactiveBtnTapped", "wait 5");
+		Assert.Equal("HomeScene", Play.Scene);
+		Assert.Equal(1, Data.GetDimension());
+
+		Play.Run("tap SLPopoutController.confirmBtnTapped");
+		Assert.Equal("150", Data.getElfStoneNum().ToString());
+		Play.Run("tap RTRelicSelect.confirmReactiveBtnTapped", "wait 5");
+		Assert.Equal("new", Play.Scene);
+		Assert.Equal(2, Data.GetDimension());
+		Assert.Equal("510", Data.getElfStoneNum().ToString());
+		Play.NoErrors();
+	}
+
+	[Fact]
 	public void AfterARebirthElfStonesBuyARelicAndItsBonusOrAreTooFew()
 	{
 		Play.NewGameAtHome();
@@ -111,6 +132,9 @@ public class RewardTests
 		RTRewardWeekly weekly = Object.FindObjectOfType<RTRewardWeekly>();
 		Assert.False(weekly.GetRewardBtn.enabled);
 		Assert.Contains("VIP_NEXT_REWARD_TIME" + DateTime.Now.AddDays(7).ToString("yyyy-MM-dd"), weekly.nextRewardTime.text);
+		PlayerPrefs.SetString("lastSubscribedWeeklyRewardTime", DaysAgo(8));
+		Play.Run("tap RTPurchasePanel.closeBtnTapped", "wait 0.5", "tap SLPlayerInfoController.inPurchaseStoreBtnTapped");
+		Assert.True(weekly.GetRewardBtn.enabled);
 
 		Play.Run("scene HomeScene", "wait 0.5");
 		Assert.Equal(gems, Data.GetGem());
