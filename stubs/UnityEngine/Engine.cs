@@ -349,7 +349,7 @@ namespace UnityEngine
 		{
 			if (!SceneSameObjects.TryGetValue(key, out KeyValuePair<Type, string> other)) return null;
 			Component holder = AllObjects().SelectMany(g => g.components).FirstOrDefault(c => other.Key.IsInstanceOfType(c) && !c.destroyed);
-			if (!(other.Key.GetField(other.Value)?.GetValue(holder) is Component on)) return null;
+			if (holder == null || !(other.Key.GetField(other.Value)?.GetValue(holder) is Component on)) return null;
 			if (ft == typeof(GameObject)) return on.gameObject;
 			return typeof(Transform).IsAssignableFrom(ft) ? on.transform : (object)on.GetComponent(ft);
 		}
