@@ -16,22 +16,22 @@ public static class SceneTable
 		Engine.SceneSlots.Clear();
 		Engine.SceneSlotRows.Clear();
 		Engine.SceneSlotsHidden.Clear();
+		Engine.SceneSlotKinds.Clear();
+		Engine.ScenePrefabs.Clear();
+		Engine.SceneSameObjects.Clear();
 		Engine.SceneParts.Clear();
 		Engine.SceneSharedObjects.Clear();
-		Engine.SceneFields.Clear();
+		Engine.SceneValues.Clear();
 		Add("Logo", typeof(RTLogoScene), typeof(RTAndroidBackController), typeof(SDGameManager));
 		Add("begin", typeof(RTOpenScene));
 		Add("Open", typeof(RTStartScene));
 		Add("new", typeof(optaptap), typeof(tapGoOn), typeof(jianbunengdong), typeof(bajian), typeof(jianChuXian), "jian", "tex", "pic");
 		Add("HomeScene", typeof(SDHomeScene), typeof(RTHomeUIController), typeof(RTTutsController), typeof(RTSaveDataPerMin),
 			typeof(RTAdsInit), typeof(RTAdsController), typeof(SLPlayerInfoController), typeof(RTSettingPanel),
-			typeof(RTSaveManager), typeof(RTRedeem));
+			typeof(RTSaveManager), typeof(RTRedeem), typeof(RTMainTarget), typeof(SDReactiveDoor));
 		Add("GameScene", typeof(SDGameController), typeof(SDBattleManager), typeof(SDGameUIController), typeof(RTPotionFunctions),
 			typeof(RTAdsInit), typeof(RTAdsController), typeof(SLPlayerInfoController), typeof(RTSettingPanel));
 		Battle();
-		// The field's two challenges, told apart by their tag.
-		Field(typeof(RTFieldPanel), "hutPanel", c => House(c, "hutPanel", "HUT"));
-		Field(typeof(RTFieldPanel), "moutainPanel", c => House(c, "moutainPanel", "MOUNTAIN"));
 		// The level list of a chapter: SDLevelSelect's levelNum rows.
 		Slots(typeof(SDLevelSelect), "levelItems", 10);
 		// The two sprites of a pair of tab buttons or of a button (selected or open, and not).
@@ -83,71 +83,93 @@ public static class SceneTable
 		Part(typeof(SDHeroDetail), "redDotController");
 		// A hire card's item is on its button (RTHirePanel.autoHireBtnTapped reads it there).
 		Shared(typeof(RTSingleHireItem), "singleEmployer", "employerBtn");
+		// The buildings' upgrade effects, one over each building by SDConstants.BuildingType.
+		Slots(typeof(RTDecorationPanel), "upgradeImgs", 10, 0, true);
+		// The gold workplaces: one of each SDConstants.JobsType, each with the six backgrounds.
+		Slots(typeof(RTJobsPanel), "jobs", 6);
+		Value(typeof(RTJobsPanel), "jobs", (c, i) => ((RTSingleJob)c).jobsType = (SDConstants.JobsType)i);
+		Slots(typeof(RTSingleJob), "bgSps", 6);
+		// The mines are on the jobs screen (the home's dispatchPanel; the mines' tutorial is
+		// "tut_jobs"): the wood, stone and copper mine, each open from the level passed at which
+		// the data manager's speed for it starts (get*MineSpeed), and the exchange's rows: the five
+		// materials of a type (material.csv).
+		Value(typeof(SDHomeScene), "dispatchPanel", (c, i) => c.gameObject.AddComponent<RTDispatchPanel>());
+		Mine("woodMission", SDConstants.MineType.WoodMine, 1);
+		Mine("stoneMission", SDConstants.MineType.StoneMine, 5);
+		Mine("copperMission", SDConstants.MineType.CopperMine, 10);
+		Slots(typeof(RTDispatchExchange), "exchangeItems", 5);
+		// The home screen's store is the one the player's info bar opens (its subscriber's weekly
+		// reward, the panel a purchase or a restore reports to).
+		Same(typeof(SLPlayerInfoController), "inPurchaseStorePanelGP", typeof(SDHomeScene), "inPurchaseStorePanelGP");
+		// Quests: the council's three NPCs, each with its id; a quest row's and the main quest's
+		// button backgrounds and hints (in progress, done); the panels the main quest leads to
+		// (hire, train, level select, forge, buildings, targets).
+		Slots(typeof(RTCongressPanel), "congressNPCs", 3);
+		Value(typeof(RTCongressPanel), "congressNPCs", (c, i) => ((RTCongressNPC)c).npcId = i);
+		Prefab(typeof(RTTargetPanel), "singleTargetPrefab");
+		Prefab(typeof(RTAchievementPanel), "singleAchievePrefab");
+		Slots(typeof(RTSingleTarget), "btnBgSps", 2);
+		Slots(typeof(RTMainTarget), "btnBgSps", 2);
+		Slots(typeof(RTMainTarget), "hintBgSps", 2);
+		Slots(typeof(RTMainTarget), "scenes", 6, 0, true);
+		// The seven days of the sign-in, each cell's two backgrounds (plain, today's) and two
+		// rewards (gold, gem); the home screen's badges that it checks on start: the sign-in's.
+		Slots(typeof(RTSignUpPanel), "signUpItems", 7);
+		Slots(typeof(RTSignUpItem), "bgSprites", 2);
+		Slots(typeof(RTSignUpItem), "contentSprites", 2);
+		Slots(typeof(SDHomeScene), "reddotsController", typeof(RTRedDotSignUp));
+		// The elf stone store's relics (SDConstants.elfStoreStoneNum).
+		Slots(typeof(RTElfStorePanel), "elfstoneItems", SDConstants.elfStoreStoneNum);
 		Add("customAd", typeof(CustomAd));
 		Add("customAd_template", typeof(CustomAdTemplate));
 		Add("NativeAdDemo", typeof(NativeAdDemo));
 	}
 
 	// GameScene's content the code reads: where the units stand, the prefabs SDGameController makes
-	// them from, the end panels, and the layer a touch picks a unit on.
+	// them from, the end panels; and the level choice's chapters, the field's two challenges.
 	static void Battle()
 	{
 		// Heroes face right from the left side, enemies (addEnemy's five places) face them.
-		Field(typeof(SDGameController), "HeroPositions", c => Row(c, "HeroPosition", SDConstants.maxKnightBattleNum, -1f));
-		Field(typeof(SDGameController), "EnemyPositions", c => Row(c, "EnemyPosition", 5, 1f));
+		Slots(typeof(SDGameController), "HeroPositions", SDConstants.maxKnightBattleNum);
+		Value(typeof(SDGameController), "HeroPositions", (c, i) => c.transform.localPosition = new Vector3(-1 - i, 0f, 0f));
+		Slots(typeof(SDGameController), "EnemyPositions", 5);
+		Value(typeof(SDGameController), "EnemyPositions", (c, i) => c.transform.localPosition = new Vector3(1 + i, 0f, 0f));
 		Slots(typeof(SDGameController), "EnemyPosBgEffect", 5);
 		// setupBackgroundImg: the tower's ten ten-floor blocks, then the Hut and the Mountain.
 		Slots(typeof(SDGameController), "backgroundSps", 12);
 		Slots(typeof(SDGameController), "backgroundParticles", 12);
 		// The units stand under the battle manager, which their action panels find among their parents.
 		foreach (string parent in new[] { "heroParent", "enemyParent" })
-			Field(typeof(SDGameController), parent, c => Object.FindObjectOfType<SDBattleManager>() is SDBattleManager m ? Engine.Placeholder(parent, m.transform).transform : null);
-		Field(typeof(SDGameController), "heroPrefab", c => Unit("hero", SDConstants.CharacterType.Hero, SDConstants.HERO_TAG, SDConstants.ENERMY_TAG));
-		Field(typeof(SDGameController), "enemyPrefab", c => Unit("enemy", SDConstants.CharacterType.Enemy, SDConstants.ENERMY_TAG, SDConstants.HERO_TAG));
-		Field(typeof(SDGameController), "bossPrefab", c => Unit("boss", SDConstants.CharacterType.Enemy, SDConstants.ENERMY_TAG, SDConstants.HERO_TAG,
+			Value(typeof(SDGameController), parent, (c, i) => c.transform.SetParent(Object.FindObjectOfType<SDBattleManager>()?.transform ?? c.transform.parent, false));
+		Prefab(typeof(SDGameController), "heroPrefab");
+		Value(typeof(SDGameController), "heroPrefab", (c, i) => Unit(c.gameObject, SDConstants.CharacterType.Hero, SDConstants.HERO_TAG, SDConstants.ENERMY_TAG));
+		Prefab(typeof(SDGameController), "enemyPrefab");
+		Value(typeof(SDGameController), "enemyPrefab", (c, i) => Unit(c.gameObject, SDConstants.CharacterType.Enemy, SDConstants.ENERMY_TAG, SDConstants.HERO_TAG));
+		Prefab(typeof(SDGameController), "bossPrefab");
+		Value(typeof(SDGameController), "bossPrefab", (c, i) => Unit(c.gameObject, SDConstants.CharacterType.Enemy, SDConstants.ENERMY_TAG, SDConstants.HERO_TAG,
 			typeof(RTBossAOE), typeof(RTBossHeal), typeof(RTBossShield)));
 		// A run ends on one panel per mode, won or lost: both show the run's gold with SDGameSuccess
 		// and RTAdsInit doubles it through gameSuccess or gameSuccessHut alone; SDGameFail's home
 		// and replay buttons are on it.
-		foreach (string layer in new[] { "gameSuccessLayer", "gameSuccessHutLayer" })
-			Field(typeof(SDGameController), layer, c => Engine.Placeholder(layer, c.transform, false).AddComponent<SDGameSuccess>().gameObject.AddComponent<SDGameFail>().transform);
-		Field(typeof(SDGameController), "gameFailLayer", c => ((SDGameController)c).gameSuccessLayer);
-		Field(typeof(SDGameController), "gameFailHutLayer", c => ((SDGameController)c).gameSuccessHutLayer);
-		Field(typeof(RTAdsInit), "gameSuccess", c => Layer("gameSuccessLayer")?.GetComponent<SDGameSuccess>());
-		Field(typeof(RTAdsInit), "gameSuccessHut", c => Layer("gameSuccessHutLayer")?.GetComponent<SDGameSuccess>());
-		Field(typeof(RTAdsInit), "revivePanel", c => Layer("gameReviveLayer")?.GetComponent<RTGameRevive>());
+		foreach (string mode in new[] { "", "Hut" })
+		{
+			Value(typeof(SDGameController), "gameSuccess" + mode + "Layer", (c, i) => c.gameObject.AddComponent<SDGameSuccess>().gameObject.AddComponent<SDGameFail>());
+			Same(typeof(SDGameController), "gameFail" + mode + "Layer", typeof(SDGameController), "gameSuccess" + mode + "Layer");
+			Same(typeof(RTAdsInit), "gameSuccess" + mode, typeof(SDGameController), "gameSuccess" + mode + "Layer");
+		}
+		Same(typeof(RTAdsInit), "revivePanel", typeof(SDGameController), "gameReviveLayer");
 		// A boss's chests: closed, open.
 		Slots(typeof(SDBonus), "boxState", 2);
 		// The potion panel shows its list and the chosen potion's detail.
 		Part(typeof(RTPotionPanel), "potionDetail");
 		Part(typeof(RTPotionPanel), "pageController");
-		// The units are on the Default layer.
-		Field(typeof(SDBattleManager), "mask", c => (LayerMask)LayerMask.GetMask("Default"));
-	}
-
-	static RTHousePanel House(Component owner, string name, string tag)
-	{
-		RTHousePanel house = Engine.Placeholder(name, owner.transform, false).AddComponent<RTHousePanel>();
-		house.HOUSETAG = tag;
-		return house;
-	}
-
-	static Transform Layer(string name)
-	{
-		SDGameController controller = Object.FindObjectOfType<SDGameController>();
-		return controller == null ? null : (Transform)typeof(SDGameController).GetField(name).GetValue(controller);
-	}
-
-	// n places in a row along x, step apart.
-	static Transform[] Row(Component owner, string name, int n, float step)
-	{
-		var row = new Transform[n];
-		for (int i = 0; i < n; i++)
-		{
-			row[i] = Engine.Placeholder(name + i, owner.transform, false).transform;
-			row[i].localPosition = new Vector3(step * (i + 1), 0f, 0f);
-		}
-		return row;
+		// The level choice's chapters, copied from their row.
+		Prefab(typeof(RTChapterSelect), "chapterPrefab");
+		// The field's two challenges, told apart by their tag.
+		Part(typeof(RTFieldPanel), "hutPanel", false);
+		Value(typeof(RTFieldPanel), "hutPanel", (c, i) => ((RTHousePanel)c).HOUSETAG = "HUT");
+		Part(typeof(RTFieldPanel), "moutainPanel", false);
+		Value(typeof(RTFieldPanel), "moutainPanel", (c, i) => ((RTHousePanel)c).HOUSETAG = "MOUNTAIN");
 	}
 
 	// The skills SDActionPanelController.addSkill finds by index, in its order: each aimed at the
@@ -164,11 +186,11 @@ public static class SceneTable
 
 	// A battle unit's prefab: SDBattleUnit with the collider a touch hits, its bars, its model and
 	// its action panel, whose default skill is a plain attack on the other side (a hero's other
-	// skills are added from allSkillsPrefab; an enemy's are on its panel). nameColors: a hero's
-	// name by its stars, white, blue, purple, gold, red.
-	static Transform Unit(string name, SDConstants.CharacterType type, string tag, string foeTag, params Type[] ownSkills)
+	// skills are added from allSkillsPrefab; an enemy's are on its panel, which initActionPanel
+	// searches while the enemy waits hidden). nameColors: a hero's name by its stars, white, blue,
+	// purple, gold, red.
+	static void Unit(GameObject go, SDConstants.CharacterType type, string tag, string foeTag, params Type[] ownSkills)
 	{
-		GameObject go = Engine.Placeholder(name, null);
 		go.tag = tag;
 		go.AddComponent<BoxCollider2D>();
 		SDBattleUnit unit = go.AddComponent<SDBattleUnit>();
@@ -178,34 +200,25 @@ public static class SceneTable
 		unit.unit_character_model = Engine.Placeholder("model", go.transform).AddComponent<CharacterModelController>();
 		unit.nameColors = new[] { Color.white, Color.blue, new Color(0.6f, 0.2f, 0.8f), new Color(1f, 0.8f, 0f), Color.red };
 		SDActionPanelController panel = Engine.Placeholder("actionPanel", go.transform).AddComponent<SDActionPanelController>();
+		panel.skillPos = Enumerable.Range(0, 3).Select(i => Engine.Placeholder("skillPos" + i, panel.transform, false).transform).ToArray();
 		if (type == SDConstants.CharacterType.Hero)
 		{
-			panel._defalutSkill = Skill(typeof(SDAttack), foeTag, 0, panel.transform);
-			panel.allSkillsPrefab = heroSkills.Select(s => Skill(s, onHeroes.Contains(s) ? tag : foeTag, SkillMp, null).transform).ToArray();
+			panel._defalutSkill = Skill(typeof(SDAttack), foeTag, 0, Engine.Placeholder("SDAttack", panel.transform));
+			panel.allSkillsPrefab = heroSkills.Select(s => Skill(s, onHeroes.Contains(s) ? tag : foeTag, SkillMp, Engine.Placeholder(s.Name, null)).transform).ToArray();
 		}
 		else
 		{
-			// An enemy's panel is never shown: its skills are on the panel, which initActionPanel
-			// searches while the enemy waits hidden.
-			foreach (Type skill in new[] { typeof(SDAttack) }.Concat(ownSkills)) Skill(skill, foeTag, 0, panel.transform, panel.gameObject);
+			foreach (Type skill in new[] { typeof(SDAttack) }.Concat(ownSkills)) Skill(skill, foeTag, 0, panel.gameObject);
 		}
-		panel.skillPos = Row(panel, "skillPos", 3, 1f);
-		return go.transform;
 	}
 
-	static SDBasicSkillController Skill(Type type, string targetTag, int mp, Transform parent, GameObject on = null)
+	static SDBasicSkillController Skill(Type type, string targetTag, int mp, GameObject on)
 	{
-		var skill = (SDBasicSkillController)(on ?? Engine.Placeholder(type.Name, parent)).AddComponent(type);
+		var skill = (SDBasicSkillController)on.AddComponent(type);
 		skill.TargetTag = targetTag;
 		skill.ConsumeMpPerTime = mp;
 		skill.showDieTarget = type == typeof(RTRevive);
 		return skill;
-	}
-
-	// What a scene holds in a component's field, read off the code.
-	static void Field(Type type, string field, Func<Component, object> value)
-	{
-		Engine.SceneFields[new KeyValuePair<Type, string>(type, field)] = value;
 	}
 
 	// A fixed set of rows that a scene holds in a component's array field, which the code indexes.
@@ -219,6 +232,26 @@ public static class SceneTable
 		if (hidden) Engine.SceneSlotsHidden.Add(key);
 	}
 
+	// A fixed set of slots each holding a component of its own kind (badges of several kinds in an
+	// array of badges).
+	static void Slots(Type type, string field, params Type[] kinds)
+	{
+		Slots(type, field, kinds.Length);
+		Engine.SceneSlotKinds[new KeyValuePair<Type, string>(type, field)] = kinds;
+	}
+
+	// A field holding what another component's field holds (one panel, two owners).
+	static void Same(Type type, string field, Type otherType, string otherField)
+	{
+		Engine.SceneSameObjects[new KeyValuePair<Type, string>(type, field)] = new KeyValuePair<Type, string>(otherType, otherField);
+	}
+
+	// A field holding a prefab the code instantiates (a list's row).
+	static void Prefab(Type type, string field)
+	{
+		Engine.ScenePrefabs.Add(new KeyValuePair<Type, string>(type, field));
+	}
+
 	// A field whose object is its owner's own: a shown part (a list in its panel), or with
 	// shown false a panel it opens.
 	static void Part(Type type, string field, bool shown = true)
@@ -230,6 +263,19 @@ public static class SceneTable
 	static void Shared(Type type, string field, string holder)
 	{
 		Engine.SceneSharedObjects[new KeyValuePair<Type, string>(type, field)] = holder;
+	}
+
+	// What the editor set on the object made for a field (or on each of its slots, by index): a
+	// value of its component, or another component beside it.
+	static void Value(Type type, string field, Action<Component, int> set)
+	{
+		Engine.SceneValues[new KeyValuePair<Type, string>(type, field)] = set;
+	}
+
+	static void Mine(string field, SDConstants.MineType type, int unlockedLevel)
+	{
+		Part(typeof(RTDispatchPanel), field);
+		Value(typeof(RTDispatchPanel), field, (c, i) => { ((RTDispatchMission)c).mineType = type; ((RTDispatchMission)c).unlockedLevel = unlockedLevel; });
 	}
 
 	static void Add(string name, params object[] roots)

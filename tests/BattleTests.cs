@@ -179,7 +179,7 @@ public class BattleTests
 	[Fact]
 	public void ALossShowsTheRunsGoldWhichAnAdDoublesAndHomeGoesBack()
 	{
-		AtHome(false, 5);
+		AtHome(false, 100001);
 		StartFloors();
 		Until(() => Game.isGameFinished);
 		Play.Run("wait 1");
@@ -195,7 +195,7 @@ public class BattleTests
 	[Fact]
 	public void ReplayStartsTheRunAgainFromItsFirstFloorAndItsLossEndsOnThePanel()
 	{
-		AtHome(false, 5);
+		AtHome(false, 100001);
 		StartFloors();
 		Until(() => Game.isGameFinished);
 		Play.Run("wait 1", "tap SDGameFail.replayBtnTapped", "wait 5");

@@ -30,19 +30,28 @@ namespace UnityEngine
 		// Of those, the ones that start hidden, for code that shows the slots it fills.
 		public static readonly HashSet<KeyValuePair<Type, string>> SceneSlotsHidden = new HashSet<KeyValuePair<Type, string>>();
 
+		// Of those, the ones whose slots hold other components than the field's element type (a
+		// badge of its own kind in an array of badges): the component of each slot, in order.
+		public static readonly Dictionary<KeyValuePair<Type, string>, Type[]> SceneSlotKinds = new Dictionary<KeyValuePair<Type, string>, Type[]>();
+
 		// Fields whose object is its owner's own (a list inside its panel, a panel it opens), never
 		// another owner's: each gets a new placeholder child, shown (true) or hidden till opened.
 		public static readonly Dictionary<KeyValuePair<Type, string>, bool> SceneParts = new Dictionary<KeyValuePair<Type, string>, bool>();
+
+		// Fields holding a prefab (a list's row that the code instantiates): a blank asset, shown,
+		// outside the scene, so its copies show.
+		public static readonly HashSet<KeyValuePair<Type, string>> ScenePrefabs = new HashSet<KeyValuePair<Type, string>>();
 
 		// Fields whose component sits on the object of another field of the same owner (a card's
 		// item on its button): field -> that other field.
 		public static readonly Dictionary<KeyValuePair<Type, string>, string> SceneSharedObjects = new Dictionary<KeyValuePair<Type, string>, string>();
 
-		// What a scene holds in a component's field where the stand-in's filling can't say (a
-		// prefab's content, a mask, places, a panel two components share), by the component type
-		// and the field: made from the owner as the component is made, while the field is unset. A
-		// null answer leaves the field to the usual filling.
-		public static readonly Dictionary<KeyValuePair<Type, string>, Func<Component, object>> SceneFields = new Dictionary<KeyValuePair<Type, string>, Func<Component, object>>();
+		// What the editor set on the object made for a field, or on each of its slots (by index): a
+		// workplace's or a mine's own kind, a panel's other component. Field -> what it sets.
+		public static readonly Dictionary<KeyValuePair<Type, string>, Action<Component, int>> SceneValues = new Dictionary<KeyValuePair<Type, string>, Action<Component, int>>();
+		// Fields that hold what a field of another component of the scene holds (one panel two
+		// owners point at): field -> that component's type and field.
+		public static readonly Dictionary<KeyValuePair<Type, string>, KeyValuePair<Type, string>> SceneSameObjects = new Dictionary<KeyValuePair<Type, string>, KeyValuePair<Type, string>>();
 
 		// Exceptions thrown by the game's code, which Unity logs and goes on from.
 		public static readonly List<Exception> Errors = new List<Exception>();
@@ -305,24 +314,19 @@ namespace UnityEngine
 			{
 				object current = f.GetValue(owner);
 				var key = new KeyValuePair<Type, string>(f.DeclaringType, f.Name);
-				if (SceneFields.TryGetValue(key, out Func<Component, object> held) &&
-					(current == null || (current is Array e && e.Length == 0) || (f.FieldType.IsValueType && current.Equals(Activator.CreateInstance(f.FieldType)))))
-				{
-					object value = held(owner);
-					if (value != null)
-					{
-						f.SetValue(owner, value);
-						continue;
-					}
-				}
+				// A layer mask left at nothing holds every layer: the scene's layers are not here.
+				if (current is LayerMask mask && mask.value == 0) f.SetValue(owner, (LayerMask)~0);
 				if (current == null && typeof(Object).IsAssignableFrom(f.FieldType) &&
-					(!ManagedByCode(f) || SceneParts.ContainsKey(key) || SceneSharedObjects.ContainsKey(key)))
+					(!ManagedByCode(f) || SceneParts.ContainsKey(key) || SceneSharedObjects.ContainsKey(key) || ScenePrefabs.Contains(key) ||
+					SceneSameObjects.ContainsKey(key) || SceneValues.ContainsKey(key)))
 				{
 					bool part = SceneParts.TryGetValue(key, out bool shown);
 					object value = SceneSharedObjects.TryGetValue(key, out string holder) && type.GetField(holder)?.GetValue(owner) is Component on
 						? (on.GetComponent(f.FieldType) ?? on.gameObject.AddComponent(f.FieldType))
-						: Placeholder(owner, f.Name, f.FieldType, part, null, shown);
+						: ScenePrefabs.Contains(key) ? Prefab(f.Name, f.FieldType)
+						: SameObject(key, f.FieldType) ?? Placeholder(owner, f.Name, f.FieldType, part, null, shown);
 					if (value != null) f.SetValue(owner, value);
+					if (value is Component made && SceneValues.TryGetValue(key, out Action<Component, int> set)) set(made, 0);
 				}
 				else if (current is Array a && a.Length == 0 && SceneSlots.TryGetValue(key, out int count))
 				{
@@ -332,7 +336,10 @@ namespace UnityEngine
 					for (int i = 0; i < count; i++)
 					{
 						if (perRow > 0 && i % perRow == 0) row = MakePlaceholderChild(owner.transform, f.Name + "Row" + i / perRow, true).transform;
-						slots.SetValue(Placeholder(owner, f.Name + i, f.FieldType.GetElementType(), true, row, !SceneSlotsHidden.Contains(key)), i);
+						Type kind = SceneSlotKinds.TryGetValue(key, out Type[] kinds) ? kinds[i] : f.FieldType.GetElementType();
+						object slot = Placeholder(owner, f.Name + i, kind, true, row, !SceneSlotsHidden.Contains(key));
+						slots.SetValue(slot, i);
+						if (slot is Component made && SceneValues.TryGetValue(key, out Action<Component, int> set)) set(made, i);
 					}
 					f.SetValue(owner, slots);
 				}
@@ -353,6 +360,38 @@ namespace UnityEngine
 				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
 				else if (ft == typeof(string)) f.SetValue(c, "");
 			}
+		}
+
+		// The objects a reference made for this scene may point at, active ones first (a hidden
+		// placeholder stands in for content not here). A placeholder inside an object kept from an
+		// earlier scene stands for that scene's content, which no other scene's object points at.
+		static IEnumerable<GameObject> SceneObjects()
+		{
+			foreach (bool active in new[] { true, false })
+				foreach (GameObject root in roots.ToArray())
+				{
+					if (root.destroyed) continue;
+					var all = new List<GameObject>();
+					Walk(root.transform, all);
+					foreach (GameObject o in all)
+						if (o.activeInHierarchy == active && !(o.isPlaceholder && o != root && root.keptAcrossScenes)) yield return o;
+				}
+		}
+
+		static object SameObject(KeyValuePair<Type, string> key, Type ft)
+		{
+			if (!SceneSameObjects.TryGetValue(key, out KeyValuePair<Type, string> other)) return null;
+			Component holder = SceneObjects().SelectMany(g => g.components).FirstOrDefault(c => other.Key.IsInstanceOfType(c) && !c.destroyed);
+			if (holder == null || !(other.Key.GetField(other.Value)?.GetValue(holder) is Component on)) return null;
+			if (ft == typeof(GameObject)) return on.gameObject;
+			return typeof(Transform).IsAssignableFrom(ft) ? on.transform : (object)on.GetComponent(ft);
+		}
+
+		static object Prefab(string name, Type ft)
+		{
+			var go = new GameObject(name, false) { isPlaceholder = true };
+			if (ft == typeof(GameObject)) return go;
+			return typeof(Transform).IsAssignableFrom(ft) ? go.transform : (object)go.GetComponent(ft);
 		}
 
 		static object Placeholder(Behaviour owner, string name, Type ft, bool fresh = false, Transform parent = null, bool shown = false)
@@ -377,12 +416,14 @@ namespace UnityEngine
 						Component mine = up.gameObject.Find(ft);
 						if (mine != null) return mine;
 					}
-					// An active one first: a hidden placeholder stands in for content not here.
-					foreach (GameObject g in AllObjects().OrderBy(o => o.activeInHierarchy ? 0 : 1))
-					{
-						Component found = g.components.FirstOrDefault(c => ft.IsInstanceOfType(c) && c != owner && !c.destroyed);
-						if (found != null) return found;
-					}
+					// One of that very type before one of a type made from it (a plain badge before a
+					// badge with its own rule).
+					foreach (bool exact in new[] { true, false })
+						foreach (GameObject g in SceneObjects())
+						{
+							Component found = g.components.FirstOrDefault(c => (exact ? c.GetType() == ft : ft.IsInstanceOfType(c)) && c != owner && !c.destroyed);
+							if (found != null) return found;
+						}
 				}
 				GameObject go = MakePlaceholderChild(at, name, !own || shown);
 				return go.AddComponent(ft);
@@ -754,8 +795,6 @@ namespace UnityEngine
 			bool wasBuilding = building;
 			building = true;
 			GameObject copy = CloneObject(source, map);
-			// A placeholder the game copies stands for a prefab, whose copies are active.
-			if (source.isPlaceholder) copy.activeSelfFlag = true;
 			foreach (KeyValuePair<Object, Object> pair in map.ToArray())
 				if (pair.Key is Component from) CopyFields(from, (Component)pair.Value, map);
 			copy.name = source.name + "(Clone)";
