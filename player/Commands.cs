@@ -38,6 +38,8 @@ public static class Commands
 			case "scene": SceneManager.LoadScene(rest); Engine.Frame(); break;
 			case "show": output.Write(Screen()); Engine.Frame(); break;
 			case "quit": Application.Quit(); break;
+			case "background": Engine.SendApplicationMessage("OnApplicationFocus", false); Engine.SendApplicationMessage("OnApplicationPause", true); break;
+			case "foreground": Engine.SendApplicationMessage("OnApplicationPause", false); Engine.SendApplicationMessage("OnApplicationFocus", true); Engine.Frame(); break;
 			default: output.WriteLine("unknown command: " + words[0]); break;
 		}
 	}
@@ -66,6 +68,10 @@ public static class Commands
 		}
 		int n = parts.Length > 1 ? int.Parse(parts[1]) : 1;
 		Object[] found = Object.FindObjectsOfType(type);
+		// A shown button may be wired to a hidden panel's method: then the hidden ones.
+		if (found.Length == 0)
+			found = Object.FindObjectsOfType<Transform>().Where(t => t.parent == null)
+				.SelectMany(t => t.GetComponentsInChildren<Component>(true)).Where(type.IsInstanceOfType).ToArray();
 		if (n < 1 || n > found.Length)
 		{
 			output.WriteLine("no active " + spec + " (" + found.Length + " active)");
@@ -78,8 +84,16 @@ public static class Commands
 	{
 		string[] words = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		int dot = words[0].LastIndexOf('.');
-		Component target = Find(words[0].Substring(0, dot), output);
+		Component target = Find(dot < 0 ? words[0] : words[0].Substring(0, dot), output);
 		if (target == null) return;
+		// No method: the button on that object, whatever the game wired to it.
+		if (dot < 0)
+		{
+			Button button = target.GetComponent<Button>();
+			if (button == null) output.WriteLine("no Button on " + words[0]);
+			else button.onClick.Invoke();
+			return;
+		}
 		string name = words[0].Substring(dot + 1);
 		string[] args = words.Skip(1).ToArray();
 		MethodInfo method = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public)

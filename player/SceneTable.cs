@@ -4,6 +4,7 @@
 // placeholders.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 public static class SceneTable
@@ -22,8 +23,8 @@ public static class SceneTable
 		Add("Open", typeof(RTStartScene));
 		Add("new", typeof(optaptap), typeof(tapGoOn), typeof(jianbunengdong), typeof(bajian), typeof(jianChuXian), "jian", "tex", "pic");
 		Add("HomeScene", typeof(SDHomeScene), typeof(RTHomeUIController), typeof(RTTutsController), typeof(RTSaveDataPerMin),
-			typeof(RTAdsInit), typeof(RTAdsController), typeof(SLPlayerInfoController), typeof(RTSettingPanel),
-			typeof(RTSaveManager), typeof(RTRedeem));
+			typeof(RTAdsInit), typeof(RTAdsController), typeof(SLPlayerInfoController), typeof(RTSaveManager),
+			typeof(RTRedeem), typeof(RTPushManager));
 		Add("GameScene");
 		// The level list of a chapter: SDLevelSelect's levelNum rows.
 		Slots(typeof(SDLevelSelect), "levelItems", 10);
@@ -91,6 +92,24 @@ public static class SceneTable
 		Mine("stoneMission", SDConstants.MineType.StoneMine, 5);
 		Mine("copperMission", SDConstants.MineType.CopperMine, 10);
 		Slots(typeof(RTDispatchExchange), "exchangeItems", 5);
+		// The settings panel (SLPlayerInfoController.settingBtnTapped opens settingPanelGP) with its
+		// push switch (RTAndroidPush) and the links to the terms of use (RTLinkText type 0) and the
+		// privacy policy (type 1); the intro it opens stands beside it, as it hides the panel.
+		Value(typeof(SLPlayerInfoController), "settingPanelGP", (c, i) =>
+		{
+			c.gameObject.AddComponent<RTSettingPanel>();
+			c.gameObject.AddComponent<RTAndroidPush>();
+			Link(c.transform, "termsOfUse", 0);
+			Link(c.transform, "privacyPolicy", 1);
+		});
+		Value(typeof(RTSettingPanel), "introPanel", (c, i) => c.transform.SetParent(c.transform.parent.parent, false));
+		// The tutorial's story dialogs (SLDialogsManager.dialogs_*): a line each, the dialog's name.
+		Value(typeof(RTTutsController), "dialogsManager", (c, i) =>
+		{
+			foreach (FieldInfo f in c.GetType().GetFields())
+				if (f.FieldType == typeof(List<SLSceneDialog_Dialog>))
+					f.SetValue(c, new List<SLSceneDialog_Dialog> { new SLSceneDialog_Dialog { content = f.Name } });
+		});
 		Add("customAd", typeof(CustomAd));
 		Add("customAd_template", typeof(CustomAdTemplate));
 		Add("NativeAdDemo", typeof(NativeAdDemo));
@@ -131,6 +150,14 @@ public static class SceneTable
 	{
 		Part(typeof(RTDispatchPanel), field);
 		Value(typeof(RTDispatchPanel), field, (c, i) => { ((RTDispatchMission)c).mineType = type; ((RTDispatchMission)c).unlockedLevel = unlockedLevel; });
+	}
+
+	static void Link(Transform panel, string name, int type)
+	{
+		var link = new GameObject(name);
+		link.transform.SetParent(panel, false);
+		link.AddComponent<UnityEngine.UI.Text>();
+		link.AddComponent<RTLinkText>().type = type;
 	}
 
 	static void Add(string name, params object[] roots)

@@ -27,9 +27,11 @@ public static class Play
 		Run("scene HomeScene", "wait 0.5");
 	}
 
-	// Starts the game again on the same save, as a returning player does.
-	public static void Restart()
+	// Starts the game again on the same save, as a returning player does: after quitting, or with
+	// quit false after the game was stopped without quitting (what it had not saved is lost).
+	public static void Restart(bool quit = true)
 	{
+		if (quit) Application.Quit();
 		Commands.StartGame();
 	}
 

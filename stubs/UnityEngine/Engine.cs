@@ -117,12 +117,14 @@ namespace UnityEngine
 		public static void SendApplicationMessage(string message, object value)
 		{
 			foreach (Behaviour b in Behaviours().ToList()) if (b.isActiveAndEnabled) Call(b, message, value);
-			PlayerPrefs.Flush();
 		}
 
+		// PlayerPrefs are written out as Unity does: on PlayerPrefs.Save and as the game quits, so what
+		// the game has not saved is lost when it is stopped otherwise.
 		public static void Quit()
 		{
 			SendApplicationMessage("OnApplicationQuit", null);
+			PlayerPrefs.Flush();
 			QuitRequested = true;
 		}
 
@@ -617,7 +619,6 @@ namespace UnityEngine
 				pendingScene = null;
 				Build(name);
 			}
-			PlayerPrefs.Flush();
 		}
 
 		internal static void DestroyNow(Object obj)
