@@ -68,10 +68,6 @@ public static class Commands
 		}
 		int n = parts.Length > 1 ? int.Parse(parts[1]) : 1;
 		Object[] found = Object.FindObjectsOfType(type);
-		// A shown button may be wired to a hidden panel's method: then the hidden ones.
-		if (found.Length == 0)
-			found = Object.FindObjectsOfType<Transform>().Where(t => t.parent == null)
-				.SelectMany(t => t.GetComponentsInChildren<Component>(true)).Where(type.IsInstanceOfType).ToArray();
 		if (n < 1 || n > found.Length)
 		{
 			output.WriteLine("no active " + spec + " (" + found.Length + " active)");
@@ -84,16 +80,13 @@ public static class Commands
 	{
 		string[] words = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		int dot = words[0].LastIndexOf('.');
-		Component target = Find(dot < 0 ? words[0] : words[0].Substring(0, dot), output);
-		if (target == null) return;
-		// No method: the button on that object, whatever the game wired to it.
 		if (dot < 0)
 		{
-			Button button = target.GetComponent<Button>();
-			if (button == null) output.WriteLine("no Button on " + words[0]);
-			else button.onClick.Invoke();
+			PressButton(words[0], output);
 			return;
 		}
+		Component target = Find(words[0].Substring(0, dot), output);
+		if (target == null) return;
 		string name = words[0].Substring(dot + 1);
 		string[] args = words.Skip(1).ToArray();
 		MethodInfo method = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public)
@@ -113,6 +106,15 @@ public static class Commands
 		{
 			Debug.LogException(e.InnerException ?? e);
 		}
+	}
+
+	// "Type[#n]" or an active object's name: the button on that object, whatever is wired to it.
+	static void PressButton(string spec, TextWriter output)
+	{
+		GameObject go = FindType(spec.Split('#')[0]) != null ? Find(spec, output)?.gameObject : GameObject.Find(spec);
+		Button button = go != null ? go.GetComponent<Button>() : null;
+		if (button == null) output.WriteLine("no button on " + spec);
+		else button.onClick.Invoke();
 	}
 
 	static object Convert(string text, Type type)

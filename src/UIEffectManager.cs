@@ -4,8 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// Shows and hides the game's panels with short animations: a fade, or a slide from and back to
-/// the top. A panel shown goes on the back key's stack of open panels and leaves it when hidden,
-/// so the back key closes the top one.
+/// the top. A panel shown goes on the back key's stack of open panels and leaves it when hidden or
+/// when its scene is gone, so the back key closes the top one.
 /// </summary>
 public class UIEffectManager : PersistentSingleton<UIEffectManager>
 {
@@ -14,6 +14,12 @@ public class UIEffectManager : PersistentSingleton<UIEffectManager>
 	public float slideDistance = 1500f;
 
 	private readonly Dictionary<Transform, Tween> tweens = new Dictionary<Transform, Tween>();
+
+	// The panels of a scene that is gone leave the stack with it.
+	private void Update()
+	{
+		PersistentSingleton<RTAndroidBackController>.Instance.popStacks.RemoveAll(panel => panel == null);
+	}
 
 	public void showAnimFadeIn(Transform panel)
 	{

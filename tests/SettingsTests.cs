@@ -78,7 +78,7 @@ public class SettingsTests
 		Assert.False(panel.gameObject.activeSelf);
 		Assert.True(panel.introPanel.gameObject.activeInHierarchy);
 		Assert.True(PersistentSingleton<SDGameManager>.Instance.isGamePaused);
-		Play.Run("tap RTSettingPanel.introCloseBtnTapped", "wait 0.5");
+		Play.Run("tap introCloseBtn", "wait 0.5");
 		Assert.False(panel.introPanel.gameObject.activeSelf);
 		Assert.False(PersistentSingleton<SDGameManager>.Instance.isGamePaused);
 		Play.NoErrors();
@@ -116,7 +116,7 @@ public class SettingsTests
 		Console.SetError(log);
 		try
 		{
-			Play.Run("tap RTLinkText", "tap RTLinkText#2");
+			Play.Run("tap termsOfUse", "tap privacyPolicy");
 		}
 		finally
 		{
@@ -144,10 +144,10 @@ public class SettingsTests
 	}
 
 	[Fact]
-	public void BackKeyInGameSceneAsksBeforeGoingHome()
+	public void BackKeyInGameSceneAsksBeforeGoingHomeThoughPanelsWereOpenAtHome()
 	{
 		Play.NewGameAtHome();
-		Play.Run("scene GameScene", "wait 0.5");
+		Play.Run("tap SDHomeScene.LeagueBtnTapped", "tap RTLeague.hireBtnTapped", "wait 0.5", "scene GameScene", "wait 0.5");
 		Assert.Contains("contentText: \"BACK_HOME_HINT\"", Play.Run("key Escape", "show"));
 		Play.Run("tap SLPopoutController.confirmBtnTapped", "wait 0.5");
 		Assert.Equal("HomeScene", Play.Scene);
