@@ -1,4 +1,5 @@
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Xunit;
 
 // The tutorial's stages, shown at home as the player reaches them, each once.
@@ -12,7 +13,7 @@ public class TutorialTests
 	}
 
 	[Fact]
-	public void HireThenStartGameThenBuildingsEachShowTillDone()
+	public void HireThenStartGameThenBuildingsEachShowTillDoneAndNotAgain()
 	{
 		Play.NewGameAtHome();
 		Assert.Contains("dialogText: \"dialogs_hire_part1\"", Play.Run("show"));
@@ -23,6 +24,12 @@ public class TutorialTests
 		Play.Run("tap SLDialogManager.nextDialogBtnTapped", "wait 0.5");
 		Assert.Equal(1, PlayerPrefs.GetInt("tut_start_game", 0));
 		Assert.Contains("dialogText: \"dialogs_deco_part1\"", Home());
+		// The guided steps hand on to the later parts.
+		Play.Run("tap SLDialogManager.nextDialogBtnTapped", "wait 0.5", "tap RTTutsController.showDiaDecoPart2", "tap SLDialogManager.nextDialogBtnTapped",
+			"wait 0.5", "tap RTTutsController.showDiaDecoPart3", "tap SLDialogManager.nextDialogBtnTapped", "wait 0.5");
+		Assert.Equal(1, PlayerPrefs.GetInt("tut_deco", 0));
+		Assert.True(Object.FindObjectOfType<RTMainTarget>() != null);
+		Assert.DoesNotContain("dialogText", Home());
 		Play.NoErrors();
 	}
 
