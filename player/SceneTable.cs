@@ -26,7 +26,8 @@ public static class SceneTable
 		Add("new", typeof(optaptap), typeof(tapGoOn), typeof(jianbunengdong), typeof(bajian), typeof(jianChuXian), "jian", "tex", "pic");
 		Add("HomeScene", typeof(SDHomeScene), typeof(RTHomeUIController), typeof(RTTutsController), typeof(RTSaveDataPerMin),
 			typeof(RTAdsInit), typeof(RTAdsController), typeof(SLPlayerInfoController), typeof(RTSettingPanel),
-			typeof(RTSaveManager), typeof(RTRedeem), typeof(RTMainTarget), typeof(SDReactiveDoor));
+			typeof(RTSaveManager), typeof(RTRedeem), typeof(RTMainTarget), typeof(SDReactiveDoor),
+			typeof(RTDebugManager), typeof(RTHomeSkin));
 		Add("GameScene");
 		// The level list of a chapter: SDLevelSelect's levelNum rows.
 		Slots(typeof(SDLevelSelect), "levelItems", 10);
@@ -116,6 +117,10 @@ public static class SceneTable
 		Slots(typeof(SDHomeScene), "reddotsController", typeof(RTRedDotSignUp));
 		// The elf stone store's relics (SDConstants.elfStoreStoneNum).
 		Slots(typeof(RTElfStorePanel), "elfstoneItems", SDConstants.elfStoreStoneNum);
+		// The ad SDK's demo menu: its buttons load the three demo scenes below, whose back buttons
+		// load build index 0 (here the game's first scene). The code names no scene for it; its
+		// row is named after its script, as NativeAdDemo's is.
+		Add("MobGiAdDemo", typeof(MobGiAdDemoScript));
 		Add("customAd", typeof(CustomAd));
 		Add("customAd_template", typeof(CustomAdTemplate));
 		Add("NativeAdDemo", typeof(NativeAdDemo));

@@ -317,7 +317,6 @@ public class RTSingleTarget : MonoBehaviour
                 PersistentSingleton<SDDataManager>.Instance.addTargetCoucilTargetCompleteNum();
                 gameObject.SetActive(false);
                 PersistentSingleton<SDDataManager>.Instance.addAchievementDataByType("finishTarget",1);
-                targetPanel.initTargetPanel();
                 if(isMainMission)
                 {
                     int targetProcess = PlayerPrefs.GetInt("mainMissionProgress" ,12001) + 1;
@@ -326,6 +325,7 @@ public class RTSingleTarget : MonoBehaviour
                 }
                 PersistentSingleton<SDDataManager>.Instance.removeTargetFromTargetList(npcId);
                 PersistentSingleton<SDDataManager>.Instance.setNpcState(npcId,SDConstants.NPCState.Idle);
+                targetPanel.initTargetPanel();
             }
         },"con");
     }

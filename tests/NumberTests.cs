@@ -7,7 +7,7 @@ using Xunit;
 // so it is tested through the makers' own harness, NumberTest, whose taps log products and quotients.
 public class NumberTests
 {
-	static string Log(Action run)
+	internal static string Log(Action run)
 	{
 		TextWriter error = Console.Error;
 		var log = new StringWriter();

@@ -1,8 +1,11 @@
 // Stand-in for the aggregation ad SDK the ad demo scenes use (namespaces Ads and AggregationAdsSDK):
 // each ad unit is ready once it is loaded or its SDK is set up with it; showing, reporting and
-// closing are logged; a custom or native ad has a title and text and no icon. Nothing is shown. Not
-// the SDK maker's code.
+// closing are logged; a custom or native ad has a title, text and an icon the SDK has saved as a
+// local file (a blank 1x1 PNG under Application.persistentDataPath). Nothing is shown. Not the SDK
+// maker's code.
+using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 namespace Ads
@@ -35,7 +38,16 @@ namespace Ads
 
 		public static CustomAdDataInfo GetCustomAdData(string blockId)
 		{
-			return new CustomAdDataInfo { title = "Ad " + blockId, descriptionText = "A game to try.", iconLocalURL = "" };
+			return new CustomAdDataInfo { title = "Ad " + blockId, descriptionText = "A game to try.", iconLocalURL = Icon(blockId) };
+		}
+
+		// The ad's icon, saved where the SDK keeps what it downloads.
+		internal static string Icon(string blockId)
+		{
+			string path = Path.Combine(Application.persistentDataPath, "ads", blockId + ".png");
+			Directory.CreateDirectory(Path.GetDirectoryName(path));
+			File.WriteAllBytes(path, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg=="));
+			return path;
 		}
 
 		public static void ShowCustomAd(string blockId, string templateName, TemplateAdPosition position, Dictionary<string, string> param)
@@ -103,7 +115,7 @@ namespace AggregationAdsSDK
 		public static NativeAdDataInfo GetNativeAdData(string blockId)
 		{
 			if (!blocks.Contains(blockId)) return null;
-			return new NativeAdDataInfo { title = "Ad " + blockId, descriptionText = "A game to try.", actionLanguageText = "", adName = "Native ad", iconLocalURL = "" };
+			return new NativeAdDataInfo { title = "Ad " + blockId, descriptionText = "A game to try.", actionLanguageText = "", adName = "Native ad", iconLocalURL = Ads.CrossPromoteAd.Icon(blockId) };
 		}
 
 		public static void ReportNativeAdShow(string blockId, string[] point, NativeAdDetailsInfo detailsInfo) { Debug.Log("AggregationNativeAd shown " + blockId); }

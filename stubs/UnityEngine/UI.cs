@@ -78,7 +78,7 @@ namespace UnityEngine.UI
 	{
 		public Color color = Color.white;
 		public bool raycastTarget = true;
-		public Material material;
+		public Material material = new Material();
 
 		public RectTransform rectTransform { get { return transform as RectTransform; } }
 
