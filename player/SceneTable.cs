@@ -124,6 +124,12 @@ public static class SceneTable
 		Add("customAd", typeof(CustomAd));
 		Add("customAd_template", typeof(CustomAdTemplate));
 		Add("NativeAdDemo", typeof(NativeAdDemo));
+		// The makers' test scripts: no scene is named for them either; each row is named after its
+		// script, so a player can open it.
+		Add("NumberTest", typeof(NumberTest));
+		Add("MyCalculate", typeof(MyCalculate));
+		Add("PelnolixMerge", typeof(PelnolixMerge));
+		Add("RTSaveDebug", typeof(RTSaveDebug));
 	}
 
 	// A fixed set of rows that a scene holds in a component's array field, which the code indexes.
