@@ -27,7 +27,8 @@ public static class SceneTable
 		Add("new", typeof(optaptap), typeof(tapGoOn), typeof(jianbunengdong), typeof(bajian), typeof(jianChuXian), "jian", "tex", "pic");
 		Add("HomeScene", typeof(SDHomeScene), typeof(RTHomeUIController), typeof(RTTutsController), typeof(RTSaveDataPerMin),
 			typeof(RTAdsInit), typeof(RTAdsController), typeof(SLPlayerInfoController), typeof(RTSaveManager),
-			typeof(RTRedeem), typeof(RTMainTarget), typeof(SDReactiveDoor), typeof(RTPushManager));
+			typeof(RTRedeem), typeof(RTMainTarget), typeof(SDReactiveDoor), typeof(RTDebugManager), typeof(RTHomeSkin),
+			typeof(RTPushManager));
 		Add("GameScene");
 		// The level list of a chapter: SDLevelSelect's levelNum rows.
 		Slots(typeof(SDLevelSelect), "levelItems", 10);
@@ -117,6 +118,10 @@ public static class SceneTable
 		Slots(typeof(SDHomeScene), "reddotsController", typeof(RTRedDotSignUp));
 		// The elf stone store's relics (SDConstants.elfStoreStoneNum).
 		Slots(typeof(RTElfStorePanel), "elfstoneItems", SDConstants.elfStoreStoneNum);
+		// The ad SDK's demo menu: its buttons load the three demo scenes below, whose back buttons
+		// load build index 0 (here the game's first scene). The code names no scene for it; its
+		// row is named after its script, as NativeAdDemo's is.
+		Add("MobGiAdDemo", typeof(MobGiAdDemoScript));
 		// The settings panel (SLPlayerInfoController.settingBtnTapped opens settingPanelGP) with its
 		// push switch (RTAndroidPush) and the links to the terms of use (RTLinkText type 0) and the
 		// privacy policy (type 1); the intro it opens stands beside it, as it hides the panel, with
@@ -146,6 +151,12 @@ public static class SceneTable
 		Add("customAd", typeof(CustomAd));
 		Add("customAd_template", typeof(CustomAdTemplate));
 		Add("NativeAdDemo", typeof(NativeAdDemo));
+		// The makers' test scripts: no scene is named for them either; each row is named after its
+		// script, so a player can open it.
+		Add("NumberTest", typeof(NumberTest));
+		Add("MyCalculate", typeof(MyCalculate));
+		Add("PelnolixMerge", typeof(PelnolixMerge));
+		Add("RTSaveDebug", typeof(RTSaveDebug));
 	}
 
 	// A fixed set of rows that a scene holds in a component's array field, which the code indexes.
