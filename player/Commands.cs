@@ -38,6 +38,8 @@ public static class Commands
 			case "scene": SceneManager.LoadScene(rest); Engine.Frame(); break;
 			case "show": output.Write(Screen()); Engine.Frame(); break;
 			case "quit": Application.Quit(); break;
+			case "background": Engine.SendApplicationMessage("OnApplicationFocus", false); Engine.SendApplicationMessage("OnApplicationPause", true); break;
+			case "foreground": Engine.SendApplicationMessage("OnApplicationPause", false); Engine.SendApplicationMessage("OnApplicationFocus", true); Engine.Frame(); break;
 			default: output.WriteLine("unknown command: " + words[0]); break;
 		}
 	}
@@ -78,6 +80,11 @@ public static class Commands
 	{
 		string[] words = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		int dot = words[0].LastIndexOf('.');
+		if (dot < 0)
+		{
+			PressButton(words[0], output);
+			return;
+		}
 		Component target = Find(words[0].Substring(0, dot), output);
 		if (target == null) return;
 		string name = words[0].Substring(dot + 1);
@@ -99,6 +106,15 @@ public static class Commands
 		{
 			Debug.LogException(e.InnerException ?? e);
 		}
+	}
+
+	// "Type[#n]" or an active object's name: the button on that object, whatever is wired to it.
+	static void PressButton(string spec, TextWriter output)
+	{
+		GameObject go = FindType(spec.Split('#')[0]) != null ? Find(spec, output)?.gameObject : GameObject.Find(spec);
+		Button button = go != null ? go.GetComponent<Button>() : null;
+		if (button == null) output.WriteLine("no button on " + spec);
+		else button.onClick.Invoke();
 	}
 
 	static object Convert(string text, Type type)
