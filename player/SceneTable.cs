@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -27,10 +28,11 @@ public static class SceneTable
 		Add("Open", typeof(RTStartScene));
 		Add("new", typeof(optaptap), typeof(tapGoOn), typeof(jianbunengdong), typeof(bajian), typeof(jianChuXian), "jian", "tex", "pic");
 		Add("HomeScene", typeof(SDHomeScene), typeof(RTHomeUIController), typeof(RTTutsController), typeof(RTSaveDataPerMin),
-			typeof(RTAdsInit), typeof(RTAdsController), typeof(SLPlayerInfoController), typeof(RTSettingPanel),
-			typeof(RTSaveManager), typeof(RTRedeem), typeof(RTMainTarget), typeof(SDReactiveDoor));
+			typeof(RTAdsInit), typeof(RTAdsController), typeof(SLPlayerInfoController), typeof(RTSaveManager),
+			typeof(RTRedeem), typeof(RTMainTarget), typeof(SDReactiveDoor), typeof(RTDebugManager), typeof(RTHomeSkin),
+			typeof(RTPushManager));
 		Add("GameScene", typeof(SDGameController), typeof(SDBattleManager), typeof(SDGameUIController), typeof(RTPotionFunctions),
-			typeof(RTAdsInit), typeof(RTAdsController), typeof(SLPlayerInfoController), typeof(RTSettingPanel));
+			typeof(RTAdsInit), typeof(RTAdsController), typeof(SLPlayerInfoController));
 		Battle();
 		// The level list of a chapter: SDLevelSelect's levelNum rows.
 		Slots(typeof(SDLevelSelect), "levelItems", 10);
@@ -120,9 +122,45 @@ public static class SceneTable
 		Slots(typeof(SDHomeScene), "reddotsController", typeof(RTRedDotSignUp));
 		// The elf stone store's relics (SDConstants.elfStoreStoneNum).
 		Slots(typeof(RTElfStorePanel), "elfstoneItems", SDConstants.elfStoreStoneNum);
+		// The ad SDK's demo menu: its buttons load the three demo scenes below, whose back buttons
+		// load build index 0 (here the game's first scene). The code names no scene for it; its
+		// row is named after its script, as NativeAdDemo's is.
+		Add("MobGiAdDemo", typeof(MobGiAdDemoScript));
+		// The settings panel (SLPlayerInfoController.settingBtnTapped opens settingPanelGP) with its
+		// push switch (RTAndroidPush) and the links to the terms of use (RTLinkText type 0) and the
+		// privacy policy (type 1); the intro it opens stands beside it, as it hides the panel, with
+		// the button that closes it.
+		Value(typeof(SLPlayerInfoController), "settingPanelGP", (c, i) =>
+		{
+			c.gameObject.AddComponent<RTSettingPanel>();
+			c.gameObject.AddComponent<RTAndroidPush>();
+			Link(c.transform, "termsOfUse", 0);
+			Link(c.transform, "privacyPolicy", 1);
+		});
+		Value(typeof(RTSettingPanel), "introPanel", (c, i) =>
+		{
+			var close = new GameObject("introCloseBtn");
+			close.transform.SetParent(c.transform, false);
+			close.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(c.transform.parent.GetComponent<RTSettingPanel>().introCloseBtnTapped);
+			c.transform.SetParent(c.transform.parent.parent, false);
+			c.gameObject.SetActive(false);
+		});
+		// The tutorial's story dialogs (SLDialogsManager.dialogs_*): a line each, the dialog's name.
+		Value(typeof(RTTutsController), "dialogsManager", (c, i) =>
+		{
+			foreach (FieldInfo f in c.GetType().GetFields())
+				if (f.FieldType == typeof(List<SLSceneDialog_Dialog>))
+					f.SetValue(c, new List<SLSceneDialog_Dialog> { new SLSceneDialog_Dialog { content = f.Name } });
+		});
 		Add("customAd", typeof(CustomAd));
 		Add("customAd_template", typeof(CustomAdTemplate));
 		Add("NativeAdDemo", typeof(NativeAdDemo));
+		// The makers' test scripts: no scene is named for them either; each row is named after its
+		// script, so a player can open it.
+		Add("NumberTest", typeof(NumberTest));
+		Add("MyCalculate", typeof(MyCalculate));
+		Add("PelnolixMerge", typeof(PelnolixMerge));
+		Add("RTSaveDebug", typeof(RTSaveDebug));
 	}
 
 	// GameScene's content the code reads: where the units stand, the prefabs SDGameController makes
@@ -276,6 +314,14 @@ public static class SceneTable
 	{
 		Part(typeof(RTDispatchPanel), field);
 		Value(typeof(RTDispatchPanel), field, (c, i) => { ((RTDispatchMission)c).mineType = type; ((RTDispatchMission)c).unlockedLevel = unlockedLevel; });
+	}
+
+	static void Link(Transform panel, string name, int type)
+	{
+		var link = new GameObject(name);
+		link.transform.SetParent(panel, false);
+		link.AddComponent<UnityEngine.UI.Text>();
+		link.AddComponent<RTLinkText>().type = type;
 	}
 
 	static void Add(string name, params object[] roots)

@@ -243,10 +243,11 @@ public class BattleTests
 			Assert.Equal("GameScene", Play.Scene);
 			Assert.Equal(SDConstants.GameType.Hut, Game.gameType);
 			Until(() => Game.currentLevel == 2);
-			Play.Run("tap RTSettingPanel.backHomeBtnTapped", "tap SLPopoutController.confirmBtnTapped", "wait 1");
+			Play.Run("tap SLPlayerInfoController.settingBtnTapped", "tap RTSettingPanel.backHomeBtnTapped", "tap SLPopoutController.confirmBtnTapped", "wait 1");
 			Assert.Equal("HomeScene", Play.Scene);
 		}
-		Assert.Equal(1, Data.GetMaxPassLevel());
+		Assert.Equal(1, Data.playerData.maxHutPassLevel);
+		Assert.Equal(1, Data.playerData.maxPassLevel);
 		Play.Run("tap SDHomeScene.fieldBtnTappped", "tap RTFieldPanel.smallHouseBtnTapped");
 		Assert.Contains("ChallengeFinish", Play.Run("tap RTHousePanel.enterBtnTapped", "show"));
 		Play.NoErrors();

@@ -23,7 +23,8 @@ namespace UnityEngine
 
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
-		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
+		// A component of a destroyed object is destroyed with it (also the Transform a RectTransform replaced).
+		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed || (o is Component c && !ReferenceEquals(c.go, null) && c.go.destroyed); }
 
 		public static implicit operator bool(Object o) { return !IsNull(o); }
 
