@@ -13,15 +13,14 @@ public class BattleTests
 	static SDBattleManager Battle { get { return Object.FindObjectOfType<SDBattleManager>(); } }
 
 	// Knights hired as RTHeroInfo.hireBtnTapped records them, seated by the level choice's auto
-	// choose; the hash codes in team order.
-	static int[] Team(params int[] ids)
+	// choose.
+	static void Team(params int[] ids)
 	{
 		foreach (int id in ids)
 		{
 			Data.setHeroOwned(id, 1, Number.Zero, Data.getKnightUniqHashcode("hire" + id), "Knight" + id, Number.Zero);
 		}
 		Data.autoChooseKnightToBattle();
-		return Data.GetHeroTeam().Where(h => h != 0).ToArray();
 	}
 
 	// A new game at home with these knights; one past the start tutorial has all six seats and
@@ -34,7 +33,7 @@ public class BattleTests
 		Team(ids);
 	}
 
-	// The level choice's row of floors from..from+9 (row 10 holds 1-10F), till the player's turn.
+	// Starts the level choice's row (the tenth holds 1-10F) and runs till the player's turn.
 	static void StartFloors(int row = 10)
 	{
 		Play.Run("tap SDHomeScene.GameStartBtnTapped", "tap RTSingleLevelItem#" + row + ".levelBtnTapped");
