@@ -82,15 +82,25 @@ public static class Commands
 		if (target == null) return;
 		string name = words[0].Substring(dot + 1);
 		string[] args = words.Skip(1).ToArray();
-		MethodInfo method = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public)
-			.FirstOrDefault(m => m.Name == name && m.GetParameters().Length >= args.Length && m.GetParameters().Skip(args.Length).All(p => p.HasDefaultValue));
+		// Of the overloads, the first whose parameters the typed arguments convert to.
+		MethodInfo method = null;
+		object[] values = null;
+		foreach (MethodInfo m in target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public)
+			.Where(m => m.Name == name && m.GetParameters().Length >= args.Length && m.GetParameters().Skip(args.Length).All(p => p.HasDefaultValue)))
+		{
+			try
+			{
+				values = m.GetParameters().Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray();
+				method = m;
+				break;
+			}
+			catch (Exception e) when (e is InvalidCastException || e is FormatException || e is ArgumentException || e is OverflowException) { }
+		}
 		if (method == null)
 		{
 			output.WriteLine("no public method " + name + " taking " + args.Length + " argument(s) on " + target.GetType().Name);
 			return;
 		}
-		ParameterInfo[] ps = method.GetParameters();
-		object[] values = ps.Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray();
 		try
 		{
 			method.Invoke(method.IsStatic ? null : target, values);

@@ -19,6 +19,27 @@ namespace UnityEngine
 		// here, so they are placeholders.
 		public static readonly List<KeyValuePair<string, object[]>> Scenes = new List<KeyValuePair<string, object[]>>();
 
+		// A scene's panel: a named object holding the given components that starts hidden, as a panel
+		// waiting to be shown does. Each GameObject or Transform field of that name binds to it, as
+		// every reference to one panel in a scene points at the same object.
+		public sealed class Panel
+		{
+			public readonly string Name;
+			public readonly Type[] Types;
+			public Panel(string name, params Type[] types) { Name = name; Types = types; }
+		}
+
+		// The parts of a component that a scene shows with it (a list, a row of buttons, a fixed set
+		// of rows), by the component type and the field: each is its owner's own, made for it and
+		// shown, where a part would otherwise wait hidden as a panel does.
+		public static readonly HashSet<KeyValuePair<Type, string>> SceneShown = new HashSet<KeyValuePair<Type, string>>();
+
+		// The listeners a scene wires to a component's UnityEvent field, by the component type and
+		// the field: the method of the nearest component of the target type at or above it.
+		public static readonly Dictionary<KeyValuePair<Type, string>, KeyValuePair<Type, string>> SceneEvents = new Dictionary<KeyValuePair<Type, string>, KeyValuePair<Type, string>>();
+
+		static readonly Dictionary<string, GameObject> panels = new Dictionary<string, GameObject>();
+
 		// Fixed sets of slots a scene holds in an array field (a list's rows made in the editor), by
 		// the component type and the field: each is filled with that many placeholders.
 		public static readonly Dictionary<KeyValuePair<Type, string>, int> SceneSlots = new Dictionary<KeyValuePair<Type, string>, int>();
@@ -246,8 +267,17 @@ namespace UnityEngine
 			activeScene = name;
 			var made = new List<GameObject>();
 			building = makingScene = true;
+			panels.Clear();
 			foreach (object entry in Scenes[index].Value)
 			{
+				if (entry is Panel p)
+				{
+					var panel = new GameObject(p.Name) { isPlaceholder = true, activeSelfFlag = false };
+					foreach (Type pt in p.Types) panel.AddComponent(pt);
+					panels[p.Name] = panel;
+					made.Add(panel);
+					continue;
+				}
 				var t = entry as Type;
 				var go = new GameObject(t != null ? t.Name : entry.ToString()) { isPlaceholder = true };
 				if (t != null) go.AddComponent(t);
@@ -273,14 +303,37 @@ namespace UnityEngine
 				object current = f.GetValue(owner);
 				if (current == null && typeof(Object).IsAssignableFrom(f.FieldType))
 				{
-					object value = Placeholder(owner, f.Name, f.FieldType);
+					bool shown = SceneShown.Contains(new KeyValuePair<Type, string>(f.DeclaringType, f.Name));
+					object value = Placeholder(owner, f.Name, f.FieldType, shown);
 					if (value != null) f.SetValue(owner, value);
+					if (shown && value is Component part) part.gameObject.SetActive(true);
 				}
 				else if (current is Array a && a.Length == 0 && SceneSlots.TryGetValue(new KeyValuePair<Type, string>(f.DeclaringType, f.Name), out int count))
 				{
 					Array slots = Array.CreateInstance(f.FieldType.GetElementType(), count);
-					for (int i = 0; i < count; i++) slots.SetValue(Placeholder(owner, f.Name + i, f.FieldType.GetElementType(), true), i);
+					bool shown = SceneShown.Contains(new KeyValuePair<Type, string>(f.DeclaringType, f.Name));
+					for (int i = 0; i < count; i++)
+					{
+						object row = Placeholder(owner, f.Name + i, f.FieldType.GetElementType(), true);
+						if (shown && row is Component c) c.gameObject.SetActive(true);
+						slots.SetValue(row, i);
+					}
 					f.SetValue(owner, slots);
+				}
+				else if (current == null && f.FieldType == typeof(Events.UnityEvent) && SceneEvents.TryGetValue(new KeyValuePair<Type, string>(f.DeclaringType, f.Name), out KeyValuePair<Type, string> call))
+				{
+					var e = new Events.UnityEvent();
+					e.AddListener(() =>
+					{
+						for (Transform t = owner.transform; t != null; t = t.parent)
+						{
+							Component target = t.gameObject.Find(call.Key);
+							if (target == null) continue;
+							Call(target, call.Value, null);
+							break;
+						}
+					});
+					f.SetValue(owner, e);
 				}
 			}
 		}
@@ -303,6 +356,8 @@ namespace UnityEngine
 
 		static object Placeholder(Behaviour owner, string name, Type ft, bool fresh = false)
 		{
+			if (!fresh && panels.TryGetValue(name, out GameObject shared) && !shared.destroyed && (ft == typeof(GameObject) || ft == typeof(Transform)))
+				return ft == typeof(GameObject) ? (object)shared : shared.transform;
 			if (ft == typeof(GameObject)) return MakePlaceholderChild(owner.transform, name, false);
 			if (typeof(Transform).IsAssignableFrom(ft))
 			{
