@@ -23,6 +23,7 @@ public static class SceneTable
 		Engine.SceneParts.Clear();
 		Engine.SceneSharedObjects.Clear();
 		Engine.SceneValues.Clear();
+		Engine.SceneEvents.Clear();
 		Add("Logo", typeof(RTLogoScene), typeof(RTAndroidBackController), typeof(SDGameManager));
 		Add("begin", typeof(RTOpenScene));
 		Add("Open", typeof(RTStartScene));
@@ -30,7 +31,12 @@ public static class SceneTable
 		Add("HomeScene", typeof(SDHomeScene), typeof(RTHomeUIController), typeof(RTTutsController), typeof(RTSaveDataPerMin),
 			typeof(RTAdsInit), typeof(RTAdsController), typeof(SLPlayerInfoController), typeof(RTSaveManager),
 			typeof(RTRedeem), typeof(RTMainTarget), typeof(SDReactiveDoor), typeof(RTDebugManager), typeof(RTHomeSkin),
-			typeof(RTPushManager));
+			typeof(RTPushManager), typeof(RTSummonPanel),
+			// RTSummonPanel, the gem summon, stands on the screen: nothing in the built code opens it.
+			// The panels that more than one component points at: the forge and its layers, the bag, the store.
+			Panel("forgePanel", typeof(RTForgePanel)), Panel("forgeMaterialLayer", typeof(RTForgeMaterial)),
+			Panel("forgeSuccessLayer", typeof(RTForgeSuccess)), Panel("forgeTenSuccessLayer", typeof(RTForgeTenSuccess)),
+			Panel("bagPanel", typeof(RTBagPanel)), Panel("storePanel", typeof(RTStorePanel)));
 		Add("GameScene", typeof(SDGameController), typeof(SDBattleManager), typeof(SDGameUIController), typeof(RTPotionFunctions),
 			typeof(RTAdsInit), typeof(RTAdsController), typeof(SLPlayerInfoController));
 		Battle();
@@ -43,8 +49,16 @@ public static class SceneTable
 		Slots(typeof(RTRewardWeekly), "bgSps", 2);
 		// The invite panel's reward tiers, for 1, 2 and 3 invites.
 		Slots(typeof(RTInvitePanel), "invites", 3);
-		// The store's goods that an ad refreshes.
+		// The store's goods (storeItemsNum), the six things a gem summon gives, the summon logo per
+		// language, and the ten results of a forge of ten.
 		Slots(typeof(RTStorePanel), "storeItems", SDConstants.storeItemsNum);
+		Slots(typeof(RTSummonResult), "drops", 6);
+		Slots(typeof(RTSummonPanel), "logoSps", 3);
+		Slots(typeof(RTForgeTenSuccess), "items", 10);
+		// The bag's group of slots to buy (its button and background show and hide, the group stays).
+		Part(typeof(RTBagPanel), "unlockGroup");
+		// The forge result's upgrade button, paid by ticket, gem or gold, then upgrades the item.
+		Event(typeof(RTCommonAdsBtn), "onSuccessEvent", typeof(RTForgeSuccess), "upgradeBtnTapped");
 		// The knights' screens: the hire cards (SDConstants.maxHireNumPerTime), a hero or equipment
 		// list's slots in rows of three (equipNumPerPage, the larger of it and
 		// roundTableHeroesNumPerPage), the battle team's seats (maxKnightBattleNum), the six
@@ -322,6 +336,18 @@ public static class SceneTable
 		link.transform.SetParent(panel, false);
 		link.AddComponent<UnityEngine.UI.Text>();
 		link.AddComponent<RTLinkText>().type = type;
+	}
+
+	// A named panel of a scene, hidden until the game shows it, holding these components.
+	static Engine.Panel Panel(string name, params Type[] types)
+	{
+		return new Engine.Panel(name, types);
+	}
+
+	// A listener the scene wires to a component's UnityEvent: the method of the nearest target above it.
+	static void Event(Type type, string field, Type target, string method)
+	{
+		Engine.SceneEvents[new KeyValuePair<Type, string>(type, field)] = new KeyValuePair<Type, string>(target, method);
 	}
 
 	static void Add(string name, params object[] roots)
