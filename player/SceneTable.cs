@@ -4,8 +4,10 @@
 // placeholders.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 public static class SceneTable
 {
@@ -22,7 +24,7 @@ public static class SceneTable
 		Engine.SceneSharedObjects.Clear();
 		Engine.SceneValues.Clear();
 		Engine.SceneEvents.Clear();
-		Add("Logo", typeof(RTLogoScene), typeof(RTAndroidBackController));
+		Add("Logo", typeof(RTLogoScene), typeof(RTAndroidBackController), typeof(SDGameManager));
 		Add("begin", typeof(RTOpenScene));
 		Add("Open", typeof(RTStartScene));
 		Add("new", typeof(optaptap), typeof(tapGoOn), typeof(jianbunengdong), typeof(bajian), typeof(jianChuXian), "jian", "tex", "pic");
@@ -35,7 +37,9 @@ public static class SceneTable
 			Panel("forgePanel", typeof(RTForgePanel)), Panel("forgeMaterialLayer", typeof(RTForgeMaterial)),
 			Panel("forgeSuccessLayer", typeof(RTForgeSuccess)), Panel("forgeTenSuccessLayer", typeof(RTForgeTenSuccess)),
 			Panel("bagPanel", typeof(RTBagPanel)), Panel("storePanel", typeof(RTStorePanel)));
-		Add("GameScene");
+		Add("GameScene", typeof(SDGameController), typeof(SDBattleManager), typeof(SDGameUIController), typeof(RTPotionFunctions),
+			typeof(RTAdsInit), typeof(RTAdsController), typeof(SLPlayerInfoController));
+		Battle();
 		// The level list of a chapter: SDLevelSelect's levelNum rows.
 		Slots(typeof(SDLevelSelect), "levelItems", 10);
 		// The two sprites of a pair of tab buttons or of a button (selected or open, and not).
@@ -171,6 +175,102 @@ public static class SceneTable
 		Add("MyCalculate", typeof(MyCalculate));
 		Add("PelnolixMerge", typeof(PelnolixMerge));
 		Add("RTSaveDebug", typeof(RTSaveDebug));
+	}
+
+	// GameScene's content the code reads: where the units stand, the prefabs SDGameController makes
+	// them from, the end panels; and the level choice's chapters, the field's two challenges.
+	static void Battle()
+	{
+		// Heroes face right from the left side, enemies (addEnemy's five places) face them.
+		Slots(typeof(SDGameController), "HeroPositions", SDConstants.maxKnightBattleNum);
+		Value(typeof(SDGameController), "HeroPositions", (c, i) => c.transform.localPosition = new Vector3(-1 - i, 0f, 0f));
+		Slots(typeof(SDGameController), "EnemyPositions", 5);
+		Value(typeof(SDGameController), "EnemyPositions", (c, i) => c.transform.localPosition = new Vector3(1 + i, 0f, 0f));
+		Slots(typeof(SDGameController), "EnemyPosBgEffect", 5);
+		// setupBackgroundImg: the tower's ten ten-floor blocks, then the Hut and the Mountain.
+		Slots(typeof(SDGameController), "backgroundSps", 12);
+		Slots(typeof(SDGameController), "backgroundParticles", 12);
+		// The units stand under the battle manager, which their action panels find among their parents.
+		foreach (string parent in new[] { "heroParent", "enemyParent" })
+			Value(typeof(SDGameController), parent, (c, i) => c.transform.SetParent(Object.FindObjectOfType<SDBattleManager>()?.transform ?? c.transform.parent, false));
+		Prefab(typeof(SDGameController), "heroPrefab");
+		Value(typeof(SDGameController), "heroPrefab", (c, i) => Unit(c.gameObject, SDConstants.CharacterType.Hero, SDConstants.HERO_TAG, SDConstants.ENERMY_TAG));
+		Prefab(typeof(SDGameController), "enemyPrefab");
+		Value(typeof(SDGameController), "enemyPrefab", (c, i) => Unit(c.gameObject, SDConstants.CharacterType.Enemy, SDConstants.ENERMY_TAG, SDConstants.HERO_TAG));
+		Prefab(typeof(SDGameController), "bossPrefab");
+		Value(typeof(SDGameController), "bossPrefab", (c, i) => Unit(c.gameObject, SDConstants.CharacterType.Enemy, SDConstants.ENERMY_TAG, SDConstants.HERO_TAG,
+			typeof(RTBossAOE), typeof(RTBossHeal), typeof(RTBossShield)));
+		// A run ends on one panel per mode, won or lost: both show the run's gold with SDGameSuccess
+		// and RTAdsInit doubles it through gameSuccess or gameSuccessHut alone; SDGameFail's home
+		// and replay buttons are on it.
+		foreach (string mode in new[] { "", "Hut" })
+		{
+			Value(typeof(SDGameController), "gameSuccess" + mode + "Layer", (c, i) => c.gameObject.AddComponent<SDGameSuccess>().gameObject.AddComponent<SDGameFail>());
+			Same(typeof(SDGameController), "gameFail" + mode + "Layer", typeof(SDGameController), "gameSuccess" + mode + "Layer");
+			Same(typeof(RTAdsInit), "gameSuccess" + mode, typeof(SDGameController), "gameSuccess" + mode + "Layer");
+		}
+		Same(typeof(RTAdsInit), "revivePanel", typeof(SDGameController), "gameReviveLayer");
+		// A boss's chests: closed, open.
+		Slots(typeof(SDBonus), "boxState", 2);
+		// The potion panel shows its list and the chosen potion's detail.
+		Part(typeof(RTPotionPanel), "potionDetail");
+		Part(typeof(RTPotionPanel), "pageController");
+		// The level choice's chapters, copied from their row.
+		Prefab(typeof(RTChapterSelect), "chapterPrefab");
+		// The field's two challenges, told apart by their tag.
+		Part(typeof(RTFieldPanel), "hutPanel", false);
+		Value(typeof(RTFieldPanel), "hutPanel", (c, i) => ((RTHousePanel)c).HOUSETAG = "HUT");
+		Part(typeof(RTFieldPanel), "moutainPanel", false);
+		Value(typeof(RTFieldPanel), "moutainPanel", (c, i) => ((RTHousePanel)c).HOUSETAG = "MOUNTAIN");
+	}
+
+	// The skills SDActionPanelController.addSkill finds by index, in its order: each aimed at the
+	// heroes or the enemies as the skill's code uses its target.
+	static readonly Type[] heroSkills = { typeof(RTTaunt), typeof(RTBlock), typeof(RTSlash), typeof(RTFireball), typeof(RTStorm),
+		typeof(RTEnergyBlast), typeof(RTHeal), typeof(RTPurify), typeof(RTGroupHeal), typeof(RTAOEArrow), typeof(RTShoot),
+		typeof(RTFireArrow), typeof(RTBless), typeof(RTShield), typeof(RTPunish), typeof(RTSneak), typeof(RTHide), typeof(RTPoison),
+		typeof(RTDrunk), typeof(RTDuel), typeof(RTBullshit), typeof(RTProtect), typeof(RTCure), typeof(RTSleep),
+		typeof(RTHeavenSword), typeof(RTImmortality), typeof(RTRevive) };
+	static readonly Type[] onHeroes = { typeof(RTTaunt), typeof(RTBlock), typeof(RTHeal), typeof(RTPurify), typeof(RTGroupHeal),
+		typeof(RTBless), typeof(RTShield), typeof(RTHide), typeof(RTDrunk), typeof(RTProtect), typeof(RTCure),
+		typeof(RTImmortality), typeof(RTRevive) };
+	const int SkillMp = 3;
+
+	// A battle unit's prefab: SDBattleUnit with the collider a touch hits, its bars, its model and
+	// its action panel, whose default skill is a plain attack on the other side (a hero's other
+	// skills are added from allSkillsPrefab; an enemy's are on its panel, which initActionPanel
+	// searches while the enemy waits hidden). nameColors: a hero's name by its stars, white, blue,
+	// purple, gold, red.
+	static void Unit(GameObject go, SDConstants.CharacterType type, string tag, string foeTag, params Type[] ownSkills)
+	{
+		go.tag = tag;
+		go.AddComponent<BoxCollider2D>();
+		SDBattleUnit unit = go.AddComponent<SDBattleUnit>();
+		unit._battleUnitType = type;
+		unit._hpController = Engine.Placeholder("hp", go.transform).AddComponent<SDHpController>();
+		unit._mpController = Engine.Placeholder("mp", go.transform).AddComponent<SDMpController>();
+		unit.unit_character_model = Engine.Placeholder("model", go.transform).AddComponent<CharacterModelController>();
+		unit.nameColors = new[] { Color.white, Color.blue, new Color(0.6f, 0.2f, 0.8f), new Color(1f, 0.8f, 0f), Color.red };
+		SDActionPanelController panel = Engine.Placeholder("actionPanel", go.transform).AddComponent<SDActionPanelController>();
+		panel.skillPos = Enumerable.Range(0, 3).Select(i => Engine.Placeholder("skillPos" + i, panel.transform, false).transform).ToArray();
+		if (type == SDConstants.CharacterType.Hero)
+		{
+			panel._defalutSkill = Skill(typeof(SDAttack), foeTag, 0, Engine.Placeholder("SDAttack", panel.transform));
+			panel.allSkillsPrefab = heroSkills.Select(s => Skill(s, onHeroes.Contains(s) ? tag : foeTag, SkillMp, Engine.Placeholder(s.Name, null)).transform).ToArray();
+		}
+		else
+		{
+			foreach (Type skill in new[] { typeof(SDAttack) }.Concat(ownSkills)) Skill(skill, foeTag, 0, panel.gameObject);
+		}
+	}
+
+	static SDBasicSkillController Skill(Type type, string targetTag, int mp, GameObject on)
+	{
+		var skill = (SDBasicSkillController)on.AddComponent(type);
+		skill.TargetTag = targetTag;
+		skill.ConsumeMpPerTime = mp;
+		skill.showDieTarget = type == typeof(RTRevive);
+		return skill;
 	}
 
 	// A fixed set of rows that a scene holds in a component's array field, which the code indexes.

@@ -148,6 +148,8 @@ public class SettingsTests
 	{
 		Play.NewGameAtHome();
 		Play.Run("tap SDHomeScene.LeagueBtnTapped", "tap RTLeague.hireBtnTapped", "wait 0.5", "scene GameScene", "wait 0.5");
+		// The first back closes the battle's intro, shown on a first visit.
+		Play.Run("key Escape", "wait 0.5");
 		Assert.Contains("contentText: \"BACK_HOME_HINT\"", Play.Run("key Escape", "show"));
 		Play.Run("tap SLPopoutController.confirmBtnTapped", "wait 0.5");
 		Assert.Equal("HomeScene", Play.Scene);

@@ -7,6 +7,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 
 namespace UnityEngine
 {
@@ -187,6 +188,14 @@ namespace UnityEngine
 						if (c is Behaviour b) yield return b;
 		}
 
+		// A placeholder object for the scene table: a child of parent, or with no parent a prefab
+		// (an asset outside the scene that Instantiate copies).
+		public static GameObject Placeholder(string name, Transform parent, bool active = true)
+		{
+			if (parent != null) return MakePlaceholderChild(parent, name, active);
+			return new GameObject(name, false) { isPlaceholder = true, activeSelfFlag = active };
+		}
+
 		internal static GameObject MakePlaceholderChild(Transform parent, string name, bool active)
 		{
 			var go = new GameObject(name, false);
@@ -204,7 +213,8 @@ namespace UnityEngine
 
 		internal static void ComponentAdded(Component c)
 		{
-			if (!makingScene && c is Behaviour made) FillReferences(made);
+			// A prefab's references are filled as it is copied into a scene.
+			if (!makingScene && !c.gameObject.isAsset && c is Behaviour made) FillReferences(made);
 			if (building || !(c is Behaviour b) || !c.gameObject.activeInHierarchy) return;
 			Awake(b);
 			if (b.enabled && !b.destroyed) Enable(b);
@@ -319,7 +329,10 @@ namespace UnityEngine
 		// As a component is made (a scene's roots once they are all made), each unassigned serialized
 		// reference is filled, as a scene's references are there before anything wakes: a field of
 		// one of the game's own MonoBehaviours with the one object of that type there is, else with
-		// a new placeholder holding it; any other field with a blank placeholder of its own.
+		// a new placeholder holding it; any other field with a blank placeholder of its own. A
+		// reference the game's own code both sets and tests for null is one it expects to find unset
+		// (the unit whose turn it is, a lookup it caches, an object it makes on first use): Unity
+		// leaves a field the scene never assigned null, and the code handles that, so it stays null.
 		static void FillReferences(Behaviour owner)
 		{
 			Type type = owner.GetType();
@@ -328,7 +341,11 @@ namespace UnityEngine
 			{
 				object current = f.GetValue(owner);
 				var key = new KeyValuePair<Type, string>(f.DeclaringType, f.Name);
-				if (current == null && typeof(Object).IsAssignableFrom(f.FieldType))
+				// A layer mask left at nothing holds every layer: the scene's layers are not here.
+				if (current is LayerMask mask && mask.value == 0) f.SetValue(owner, (LayerMask)~0);
+				if (current == null && typeof(Object).IsAssignableFrom(f.FieldType) &&
+					(!ManagedByCode(f) || SceneParts.ContainsKey(key) || SceneSharedObjects.ContainsKey(key) || ScenePrefabs.Contains(key) ||
+					SceneSameObjects.ContainsKey(key) || SceneValues.ContainsKey(key)))
 				{
 					bool part = SceneParts.TryGetValue(key, out bool shown);
 					object value = SceneSharedObjects.TryGetValue(key, out string holder) && type.GetField(holder)?.GetValue(owner) is Component on
@@ -387,10 +404,26 @@ namespace UnityEngine
 			}
 		}
 
+		// The objects a reference made for this scene may point at, active ones first (a hidden
+		// placeholder stands in for content not here). A placeholder inside an object kept from an
+		// earlier scene stands for that scene's content, which no other scene's object points at.
+		static IEnumerable<GameObject> SceneObjects()
+		{
+			foreach (bool active in new[] { true, false })
+				foreach (GameObject root in roots.ToArray())
+				{
+					if (root.destroyed) continue;
+					var all = new List<GameObject>();
+					Walk(root.transform, all);
+					foreach (GameObject o in all)
+						if (o.activeInHierarchy == active && !(o.isPlaceholder && o != root && root.keptAcrossScenes)) yield return o;
+				}
+		}
+
 		static object SameObject(KeyValuePair<Type, string> key, Type ft)
 		{
 			if (!SceneSameObjects.TryGetValue(key, out KeyValuePair<Type, string> other)) return null;
-			Component holder = AllObjects().SelectMany(g => g.components).FirstOrDefault(c => other.Key.IsInstanceOfType(c) && !c.destroyed);
+			Component holder = SceneObjects().SelectMany(g => g.components).FirstOrDefault(c => other.Key.IsInstanceOfType(c) && !c.destroyed);
 			if (holder == null || !(other.Key.GetField(other.Value)?.GetValue(holder) is Component on)) return null;
 			if (ft == typeof(GameObject)) return on.gameObject;
 			return typeof(Transform).IsAssignableFrom(ft) ? on.transform : (object)on.GetComponent(ft);
@@ -430,7 +463,7 @@ namespace UnityEngine
 					// One of that very type before one of a type made from it (a plain badge before a
 					// badge with its own rule).
 					foreach (bool exact in new[] { true, false })
-						foreach (GameObject g in AllObjects())
+						foreach (GameObject g in SceneObjects())
 						{
 							Component found = g.components.FirstOrDefault(c => (exact ? c.GetType() == ft : ft.IsInstanceOfType(c)) && c != owner && !c.destroyed);
 							if (found != null) return found;
@@ -447,6 +480,69 @@ namespace UnityEngine
 		}
 
 		static readonly Dictionary<Type, FieldInfo[]> serializedFields = new Dictionary<Type, FieldInfo[]>();
+		static readonly Dictionary<Assembly, HashSet<FieldInfo>> managedFields = new Dictionary<Assembly, HashSet<FieldInfo>>();
+		static readonly Dictionary<short, OpCode> opCodes = typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static)
+			.Select(f => (OpCode)f.GetValue(null)).ToDictionary(o => o.Value);
+
+		// Whether the code of the field's assembly both stores into it and tests it for null
+		// (x == null, x != null, if (x), x?.): a lookup it caches on first use, an object it makes
+		// when there is none, the unit whose turn it is.
+		static bool ManagedByCode(FieldInfo field)
+		{
+			Assembly assembly = field.DeclaringType.Assembly;
+			if (!managedFields.TryGetValue(assembly, out HashSet<FieldInfo> managed))
+			{
+				var stored = new HashSet<FieldInfo>();
+				var tested = new HashSet<FieldInfo>();
+				const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+				foreach (Type t in assembly.GetTypes())
+					foreach (MethodBase m in t.GetMethods(all).Cast<MethodBase>().Concat(t.GetConstructors(all)))
+					{
+						byte[] il = m.GetMethodBody()?.GetILAsByteArray();
+						var code = new List<KeyValuePair<OpCode, object>>();
+						for (int i = 0; il != null && i < il.Length;)
+						{
+							short value = il[i++];
+							if (value == 0xFE) value = (short)(0xFE00 | il[i++]);
+							OpCode op = opCodes[value];
+							object operand = null;
+							try
+							{
+								if (op.OperandType == OperandType.InlineField) operand = m.Module.ResolveField(BitConverter.ToInt32(il, i), t.IsGenericType ? t.GetGenericArguments() : null, null);
+								else if (op.OperandType == OperandType.InlineMethod) operand = m.Module.ResolveMethod(BitConverter.ToInt32(il, i), t.IsGenericType ? t.GetGenericArguments() : null, null);
+							}
+							catch (ArgumentException) { }
+							code.Add(new KeyValuePair<OpCode, object>(op, operand));
+							switch (op.OperandType)
+							{
+								case OperandType.InlineNone: break;
+								case OperandType.ShortInlineBrTarget: case OperandType.ShortInlineI: case OperandType.ShortInlineVar: i += 1; break;
+								case OperandType.InlineVar: i += 2; break;
+								case OperandType.InlineI8: case OperandType.InlineR: i += 8; break;
+								case OperandType.InlineSwitch: i += 4 + 4 * BitConverter.ToInt32(il, i); break;
+								default: i += 4; break;
+							}
+						}
+						for (int k = 0; k < code.Count; k++)
+						{
+							if (!(code[k].Value is FieldInfo f)) continue;
+							if (code[k].Key == OpCodes.Stfld) stored.Add(f);
+							if (code[k].Key != OpCodes.Ldfld) continue;
+							int next = k + 1 < code.Count && code[k + 1].Key == OpCodes.Dup ? k + 2 : k + 1;
+							if (next < code.Count && code[next].Key == OpCodes.Ldnull) next++;
+							if (next >= code.Count) continue;
+							OpCode op = code[next].Key;
+							if (op == OpCodes.Brtrue || op == OpCodes.Brtrue_S || op == OpCodes.Brfalse || op == OpCodes.Brfalse_S ||
+								(code[next].Value is MethodInfo call && call.DeclaringType == typeof(Object) && call.Name.StartsWith("op_")))
+								tested.Add(f);
+						}
+					}
+				stored.IntersectWith(tested);
+				managed = stored;
+				managedFields[assembly] = managed;
+			}
+			return managed.Contains(field);
+		}
 
 		internal static FieldInfo[] SerializedFields(Type type)
 		{
