@@ -166,10 +166,10 @@ public class BattleTests
 		Play.Run("wait 1.5");
 		SDBonus bonus = Object.FindObjectOfType<SDBonus>();
 		Number coins = Data.GetCoin();
-		int potions = Data.getPotionsCanUseInGame().Sum(p => p.num);
+		int potions = Data.getPotions().Sum(p => p.num);
 		Play.Run("tap SDBonus.bonus2BtnTapped", "wait 3");
 		Assert.True(bonus.bonus2Type == SDConstants.BonusType.Gold ? Data.GetCoin() == coins + bonus.bonus2Id
-			: bonus.bonus2Type != SDConstants.BonusType.Potion || Data.getPotionsCanUseInGame().Sum(p => p.num) == potions + 1);
+			: bonus.bonus2Type != SDConstants.BonusType.Potion || Data.getPotions().Sum(p => p.num) == potions + 1);
 		Assert.Equal(11, Game.currentLevel);
 		Assert.Equal(11, Data.GetMaxPassLevel());
 		Play.NoErrors();

@@ -17,6 +17,8 @@ public static class Play
 		I2.Loc.LocalizationManager.CurrentLanguage = language;
 		// A new player has not signed in.
 		GooglePlayGames.PlayGamesPlatform.Instance.SignOut();
+		// Each new game draws the same numbers, so a test runs the same way every time.
+		UnityEngine.Random.InitState(0);
 		Commands.StartGame();
 	}
 
