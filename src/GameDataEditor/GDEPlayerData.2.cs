@@ -2254,7 +2254,7 @@ namespace GameDataEditor
 		/// Resets all the properties in GDEPlayerData to their default values, as 
 		/// defined in your GameDataEditor settings.
 		/// </summary>
-		public override void ResetAll()
+		public void ResetAll()
 		{
 			// Every key of this record is reset in the store first. The nested Reset_ calls below
 			// then reset each custom record and each list element. Resetting a list key alone

@@ -310,7 +310,7 @@ namespace GameDataEditor
 		/// Resets all eight stored entries. LoadFromDict below then refreshes every field from the
 		/// manager's dictionary and from saved data.
 		/// </summary>
-		public override void ResetAll()
+		public void ResetAll()
 		{
 			GDEDataManager.ResetToDefault( _key, isMusicOnKey );
 			GDEDataManager.ResetToDefault( _key, isSoundEffectOnKey );
