@@ -42,6 +42,8 @@ public static class Commands
 			case "foreground": Engine.SendApplicationMessage("OnApplicationPause", false); Engine.SendApplicationMessage("OnApplicationFocus", true); Engine.Frame(); break;
 			default: output.WriteLine("unknown command: " + words[0]); break;
 		}
+		// A scene the command loaded starts before the next command reaches it.
+		while (Engine.SceneLoaded && !Engine.QuitRequested) Engine.Frame();
 	}
 
 	static void Frames(int n)
@@ -108,6 +110,15 @@ public static class Commands
 			output.WriteLine("no public method " + name + " taking " + args.Length + " argument(s) on " + target.GetType().Name);
 			return;
 		}
+		// A press on the button wired to the method (the scene table's, or the one on the component's
+		// own object), which does nothing while it is hidden or it, or a CanvasGroup above it, is not
+		// interactable. Where no button is known, the method is called.
+		Button button = SceneTable.ButtonFor(target, name) ?? target.gameObject.GetComponents<Button>().FirstOrDefault();
+		if (button != null && !Pressable(button))
+		{
+			output.WriteLine("the button of " + words[0] + " can't be pressed now");
+			return;
+		}
 		try
 		{
 			method.Invoke(method.IsStatic ? null : target, values);
@@ -116,6 +127,18 @@ public static class Commands
 		{
 			Debug.LogException(e.InnerException ?? e);
 		}
+	}
+
+	static bool Pressable(Button button)
+	{
+		if (!button.interactable || !button.gameObject.activeInHierarchy) return false;
+		for (Transform t = button.transform; t != null; t = t.parent)
+			foreach (CanvasGroup group in t.gameObject.GetComponents<CanvasGroup>())
+			{
+				if (!group.interactable) return false;
+				if (group.ignoreParentGroups) return true;
+			}
+		return true;
 	}
 
 	// "Type[#n]" or an active object's name: the button on that object, whatever is wired to it.

@@ -24,6 +24,7 @@ public static class SceneTable
 		Engine.SceneSharedObjects.Clear();
 		Engine.SceneValues.Clear();
 		Engine.SceneEvents.Clear();
+		buttons.Clear();
 		Add("Logo", typeof(RTLogoScene), typeof(RTAndroidBackController), typeof(SDGameManager));
 		Add("begin", typeof(RTOpenScene));
 		Add("Open", typeof(RTStartScene));
@@ -166,6 +167,10 @@ public static class SceneTable
 				if (f.FieldType == typeof(List<SLSceneDialog_Dialog>))
 					f.SetValue(c, new List<SLSceneDialog_Dialog> { new SLSceneDialog_Dialog { content = f.Name } });
 		});
+		// The dialog layer is one button: each tap on it shows the next line. An achievement's
+		// reward is taken with its receive button.
+		Value(typeof(RTHomeUIController), "dialogLayer", (c, i) => c.gameObject.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(((SLDialogManager)c).nextDialogBtnTapped));
+		Button(typeof(RTSingleAchieve), "achieveReceiveBtn", "achieveBtnTapped");
 		Add("customAd", typeof(CustomAd));
 		Add("customAd_template", typeof(CustomAdTemplate));
 		Add("NativeAdDemo", typeof(NativeAdDemo));
@@ -348,6 +353,23 @@ public static class SceneTable
 	static void Event(Type type, string field, Type target, string method)
 	{
 		Engine.SceneEvents[new KeyValuePair<Type, string>(type, field)] = new KeyValuePair<Type, string>(target, method);
+	}
+
+	// The buttons the scene wires to a component's methods: (type, method) -> the type's Button field.
+	static readonly Dictionary<KeyValuePair<Type, string>, string> buttons = new Dictionary<KeyValuePair<Type, string>, string>();
+
+	static void Button(Type type, string field, string method)
+	{
+		buttons[new KeyValuePair<Type, string>(type, method)] = field;
+	}
+
+	// The button the scene wires to that method of the component, if the table names one.
+	public static UnityEngine.UI.Button ButtonFor(Component target, string method)
+	{
+		for (Type t = target.GetType(); t != null; t = t.BaseType)
+			if (buttons.TryGetValue(new KeyValuePair<Type, string>(t, method), out string field))
+				return t.GetField(field)?.GetValue(target) as UnityEngine.UI.Button;
+		return null;
 	}
 
 	static void Add(string name, params object[] roots)

@@ -65,6 +65,21 @@ public class KnightTests
 	}
 
 	[Fact]
+	public void AKnightOfTheListIsNotHiredAgainAfterTheBackKeyLeftTheHirePanel()
+	{
+		Play.NewGameAtHome();
+		Data.AddCoin(100000);
+		RTHirePanel hire = OpenHire();
+		Play.Run(Card(hire, 0), "wait 0.5", "tap RTHeroInfo.hireBtnTapped", "wait 0.5", "key Escape", "wait 0.5", "key Escape", "wait 0.5");
+		Assert.False(hire.gameObject.activeInHierarchy);
+		Number coins = Data.GetCoin();
+		Play.Run("tap RTLeague.knightBtnTapped", "wait 0.5");
+		Play.Run(Tap(Object.FindObjectOfType<RTKnightManagePanel>(), i => i.itemId != 0), "wait 0.5", "tap RTHeroInfo.hireBtnTapped");
+		Assert.Single(Data.GetHeroOwned());
+		Assert.Equal(coins, Data.GetCoin());
+	}
+
+	[Fact]
 	public void TheFirstHireIsFreeWhenTheGoldIsShortThenAHireWithTooLittleGoldIsRefused()
 	{
 		Play.NewGameAtHome();

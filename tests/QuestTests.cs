@@ -118,11 +118,14 @@ public class QuestTests
 	}
 
 	[Fact]
-	public void AFinishedAchievementPaysItsRewardAndShowsAsReceived()
+	public void AFinishedAchievementPaysItsRewardAndShowsAsReceivedAndAnUnfinishedOneCannotBeTaken()
 	{
 		Play.NewGameAtHome();
 		Data.SetMaxPassLevel(50);
 		Play.Run("tap SLPlayerInfoController.achieveBtnTapped", "wait 0.5");
+		RTSingleAchieve unfinished = Array.Find(Object.FindObjectsOfType<RTSingleAchieve>(), a => a.id == 1);
+		Assert.Contains("can't be pressed", Play.Run("tap RTSingleAchieve#" + (Array.IndexOf(Object.FindObjectsOfType<RTSingleAchieve>(), unfinished) + 1) + ".achieveBtnTapped"));
+		Assert.True(Data.GetCoin() == 1000);
 		RTSingleAchieve row = Array.Find(Object.FindObjectsOfType<RTSingleAchieve>(), a => a.id == 4);
 		Assert.True(row.isAchieveFinished);
 		string screen = Play.Run("tap RTSingleAchieve#" + (Array.IndexOf(Object.FindObjectsOfType<RTSingleAchieve>(), row) + 1) + ".achieveBtnTapped", "show");

@@ -144,6 +144,18 @@ public class SettingsTests
 	}
 
 	[Fact]
+	public void ClosedSettingsOpenAgainAtOnceAndLeaveTheBackKeyToLeaveHome()
+	{
+		Play.NewGameAtHome();
+		RTSettingPanel panel = OpenSettings();
+		Play.Run("tap RTSettingPanel.closeBtnTapped", "wait 0.1", "tap SLPlayerInfoController.settingBtnTapped", "wait 1");
+		Assert.True(panel.gameObject.activeInHierarchy);
+		Play.Run("tap RTSettingPanel.closeBtnTapped", "wait 0.5", "key Escape", "wait 0.5");
+		Assert.Equal("Open", Play.Scene);
+		Play.NoErrors();
+	}
+
+	[Fact]
 	public void BackKeyInGameSceneAsksBeforeGoingHomeThoughPanelsWereOpenAtHome()
 	{
 		Play.NewGameAtHome();

@@ -74,6 +74,9 @@ namespace UnityEngine
 
 		public static bool QuitRequested { get; internal set; }
 
+		// Whether the last frame ended by loading a scene, whose Start has not run yet.
+		public static bool SceneLoaded { get; private set; }
+
 		// Run once a frame after the coroutines, for the plugins that animate (DOTween).
 		internal static event Action Ticked;
 
@@ -99,6 +102,7 @@ namespace UnityEngine
 			pendingScene = null;
 			activeScene = "";
 			QuitRequested = false;
+			SceneLoaded = false;
 			Time.Reset();
 			Input.Reset();
 			PlayerPrefs.Load();
@@ -115,6 +119,7 @@ namespace UnityEngine
 		{
 			Time.Advance();
 			Input.BeginFrame();
+			SceneLoaded = false;
 			foreach (Behaviour b in Behaviours().ToList())
 			{
 				if (!b.started && b.awoken && b.isActiveAndEnabled && !b.destroyed)
@@ -442,12 +447,7 @@ namespace UnityEngine
 			if (!fresh && panels.TryGetValue(name, out GameObject shared) && !shared.destroyed && (ft == typeof(GameObject) || ft == typeof(Transform)))
 				return ft == typeof(GameObject) ? (object)shared : shared.transform;
 			if (ft == typeof(GameObject)) return MakePlaceholderChild(at, name, shown);
-			if (typeof(Transform).IsAssignableFrom(ft))
-			{
-				GameObject go = MakePlaceholderChild(at, name, shown);
-				if (ft == typeof(RectTransform)) go.UseRectTransform();
-				return go.transform;
-			}
+			if (typeof(Transform).IsAssignableFrom(ft)) return MakePlaceholderChild(at, name, shown).transform;
 			if (typeof(Component).IsAssignableFrom(ft))
 			{
 				if (ft.IsAbstract || ft == typeof(Component)) return null;
@@ -789,6 +789,7 @@ namespace UnityEngine
 				string name = pendingScene;
 				pendingScene = null;
 				Build(name);
+				SceneLoaded = true;
 			}
 		}
 
@@ -853,7 +854,7 @@ namespace UnityEngine
 
 		static GameObject CloneObject(GameObject source, Dictionary<Object, Object> map)
 		{
-			var copy = new GameObject(source.name, false, source.transform is RectTransform);
+			var copy = new GameObject(source.name, false);
 			copy.isAsset = false;
 			copy.tag = source.tag;
 			copy.layer = source.layer;

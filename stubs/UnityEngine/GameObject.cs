@@ -28,10 +28,12 @@ namespace UnityEngine
 			foreach (Type t in components) AddComponent(t);
 		}
 
-		internal GameObject(string name, bool inScene, bool rect = false)
+		// An object has one transform for its life; it is a RectTransform from the start, as a UI
+		// object's is, so that a UI component added later finds it there.
+		internal GameObject(string name, bool inScene)
 		{
 			base.name = name;
-			m_Transform = rect ? new RectTransform() : new Transform();
+			m_Transform = new RectTransform();
 			m_Transform.gameObject = this;
 			components.Add(m_Transform);
 			if (inScene) Engine.AddRoot(this);
@@ -43,16 +45,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 
 		public Transform transform { get { return m_Transform; } }
-
-		internal void UseRectTransform()
-		{
-			if (m_Transform is RectTransform) return;
-			var rect = new RectTransform();
-			rect.Replace(m_Transform);
-			rect.gameObject = this;
-			components[components.IndexOf(m_Transform)] = rect;
-			m_Transform = rect;
-		}
 
 		public bool activeSelf { get { return activeSelfFlag; } }
 
@@ -80,7 +72,7 @@ namespace UnityEngine
 
 		public Component AddComponent(Type type)
 		{
-			if (type == typeof(RectTransform)) { UseRectTransform(); return transform; }
+			if (type == typeof(RectTransform)) return transform;
 			var c = (Component)Activator.CreateInstance(type);
 			Engine.FillDefaults(c);
 			Attach(c);
@@ -92,7 +84,6 @@ namespace UnityEngine
 		{
 			c.gameObject = this;
 			components.Add(c);
-			if (c is UI.Graphic || c is UI.Selectable || c is UI.ScrollRect || c is CanvasGroup || c is Canvas) UseRectTransform();
 		}
 
 		internal Component Find(Type type)
@@ -156,7 +147,7 @@ namespace UnityEngine
 				T c = t.gameObject.GetComponents<T>().FirstOrDefault();
 				if (c != null) return c;
 			}
-			return isPlaceholder ? GetComponent<T>() : default(T);
+			return default(T);
 		}
 
 		public T[] GetComponentsInParent<T>()

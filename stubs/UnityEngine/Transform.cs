@@ -16,16 +16,6 @@ namespace UnityEngine
 		public Vector3 localScale = Vector3.one;
 		public Quaternion localRotation = Quaternion.identity;
 
-		// Takes the place of other in the hierarchy, when an object's Transform becomes a RectTransform.
-		internal void Replace(Transform other)
-		{
-			CopyPlace(other);
-			m_Parent = other.m_Parent;
-			if (m_Parent != null) m_Parent.children[m_Parent.children.IndexOf(other)] = this;
-			children.AddRange(other.children);
-			foreach (Transform c in children) c.m_Parent = this;
-		}
-
 		internal void CopyPlace(Transform other)
 		{
 			localPosition = other.localPosition;

@@ -182,9 +182,7 @@ namespace UnityEngine.UI
 			{
 				if (contentRect == null && gameObject.isPlaceholder)
 				{
-					GameObject go = Engine.MakePlaceholderChild(transform, "content", true);
-					go.UseRectTransform();
-					contentRect = (RectTransform)go.transform;
+					contentRect = (RectTransform)Engine.MakePlaceholderChild(transform, "content", true).transform;
 				}
 				return contentRect;
 			}
