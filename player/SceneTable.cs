@@ -29,14 +29,20 @@ public static class SceneTable
 		Add("Open", typeof(RTStartScene));
 		Add("new", typeof(optaptap), typeof(tapGoOn), typeof(jianbunengdong), typeof(bajian), typeof(jianChuXian), "jian", "tex", "pic");
 		Add("HomeScene", typeof(SDHomeScene), typeof(RTHomeUIController), typeof(RTTutsController), typeof(RTSaveDataPerMin),
+			// The store stands before RTAdsInit, which hides the store's random-equipment button.
+			Panel("storePanel", typeof(RTStorePanel)),
 			typeof(RTAdsInit), typeof(RTAdsController), typeof(SLPlayerInfoController), typeof(RTSaveManager),
 			typeof(RTRedeem), typeof(RTMainTarget), typeof(SDReactiveDoor), typeof(RTDebugManager), typeof(RTHomeSkin),
 			typeof(RTPushManager), typeof(RTSummonPanel),
 			// RTSummonPanel, the gem summon, stands on the screen: nothing in the built code opens it.
-			// The panels that more than one component points at: the forge and its layers, the bag, the store.
+			// The panels that more than one component points at: the forge and its layers, the bag, the
+			// store (above), and the league's hire panel, knight list and buildings (the knight list
+			// opens the hire panel and the buildings, each refreshes the knight list, the rewarded ad
+			// re-rolls the hire panel's knights).
 			Panel("forgePanel", typeof(RTForgePanel)), Panel("forgeMaterialLayer", typeof(RTForgeMaterial)),
 			Panel("forgeSuccessLayer", typeof(RTForgeSuccess)), Panel("forgeTenSuccessLayer", typeof(RTForgeTenSuccess)),
-			Panel("bagPanel", typeof(RTBagPanel)), Panel("storePanel", typeof(RTStorePanel)));
+			Panel("bagPanel", typeof(RTBagPanel)), Panel("hirePanel", typeof(RTHirePanel)),
+			Panel("knightManagePanel", typeof(RTKnightManagePanel)), Panel("decorationPanel", typeof(RTDecorationPanel)));
 		Add("GameScene", typeof(SDGameController), typeof(SDBattleManager), typeof(SDGameUIController), typeof(RTPotionFunctions),
 			typeof(RTAdsInit), typeof(RTAdsController), typeof(SLPlayerInfoController));
 		Battle();
@@ -115,8 +121,26 @@ public static class SceneTable
 		Mine("copperMission", SDConstants.MineType.CopperMine, 10);
 		Slots(typeof(RTDispatchExchange), "exchangeItems", 5);
 		// The home screen's store is the one the player's info bar opens (its subscriber's weekly
-		// reward, the panel a purchase or a restore reports to).
+		// reward, the panel a purchase or a restore reports to). A store's price texts stand in the
+		// order of its products (50, 300 and 800 gems, then the subscription, whose text shows a
+		// subscriber's state); its store listener is on the store bridge's object, which reports a
+		// restore to it.
 		Same(typeof(SLPlayerInfoController), "inPurchaseStorePanelGP", typeof(SDHomeScene), "inPurchaseStorePanelGP");
+		Slots(typeof(RTPurchasePanel), "priceTexts", 4);
+		Shared(typeof(RTPurchasePanel), "shopListener", "externalManager");
+		// The double-coin offer: its button opens its store, a purchase panel whose buy button buys
+		// the offer (RTPurchasePanel.buyDoubleCoinSuccess finds the offer above it).
+		Value(typeof(RTDoubleCoinPanel), "doubleCoinBtn", (c, i) =>
+			c.gameObject.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(c.transform.parent.GetComponent<RTDoubleCoinPanel>().doubleCoinBtnTapped));
+		Value(typeof(RTDoubleCoinPanel), "doubleCoinStore", (c, i) => c.gameObject.AddComponent<RTPurchasePanel>());
+		Value(typeof(RTDoubleCoinPanel), "buyBtn", (c, i) =>
+		{
+			Transform store = c.transform.parent.GetComponent<RTDoubleCoinPanel>().doubleCoinStore;
+			c.transform.SetParent(store, false);
+			((UnityEngine.UI.Button)c).onClick.AddListener(store.GetComponent<RTPurchasePanel>().buyDoubleCoin);
+		});
+		// The store's random-equipment button, which the ad that gives the equipment hides.
+		Same(typeof(RTAdsInit), "equipBtn", typeof(RTStorePanel), "getRandomEquipBtn");
 		// Quests: the council's three NPCs, each with its id; a quest row's and the main quest's
 		// button backgrounds and hints (in progress, done); the panels the main quest leads to
 		// (hire, train, level select, forge, buildings, targets).
@@ -128,12 +152,16 @@ public static class SceneTable
 		Slots(typeof(RTMainTarget), "btnBgSps", 2);
 		Slots(typeof(RTMainTarget), "hintBgSps", 2);
 		Slots(typeof(RTMainTarget), "scenes", 6, 0, true);
+		// The achievements' rows stand in their scroll view's content, where the sort finds them.
+		Value(typeof(RTAchievementPanel), "scrollRect", (c, i) =>
+			c.transform.parent.GetComponent<RTAchievementPanel>().achieveParent.SetParent(((UnityEngine.UI.ScrollRect)c).content, false));
 		// The seven days of the sign-in, each cell's two backgrounds (plain, today's) and two
-		// rewards (gold, gem); the home screen's badges that it checks on start: the sign-in's.
+		// rewards (gold, gem); the home screen's badges that it checks on start: the sign-in's and
+		// the forge's, which the sign-in and the forge panel check too.
 		Slots(typeof(RTSignUpPanel), "signUpItems", 7);
 		Slots(typeof(RTSignUpItem), "bgSprites", 2);
 		Slots(typeof(RTSignUpItem), "contentSprites", 2);
-		Slots(typeof(SDHomeScene), "reddotsController", typeof(RTRedDotSignUp));
+		Slots(typeof(SDHomeScene), "reddotsController", typeof(RTRedDotSignUp), typeof(RTReddotForge));
 		// The elf stone store's relics (SDConstants.elfStoreStoneNum).
 		Slots(typeof(RTElfStorePanel), "elfstoneItems", SDConstants.elfStoreStoneNum);
 		// The ad SDK's demo menu: its buttons load the three demo scenes below, whose back buttons

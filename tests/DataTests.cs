@@ -31,7 +31,7 @@ public class DataTests
 
 		// The ids the code names.
 		Assert.Equal(5, dm.getEquipStarNum("handheld", 9999));
-		foreach (int id in new int[] { 10040, 10041, 10042, 10069, 10078, 10089, 10090, 10092 })
+		foreach (int id in new int[] { 10040, 10041, 10042, 10069, 10071, 10077, 10078, 10089, 10090, 10092 })
 		{
 			Assert.NotEqual(string.Empty, dm.getPotionNameById(id));
 		}

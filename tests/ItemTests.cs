@@ -48,6 +48,21 @@ public class ItemTests
 	}
 
 	[Fact]
+	public void TheForgeBadgeShowsAtHomeAndTheForgeOpensOnThePageTheMaterialsForge()
+	{
+		Play.NewGameAtHome();
+		PlayerPrefs.SetInt("ForgeLockState", 1);
+		Data.addMaterial(10001, 5);
+		Data.addMaterial(10016, 3);
+		Data.addMaterial(10011, 2);
+		Play.Run("scene HomeScene", "wait 0.5");
+		Assert.True(Object.FindObjectOfType<RTReddotForge>().redDot.gameObject.activeInHierarchy);
+		string screen = Play.Run("tap SDHomeScene.ForgeBtnTapped", "wait 0.5", "show");
+		Assert.Contains("forgeTitleText: \"ForgePotion\"", screen);
+		Play.NoErrors();
+	}
+
+	[Fact]
 	public void ForgeTenAddsTenItemsAndTheQuickSellSellsTheCommonOnes()
 	{
 		OpenForge();

@@ -131,6 +131,18 @@ public class KnightTests
 	}
 
 	[Fact]
+	public void TheRewardedAdRerollsTheOpenHireList()
+	{
+		Play.NewGameAtHome();
+		RTHirePanel hire = OpenHire();
+		List<int> before = Employers();
+		Play.Run("tap RTAdsController.watchAdsForKnightsRefresh", "wait 0.5");
+		Assert.NotEqual(before, Employers());
+		Assert.Equal(Employers(), hire.hireItems.Select(i => i.employerID).ToList());
+		Play.NoErrors();
+	}
+
+	[Fact]
 	public void RareDrawsPayCoinsOnceADayOrGemsAndStopWhenTheGuildIsFull()
 	{
 		Play.NewGameAtHome();

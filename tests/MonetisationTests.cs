@@ -61,9 +61,21 @@ public class MonetisationTests
 	{
 		Play.NewGameAtHome();
 		Data.SetSubscibeState(true);
-		string screen = Play.Run("tap SLPlayerInfoController.inPurchaseStoreBtnTapped", "tap RTPurchasePanel.resumeBtnTapped", "show");
-		Assert.Contains("contentText: \"OP_FAIL\"", screen);
+		string screen = Play.Run("tap SLPlayerInfoController.inPurchaseStoreBtnTapped", "tap RTPurchasePanel.resumeBtnTapped", "show", "wait 1.5");
+		Assert.Equal(1, screen.Split("contentText: \"OP_FAIL\"").Length - 1);
 		Assert.False(Data.GetSubscibeState());
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void TheHomeDoubleCoinOfferOpensItsStoreWhoseBuyEndsUnpaid()
+	{
+		Play.NewGameAtHome();
+		Data.SetMaxPassLevel(15);
+		Play.Run("scene HomeScene", "wait 0.5", "tap doubleCoinBtn");
+		string screen = Play.Run("tap buyBtn", "show");
+		Assert.Contains("contentText: \"OP_FAIL\"", screen);
+		Assert.Equal(1, Data.getDoubleCoinRatio());
 		Play.NoErrors();
 	}
 

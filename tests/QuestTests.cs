@@ -125,6 +125,7 @@ public class QuestTests
 		Play.Run("tap SLPlayerInfoController.achieveBtnTapped", "wait 0.5");
 		RTSingleAchieve row = Array.Find(Object.FindObjectsOfType<RTSingleAchieve>(), a => a.id == 4);
 		Assert.True(row.isAchieveFinished);
+		Assert.Equal(0, row.transform.GetSiblingIndex());
 		string screen = Play.Run("tap RTSingleAchieve#" + (Array.IndexOf(Object.FindObjectsOfType<RTSingleAchieve>(), row) + 1) + ".achieveBtnTapped", "show");
 		Assert.True(Data.GetCoin() == 2000);
 		Assert.Equal(20, Data.GetGem());
