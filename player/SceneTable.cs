@@ -134,6 +134,9 @@ public static class SceneTable
 		Value(typeof(RTDoubleCoinPanel), "doubleCoinBtn", (c, i) =>
 			c.gameObject.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(c.transform.parent.GetComponent<RTDoubleCoinPanel>().doubleCoinBtnTapped));
 		Value(typeof(RTDoubleCoinPanel), "doubleCoinStore", (c, i) => c.gameObject.AddComponent<RTPurchasePanel>());
+		// The store a paid purchase reports to grants the double coin to the home screen's offer.
+		Value(typeof(SDHomeScene), "doubleCoinGP", (c, i) =>
+			c.transform.parent.GetComponent<SDHomeScene>().inPurchaseStorePanelGP.doubleCoinPanelGP = c.GetComponent<RTDoubleCoinPanel>());
 		Value(typeof(RTDoubleCoinPanel), "buyBtn", (c, i) =>
 		{
 			Transform store = c.transform.parent.GetComponent<RTDoubleCoinPanel>().doubleCoinStore;

@@ -26,10 +26,12 @@ public class MonetisationTests
 	public void PaidGemsAndDoubleCoinDoubleTheGemExchange()
 	{
 		Play.NewGameAtHome();
+		Data.SetMaxPassLevel(15);
+		Play.Run("scene HomeScene", "wait 0.5");
 		UnityPurchasing.paid = true;
 		try
 		{
-			Play.Run("tap SLPlayerInfoController.inPurchaseStoreBtnTapped", "tap RTPurchasePanel.buyGem50", "tap RTPurchasePanel.buyDoubleCoin", "wait 0.5");
+			Play.Run("tap SLPlayerInfoController.inPurchaseStoreBtnTapped", "tap RTPurchasePanel.buyGem50", "tap doubleCoinBtn", "tap buyBtn", "wait 0.5");
 		}
 		finally
 		{
