@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Events;
 using Object = UnityEngine.Object;
 
 public static class SceneTable
@@ -36,7 +37,9 @@ public static class SceneTable
 			// The panels that more than one component points at: the forge and its layers, the bag, the store.
 			Panel("forgePanel", typeof(RTForgePanel)), Panel("forgeMaterialLayer", typeof(RTForgeMaterial)),
 			Panel("forgeSuccessLayer", typeof(RTForgeSuccess)), Panel("forgeTenSuccessLayer", typeof(RTForgeTenSuccess)),
-			Panel("bagPanel", typeof(RTBagPanel)), Panel("storePanel", typeof(RTStorePanel)));
+			Panel("bagPanel", typeof(RTBagPanel)), Panel("storePanel", typeof(RTStorePanel)),
+			// The tutorial overlay with the tutorials' steps, last: what its steps point at is there.
+			Panel("popoutIntro", typeof(SLPopoutIntro), typeof(SLTutsManager)));
 		Add("GameScene", typeof(SDGameController), typeof(SDBattleManager), typeof(SDGameUIController), typeof(RTPotionFunctions),
 			typeof(RTAdsInit), typeof(RTAdsController), typeof(SLPlayerInfoController));
 		Battle();
@@ -166,6 +169,15 @@ public static class SceneTable
 				if (f.FieldType == typeof(List<SLSceneDialog_Dialog>))
 					f.SetValue(c, new List<SLSceneDialog_Dialog> { new SLSceneDialog_Dialog { content = f.Name } });
 		});
+		// The tutorials' guided steps, set on the home screen's overlay (a root of the scene, not one
+		// made for a field elsewhere) as the scene is made; its pointer shows.
+		Part(typeof(SLPopoutIntro), "pointer");
+		Value(typeof(SLPopoutIntro), "pointer", (c, i) =>
+		{
+			if (c.transform.parent.parent == null) Tutorials(c.transform.parent.GetComponent<SLPopoutIntro>());
+		});
+		// findLevel1Btn finds the level rows in the level choice.
+		Same(typeof(RTTutsController), "levelContent", typeof(SDHomeScene), "levelSelectPanel");
 		Add("customAd", typeof(CustomAd));
 		Add("customAd_template", typeof(CustomAdTemplate));
 		Add("NativeAdDemo", typeof(NativeAdDemo));
@@ -222,6 +234,65 @@ public static class SceneTable
 		Value(typeof(RTFieldPanel), "hutPanel", (c, i) => ((RTHousePanel)c).HOUSETAG = "HUT");
 		Part(typeof(RTFieldPanel), "moutainPanel", false);
 		Value(typeof(RTFieldPanel), "moutainPanel", (c, i) => ((RTHousePanel)c).HOUSETAG = "MOUNTAIN");
+	}
+
+	// The steps of each guided tutorial the code starts (SLTutsManager.tut_*): a step points at the
+	// button its stage is about (the code's own field for it, else a child of that name on the
+	// component it calls) and, tapped on the overlay, does what that button does; a part's last
+	// step starts the next part. The overlay is the button the player taps. The panels the steps
+	// point into hold their components from the start, as in the scene.
+	static void Tutorials(SLPopoutIntro intro)
+	{
+		intro.gameObject.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(intro.nextStepBtnTapped);
+		SLTutsManager tuts = intro.GetComponent<SLTutsManager>();
+		RTTutsController chain = Object.FindObjectOfType<RTTutsController>();
+		SDHomeScene home = Object.FindObjectOfType<SDHomeScene>();
+		SLPlayerInfoController playerInfo = Object.FindObjectOfType<SLPlayerInfoController>();
+		SDReactiveDoor door = Object.FindObjectOfType<SDReactiveDoor>();
+		RTLeague league = home.leaguePanel.GetComponent<RTLeague>();
+		RTHirePanel hire = league.hirePanel.GetComponent<RTHirePanel>();
+		RTSingleHireItem card = hire.hireItems[0];
+		RTHeroInfo heroInfo = hire.employerDetailPanel.GetComponent<RTHeroInfo>();
+		SDHeroSelect team = home.levelSelectPanel.GetComponent<SDLevelSelect>().heroSelect;
+		RTDecorationPanel buildings = league.decorationPanel.GetComponent<RTDecorationPanel>();
+		RTForgeMaterial forge = home.forgePanel.GetComponent<RTForgePanel>().forgeMaterialLayer.GetComponent<RTForgeMaterial>();
+		RTDispatchMission mine = home.dispatchPanel.GetComponent<RTDispatchPanel>().woodMission;
+		Steps(tuts, "tut_hire_part1", chain.showDiaHirePart2, Step(home.leagueBtn, home.LeagueBtnTapped));
+		Steps(tuts, "tut_hire_part2", chain.showDiaHirePart3, Step(At(league, "hireBtn"), league.hireBtnTapped));
+		Steps(tuts, "tut_hire_part3", null, Step(card.employerBtn, card.singleEmployer.itemBtnTapped), Step(heroInfo.hireButton, heroInfo.hireBtnTapped));
+		// The level choice opens on its rows, and findLevel1Btn points the last step at 1-10F's.
+		Steps(tuts, "tut_start_game", null, Step(At(home, "gameStartBtn"), home.GameStartBtnTapped, chain.findLevel1Btn),
+			Step(At(team, "autoChooseBtn"), team.autoChooseBtnTapped),
+			Step(null, () => tuts.tut_start_game.events[2].positionTransform.GetComponentInParent<RTSingleLevelItem>().levelBtnTapped()));
+		Steps(tuts, "tut_deco_part1", chain.showDiaDecoPart2, Step(home.leagueBtn, home.LeagueBtnTapped), Step(At(league, "upgradeBtn"), league.upgradeBtnTapped));
+		Steps(tuts, "tut_deco_part2", chain.showDiaDecoPart3, Step(At(buildings, "wallUpgradeBtn"), buildings.wallUpgradeBtnTapped));
+		Steps(tuts, "tut_target", chain.showDiaTarget, Step(At(playerInfo, "targetBtn"), playerInfo.targetBtnTapped));
+		Steps(tuts, "tut_reborn", chain.showDiaRebornPart2, Step(door.activeDoor, door.doorBtnTapped));
+		Steps(tuts, "tut_forge", null, Step(At(forge, "produceBtn"), forge.produceBtnTapped));
+		Steps(tuts, "tut_jobs", null, Step(At(mine, "unlockBtn"), mine.unlockBtnTapped));
+		Steps(tuts, "tut_relic_store", null, Step(At(home.rebornInfo, "rebornStoreBtn"), home.rebornInfo.rebornStorebtnTapped));
+	}
+
+	// A tutorial's steps, each hinted with the tutorial's name and its number; the last starts next.
+	static void Steps(SLTutsManager tuts, string name, UnityAction next, params SLTutorialEvent[] steps)
+	{
+		var tutorial = (SLTutorial)typeof(SLTutsManager).GetField(name).GetValue(tuts);
+		for (int i = 0; i < steps.Length; i++) steps[i].content = name + " " + (i + 1);
+		if (next != null) steps[steps.Length - 1].onTapped.AddListener(next);
+		tutorial.events.AddRange(steps);
+	}
+
+	static SLTutorialEvent Step(Component at, params UnityAction[] tapped)
+	{
+		var step = new SLTutorialEvent { positionTransform = at != null ? at.transform : null };
+		foreach (UnityAction a in tapped) step.onTapped.AddListener(a);
+		return step;
+	}
+
+	// The button of that name on a component's object.
+	static Transform At(Component on, string name)
+	{
+		return on.transform.Find(name);
 	}
 
 	// The skills SDActionPanelController.addSkill finds by index, in its order: each aimed at the

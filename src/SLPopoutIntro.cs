@@ -2,8 +2,9 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The tutorial overlay: points at each step's place with its hint, and goes to the next step when
-/// the player taps there; after the last step it hides. A tutorial without steps shows nothing.
+/// The tutorial overlay: points at each step's place with its hint; when the player taps there it
+/// does the step's work and goes to the next step; after the last step it hides. A tutorial
+/// without steps shows nothing.
 /// </summary>
 public class SLPopoutIntro : MonoBehaviour
 {
@@ -26,6 +27,7 @@ public class SLPopoutIntro : MonoBehaviour
 
 	public void nextStepBtnTapped()
 	{
+		tutorial.events[step].onTapped.Invoke();
 		step++;
 		if (step < tutorial.events.Count)
 		{

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Events;
 
 /// <summary>
 /// The guided steps of each tutorial, set in the scene; SLPopoutIntro.StartTut plays one.
@@ -36,11 +37,13 @@ public class SLTutorial
 }
 
 /// <summary>
-/// One step: the place the player is shown (a button to tap) and the hint beside it.
+/// One step: the place the player is shown (a button to tap), the hint beside it, and what a tap
+/// there does (what that button does; a part's last step also starts the next part).
 /// </summary>
 [Serializable]
 public class SLTutorialEvent
 {
 	public Transform positionTransform;
 	public string content;
+	public UnityEvent onTapped = new UnityEvent();
 }
