@@ -3,10 +3,11 @@ using System.Globalization;
 using System.Numerics;
 
 /// <summary>
-/// The game's big whole number: coins, exp, hp, damage and prices that grow past int and long. It is
+/// The game's big number: coins, exp, hp, damage and prices that grow past int and long. It is
 /// kept as digit text in the GDE n_* fields (ConvertNumberToString) and read back with
-/// Number(string). Results of * and / are whole, cut toward zero as an int cast cuts; a float
-/// factor counts as the decimal it is written as (0.7f is 0.7), so 100 * 0.7f is 70.
+/// Number(string). It keeps six digits after the point: results of * and / keep their fraction,
+/// cut toward zero past the sixth digit; a float factor counts as the decimal it is written as
+/// (0.7f is 0.7), so 3 * 0.7f is 2.1.
 /// </summary>
 public class Number
 {
@@ -14,6 +15,11 @@ public class Number
 
 	// Units shown after a shortened value: 1.5K is 1500, then M, B, T and aa, ab, ... onwards.
 	private static readonly string[] units = { "", "K", "M", "B", "T" };
+
+	// The value is held in millionths: 1.5 is 1500000.
+	private const int places = 6;
+
+	private static readonly BigInteger one = BigInteger.Pow(10, places);
 
 	private readonly BigInteger value;
 
@@ -23,24 +29,27 @@ public class Number
 	}
 
 	/// <summary>
-	/// Digit text, with a sign if any. Digits after a point are cut off; empty or unreadable text is
-	/// 0, as getInteger reads it.
+	/// Digit text, with a sign and a point if any ("12.5"). Digits past the sixth after the point are
+	/// cut off; empty or unreadable text is 0, as getInteger reads it.
 	/// </summary>
 	public Number(string s)
 	{
 		string text = (s ?? string.Empty).Trim();
+		string fraction = string.Empty;
 		int point = text.IndexOf('.');
 		if (point >= 0)
 		{
+			fraction = text.Substring(point + 1);
 			text = text.Substring(0, point);
 		}
+		fraction = fraction.PadRight(places, '0');
 		BigInteger parsed;
-		value = BigInteger.TryParse(text, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out parsed) ? parsed : BigInteger.Zero;
+		value = BigInteger.TryParse(text + fraction, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out parsed) ? parsed / BigInteger.Pow(10, fraction.Length - places) : BigInteger.Zero;
 	}
 
 	public Number(int i)
 	{
-		value = i;
+		value = i * one;
 	}
 
 	public static implicit operator Number(int i)
@@ -53,7 +62,7 @@ public class Number
 	/// </summary>
 	public static explicit operator int(Number n)
 	{
-		return (int)n.value;
+		return (int)(n.value / one);
 	}
 
 	public static Number operator +(Number a, Number b)
@@ -164,26 +173,29 @@ public class Number
 	}
 
 	/// <summary>
-	/// n as the plain digit text the save keeps: 1500 is "1500".
+	/// n as the plain digit text the save keeps, which Number(string) reads back: 1500 is "1500",
+	/// 37.5 is "37.5".
 	/// </summary>
 	public string ConvertNumberToString(Number n)
 	{
-		return n.value.ToString(CultureInfo.InvariantCulture);
+		BigInteger abs = BigInteger.Abs(n.value);
+		string fraction = (abs % one).ToString(CultureInfo.InvariantCulture).PadLeft(places, '0').TrimEnd('0');
+		return (n.value.Sign < 0 ? "-" : string.Empty) + (abs / one).ToString(CultureInfo.InvariantCulture) + (fraction.Length > 0 ? "." + fraction : string.Empty);
 	}
 
 	/// <summary>
-	/// The text the game shows: below 1000 in full, then shortened to three digits, cut and not
-	/// rounded so it never shows more than there is: 1500 is "1.5K", 123456 is "123K", 8000000
-	/// is "8M", 1000000000000000 is "1aa".
+	/// The text the game shows: below 1000 in full with its fraction (0.75, 37.5), then shortened
+	/// to three digits, cut and not rounded so it never shows more than there is: 1500 is "1.5K",
+	/// 123456 is "123K", 8000000 is "8M", 1000000000000000 is "1aa".
 	/// </summary>
 	public override string ToString()
 	{
-		BigInteger abs = BigInteger.Abs(value);
+		BigInteger abs = BigInteger.Abs(value) / one;
 		string sign = value.Sign < 0 ? "-" : string.Empty;
 		string digits = abs.ToString(CultureInfo.InvariantCulture);
 		if (digits.Length <= 3)
 		{
-			return sign + digits;
+			return ConvertNumberToString(this);
 		}
 		int unit = (digits.Length - 1) / 3;
 		int whole = digits.Length - unit * 3;

@@ -117,15 +117,17 @@ public class ItemTests
 		Data.addMaterial(10001, 5);
 		Data.addMaterial(10002, 4);
 		OpenBagPage(SDConstants.BagItemsType.Material);
-		Play.Run("tap RTSingleBagItem.itemBtnTapped", "wait 0.5", "tap RTBagItemDetail.sellOneBtnTapped");
+		// Rough Wood's buy price of 20 sells for 20 / 50 = 0.4 each, Plain Wood's 80 for 1.6.
+		string screen = Play.Run("tap RTSingleBagItem.itemBtnTapped", "wait 0.5", "tap RTBagItemDetail.sellOneBtnTapped", "show");
 		Assert.Equal(4, Data.getMaterialNum(10001));
-		Assert.True(Data.GetCoin() == 1001);
+		Assert.True(Data.GetCoin() == new Number("1000.4"));
+		Assert.Contains("sellAllText: \"1.6\"", screen);
 		Play.Run("tap RTBagItemDetail.sellAllBtnTapped", "wait 0.5");
 		Assert.Equal(0, Data.getMaterialNum(10001));
-		Assert.True(Data.GetCoin() == 1005);
-		string screen = Play.Run("tap RTBagPanel.quickSellBtnTapped", "tap RTSingleBagItem.itemBtnTapped", "wait 0.5", "show");
+		Assert.True(Data.GetCoin() == 1002);
+		screen = Play.Run("tap RTBagPanel.quickSellBtnTapped", "tap RTSingleBagItem.itemBtnTapped", "wait 0.5", "show");
 		Assert.Equal(0, Data.getMaterialNum(10002));
-		Assert.True(Data.GetCoin() == 1009);
+		Assert.True(Data.GetCoin() == new Number("1008.4"));
 		Assert.Contains("bagNumText: \"0/", screen);
 		Play.NoErrors();
 	}
@@ -178,19 +180,19 @@ public class ItemTests
 		Play.NewGameAtHome();
 		Play.Run("tap SDHomeScene.storeBtnTappped", "wait 0.5", "tap SDSingleEquipItem.StoreItemDetailBtnTapped", "wait 0.5");
 		RTStorePanel store = Object.FindObjectOfType<RTStorePanel>();
-		int gems = store.storeItems[0].buyGemPrice;
-		string screen = Play.Run("tap RTStoreItemDetail.buyBtnTapped", "show");
-		Assert.Contains("contentText: \"DiamondNotEnough\"", screen);
-		Assert.Contains("[RTPurchasePanel]", screen);
-		Data.ChangeGem(gems + 10);
-		screen = Play.Run("tap RTStoreItemDetail.buyBtnTapped", "wait 0.5", "show");
-		Assert.Equal(10, Data.GetGem());
+		// Its gem price is its gold price over 10000, cut to a whole gem: below 10000 gold, none.
+		Assert.Equal(0, store.storeItems[0].buyGemPrice);
+		Play.Run("tap RTStoreItemDetail.buyBtnTapped", "wait 0.5");
 		Assert.Equal(2, Gear());
 		Assert.True(Data.getGood(0).isSold);
 		SDSingleEquipItem potion = store.storeItems[4];
 		Play.Run("tap SDSingleEquipItem#5.StoreItemDetailBtnTapped", "wait 0.5", "tap RTStoreItemDetail.buyBtnTapped", "wait 0.5");
 		Assert.True(Data.GetCoin() == new Number(1000) - potion.buyPrice);
 		Assert.Equal(1, Data.getPotionNum(potion.itemId));
+		string screen = Play.Run("tap RTStorePanel.refreshByGemBtnTapped", "show");
+		Assert.Contains("contentText: \"DiamondNotEnough\"", screen);
+		Assert.Contains("[RTPurchasePanel]", screen);
+		Data.ChangeGem(10);
 		Play.Run("tap RTStorePanel.refreshByGemBtnTapped");
 		Assert.Equal(0, Data.GetGem());
 		Assert.False(Data.getGood(0).isSold);

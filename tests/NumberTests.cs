@@ -3,8 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Number is used by no built job yet (SDDataManager's AddCoin and SubCoin wait on the GDE runtime),
-// so it is tested through the makers' own harness, NumberTest, whose taps log products and quotients.
+// Number is tested through the makers' own harness, NumberTest, whose taps log products and quotients.
 public class NumberTests
 {
 	internal static string Log(Action run)
@@ -24,7 +23,7 @@ public class NumberTests
 	}
 
 	[Fact]
-	public void ProductsAndQuotientsAreWholeCutTowardZeroAndExactBeyondLong()
+	public void ProductsAndQuotientsKeepTheirFractionAndStayExactBeyondLong()
 	{
 		Play.NewGame();
 		NumberTest harness = null;
@@ -37,15 +36,18 @@ public class NumberTests
 		// 12345 * 0.7 is 8641.5 and * 8888.8 is 109732236: a float factor counts as the decimal it is written as.
 		Assert.Contains("======Number4:8.64K", log);
 		Assert.Contains("======Number11:109M", log);
-		// 12345 / 777 is 15.9 and / 7777 is 1.59: cut, not rounded; / 77777 is 0.16.
-		Assert.Contains("======Number6:15\n", log);
-		Assert.Contains("======Number7:1\n", log);
-		Assert.Contains("======Number8:0\n", log);
+		// 12345 / 777 is 15.8880308...: six digits after the point, cut, not rounded; / 77777777 is 0.000158722...
+		Assert.Contains("======Number6:15.88803\n", log);
+		Assert.Contains("======Number8:0.158723\n", log);
+		Assert.Contains("======Number11:0.000158\n", log);
 
 		harness.strNumber1 = "99999999999999999999";
 		log = Log(() => Play.Run("tap NumberTest.TestMuli"));
-		// 29999999999999999999.7 is cut to 29999999999999999999; a double would give 3e19 ("30ab").
+		// 29999999999999999999.7 is shown cut; a double would give 3e19 ("30ab"). The save's text reads back the same.
 		Assert.Contains("======Number3:29.9ab", log);
+		Number n = new Number(harness.strNumber1) * 0.3f;
+		Assert.Equal("29999999999999999999.7", n.ConvertNumberToString(n));
+		Assert.True(new Number("29999999999999999999.7") == n && (int)new Number("-12.5") == -12);
 		Play.NoErrors();
 	}
 }

@@ -71,7 +71,8 @@ public class RewardTests
 		Play.Run("tap RTRelicSelect.confirmReactiveBtnTapped", "wait 5");
 		Assert.Equal("new", Play.Scene);
 		Assert.Equal(2, Data.GetDimension());
-		Assert.Equal("510", Data.getElfStoneNum().ToString());
+		// 150 + (60 for level 150 + 1000 coins / 1000000) * 6.
+		Assert.Equal("510.006", Data.getElfStoneNum().ToString());
 		Play.NoErrors();
 	}
 
