@@ -110,15 +110,21 @@ public static class Commands
 			output.WriteLine("no public method " + name + " taking " + args.Length + " argument(s) on " + target.GetType().Name);
 			return;
 		}
-		// A press on the button wired to the method (the scene table's, or the one on the component's
-		// own object), which does nothing while it is hidden or it, or a CanvasGroup above it, is not
-		// interactable. Where no button is known, the method is called.
-		Button button = SceneTable.ButtonFor(target, name) ?? target.gameObject.GetComponents<Button>().FirstOrDefault();
-		if (button != null && !Pressable(button))
+		// A press on a button wired to the method (the scene table's, or the one on the component's
+		// own object), which does nothing while each is hidden or switched off, or it, or a
+		// CanvasGroup above it, is not interactable. Where no button is known, the method is called.
+		List<GameObject> buttons = SceneTable.ButtonsFor(target, name);
+		if (buttons == null && target.gameObject.GetComponents<Button>().Length > 0) buttons = new List<GameObject> { target.gameObject };
+		if (buttons != null && !buttons.Any(Pressable))
 		{
 			output.WriteLine("the button of " + words[0] + " can't be pressed now");
 			return;
 		}
+		Call(method, target, values);
+	}
+
+	static void Call(MethodInfo method, object target, object[] values)
+	{
 		try
 		{
 			method.Invoke(method.IsStatic ? null : target, values);
@@ -129,10 +135,11 @@ public static class Commands
 		}
 	}
 
-	static bool Pressable(Button button)
+	static bool Pressable(GameObject go)
 	{
-		if (!button.interactable || !button.gameObject.activeInHierarchy) return false;
-		for (Transform t = button.transform; t != null; t = t.parent)
+		Button button = go.GetComponents<Button>().FirstOrDefault();
+		if (button != null && (!button.enabled || !button.interactable) || !go.activeInHierarchy) return false;
+		for (Transform t = go.transform; t != null; t = t.parent)
 			foreach (CanvasGroup group in t.gameObject.GetComponents<CanvasGroup>())
 			{
 				if (!group.interactable) return false;
@@ -145,8 +152,11 @@ public static class Commands
 	static void PressButton(string spec, TextWriter output)
 	{
 		GameObject go = FindType(spec.Split('#')[0]) != null ? Find(spec, output)?.gameObject : GameObject.Find(spec);
-		Button button = go != null ? go.GetComponent<Button>() : null;
-		if (button == null) output.WriteLine("no button on " + spec);
+		KeyValuePair<Component, string>? press = go != null ? SceneTable.PressOf(go) : null;
+		Button button = go != null ? go.GetComponents<Button>().FirstOrDefault() : null;
+		if (press == null && button == null) output.WriteLine("no button on " + spec);
+		else if (!Pressable(go)) output.WriteLine("the button of " + spec + " can't be pressed now");
+		else if (press != null) Call(press.Value.Key.GetType().GetMethod(press.Value.Value, Type.EmptyTypes), press.Value.Key, null);
 		else button.onClick.Invoke();
 	}
 

@@ -25,7 +25,7 @@ public static class SceneTable
 		Engine.SceneSharedObjects.Clear();
 		Engine.SceneValues.Clear();
 		Engine.SceneEvents.Clear();
-		buttons.Clear();
+		wires.Clear();
 		Add("Logo", typeof(RTLogoScene), typeof(RTAndroidBackController), typeof(SDGameManager));
 		Add("begin", typeof(RTOpenScene));
 		Add("Open", typeof(RTStartScene));
@@ -134,18 +134,11 @@ public static class SceneTable
 		Shared(typeof(RTPurchasePanel), "shopListener", "externalManager");
 		// The double-coin offer: its button opens its store, a purchase panel whose buy button buys
 		// the offer (RTPurchasePanel.buyDoubleCoinSuccess finds the offer above it).
-		Value(typeof(RTDoubleCoinPanel), "doubleCoinBtn", (c, i) =>
-			c.gameObject.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(c.transform.parent.GetComponent<RTDoubleCoinPanel>().doubleCoinBtnTapped));
 		Value(typeof(RTDoubleCoinPanel), "doubleCoinStore", (c, i) => c.gameObject.AddComponent<RTPurchasePanel>());
 		// The store a paid purchase reports to grants the double coin to the home screen's offer.
 		Value(typeof(SDHomeScene), "doubleCoinGP", (c, i) =>
 			c.transform.parent.GetComponent<SDHomeScene>().inPurchaseStorePanelGP.doubleCoinPanelGP = c.GetComponent<RTDoubleCoinPanel>());
-		Value(typeof(RTDoubleCoinPanel), "buyBtn", (c, i) =>
-		{
-			Transform store = c.transform.parent.GetComponent<RTDoubleCoinPanel>().doubleCoinStore;
-			c.transform.SetParent(store, false);
-			((UnityEngine.UI.Button)c).onClick.AddListener(store.GetComponent<RTPurchasePanel>().buyDoubleCoin);
-		});
+		Value(typeof(RTDoubleCoinPanel), "buyBtn", (c, i) => c.transform.SetParent(c.transform.parent.GetComponent<RTDoubleCoinPanel>().doubleCoinStore, false));
 		// The store's random-equipment button, which the ad that gives the equipment hides.
 		Same(typeof(RTAdsInit), "equipBtn", typeof(RTStorePanel), "getRandomEquipBtn");
 		// Quests: the council's three NPCs, each with its id; a quest row's and the main quest's
@@ -205,6 +198,7 @@ public static class SceneTable
 		// reward is taken with its receive button.
 		Value(typeof(RTHomeUIController), "dialogLayer", (c, i) => c.gameObject.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(((SLDialogManager)c).nextDialogBtnTapped));
 		Button(typeof(RTSingleAchieve), "achieveReceiveBtn", "achieveBtnTapped");
+		Buttons();
 		// The tutorials' guided steps, set on the home screen's overlay (a root of the scene, not one
 		// made for a field elsewhere) as the scene is made; its pointer shows.
 		Part(typeof(SLPopoutIntro), "pointer");
@@ -223,6 +217,90 @@ public static class SceneTable
 		Add("MyCalculate", typeof(MyCalculate));
 		Add("PelnolixMerge", typeof(PelnolixMerge));
 		Add("RTSaveDebug", typeof(RTSaveDebug));
+	}
+
+	// The buttons that the code hides, shows or switches off, each wired to what its press calls (a
+	// hire card's is the button its item is on).
+	static void Buttons()
+	{
+		// The store's and the relic store's goods (a slot opens its detail; a gem bundle is bought
+		// on it) and their details' buy buttons.
+		Button(typeof(SDSingleEquipItem), "buyButton", "StoreItemDetailBtnTapped");
+		Button(typeof(SDSingleEquipItem), "buyButton", "buyBtnTapped");
+		Button(typeof(RTSingleElfStoneItem), "buyButton", "BtnTapped");
+		Button(typeof(RTSingleElfStoneItem), "buyButton", "buyBtnTapped");
+		Button(typeof(RTStoreItemDetail), "buyBtn", "buyBtnTapped");
+		Button(typeof(RTStoreItemDetail), "buyGemBtn", "buyBtnTapped");
+		Button(typeof(RTElfItemDetail), "buyBtn", "buyBtnTapped");
+		// Rewards a tier or a day pays once.
+		Button(typeof(RTSingleInvite), "rewardBtn", "getRewardBtnTapped");
+		Button(typeof(RTSingleCharge), "rewardBtn", "getRewardBtnTapped");
+		Button(typeof(RTSingleConsumeGem), "rewardBtn", "getRewardBtnTapped");
+		Button(typeof(RTRewardWeekly), "GetRewardBtn", "getRewardBtnTapped");
+		Button(typeof(RTRewardWeekly), "rewardBtn", "getRewardBtnTapped");
+		Button(typeof(RTSingleAds), "watchAdsBtn", "btnTapped");
+		// The home screen (its ad's and sign-in's buttons stand shown; the code hides them), the
+		// league and the ads they offer.
+		Part(typeof(SDHomeScene), "watchAdsBtn");
+		Part(typeof(SDHomeScene), "signUpBtn");
+		Button(typeof(SDHomeScene), "watchAdsBtn", typeof(RTAdsController), "watchAdsFor5Gem");
+		Button(typeof(SDHomeScene), "leagueBtn", "LeagueBtnTapped");
+		Button(typeof(SDHomeScene), "signUpBtn", "signUpBtnTappped");
+		Button(typeof(RTLeague), "closeBtn", "closeBtnTapped");
+		Button(typeof(RTStorePanel), "getRandomEquipBtn", typeof(RTAdsController), "watchAdsForRandomEquip");
+		Button(typeof(RTDoubleCoinPanel), "doubleCoinBtn", "doubleCoinBtnTapped");
+		Button(typeof(RTDoubleCoinPanel), "buyBtn", typeof(RTPurchasePanel), "buyDoubleCoin");
+		Button(typeof(SDGameSuccess), "doubleCoinBtn", typeof(RTAdsController), "watchAdsForDoublebattleCoin");
+		Button(typeof(RTAdsInit), "revivePanel", typeof(RTAdsController), "watchAdsForRevive");
+		Button(typeof(RTCommonAdsBtn), "adsBtn", typeof(RTAdsController), "watchAdsForEquipUpgrade");
+		Button(typeof(RTCommonAdsBtn), "adsTicketBtn", "adsTicketBtnTapped");
+		Button(typeof(RTCommonAdsBtn), "gemBtn", "gemBtnTapped");
+		Button(typeof(RTCongressNPC), "npcBtn", "npcBtnTapped");
+		// The bag, the forge, the mines, the hire panel and training.
+		Button(typeof(RTBagItemDetail), "useBtn", "useBtnTapped");
+		Button(typeof(RTBagItemDetail), "sellAllBtn", "sellAllBtnTapped");
+		Button(typeof(RTBagItemDetail), "summonBtn", "summonBtnTapped");
+		Button(typeof(RTSingleBagGroup), "unlockBtn", "unlockBtnTapped");
+		Button(typeof(RTForgeTenSuccess), "quickSellBtn", "quickSellRarity1Items");
+		Button(typeof(RTDispatchMission), "upgradeBtn", "upgradeBtnTapped");
+		Button(typeof(RTHirePanel), "freeRefreshBtn", "freeRefreshKnightsBtnTapped");
+		Button(typeof(RTHirePanel), "adsRefreshBtn", typeof(RTAdsController), "watchAdsForKnightsRefresh");
+		Button(typeof(RTSingleTrainItem), "addBtn", typeof(RTTrainPageController), "addTrainKnightBtnTapped");
+		Button(typeof(RTSingleTrainItem), "removeBtn", "removeBtnTapped");
+		// A battle's potion: its button, the chosen potion's use, and the cancel that a used potion
+		// shows on the battle screen after its panel has closed.
+		Button(typeof(SDBattleManager), "potionButton", "potionBtnTapped");
+		Button(typeof(RTPotionDetail), "useBtn", "useBtnTapped");
+		Same(typeof(RTPotionDetail), "cancelBtn", typeof(SDBattleManager), "cancelButton");
+		Button(typeof(RTPotionDetail), "cancelBtn", "cancelUseBtnTapped");
+		// The account: sign in and out, and the countdowns that guard the cloud save's upload and
+		// download, a phone login's code and the invites, in the panels that show their buttons.
+		Button(typeof(RTSaveManager), "loginBtn", "loginBtnTapped");
+		Button(typeof(RTSaveManager), "accountBtn", "logoutBtnTapped");
+		Button(typeof(RTSettingPanel), "backHomeBtn", "backHomeBtnTapped");
+		Countdown(typeof(RTSaveManager), "uploadCD", "savePanel", typeof(RTSaveManager), "uploadBtnTapped");
+		Countdown(typeof(RTSaveManager), "downloadCD", "savePanel", typeof(RTSaveManager), "downloladBtnTapped");
+		Countdown(typeof(RTSaveManager), "getCodeCD", "loginPanel", typeof(RTSaveManager), "getCodeBtnTapped");
+		Countdown(typeof(RTSaveManager), "inviteBtn", "savePanel", typeof(RTSaveManager), "inviteBtnTapped");
+		Countdown(typeof(RTSettingPanel), "uploadCD", null, typeof(RTSaveManager), "uploadBtnTapped");
+		Countdown(typeof(RTSettingPanel), "downloadCD", null, typeof(RTSaveManager), "downloladBtnTapped");
+	}
+
+	// A countdown (RTCountDown) on the object of the button it guards, shown in the owner's panel of
+	// that name (else in the owner), so that its Update runs while the panel shows. Its key in
+	// PlayerPrefs (TAG, set in the editor; the code's default names the upload) is invented from
+	// its method: the download's and the code's times are their own.
+	static void Countdown(Type type, string field, string panel, Type target, string method)
+	{
+		Part(type, field);
+		Value(type, field, (c, i) =>
+		{
+			var countdown = (RTCountDown)c;
+			countdown.cdBtn = c.gameObject.AddComponent<UnityEngine.UI.Button>();
+			if (method != "uploadBtnTapped") countdown.TAG = method;
+			if (panel != null) c.transform.SetParent((Transform)type.GetField(panel).GetValue(c.transform.parent.GetComponent(type)), false);
+		});
+		Button(type, field, target, method);
 	}
 
 	// GameScene's content the code reads: where the units stand, the prefabs SDGameController makes
@@ -457,21 +535,69 @@ public static class SceneTable
 		Engine.SceneEvents[new KeyValuePair<Type, string>(type, field)] = new KeyValuePair<Type, string>(target, method);
 	}
 
-	// The buttons the scene wires to a component's methods: (type, method) -> the type's Button field.
-	static readonly Dictionary<KeyValuePair<Type, string>, string> buttons = new Dictionary<KeyValuePair<Type, string>, string>();
+	// The buttons the scene wires to a component's methods: an owner's button (a field, or a path of
+	// fields), whose press calls that method of the owner or of another component.
+	struct Wire
+	{
+		public Type owner, target;
+		public string field, method;
+	}
+
+	static readonly List<Wire> wires = new List<Wire>();
 
 	static void Button(Type type, string field, string method)
 	{
-		buttons[new KeyValuePair<Type, string>(type, method)] = field;
+		Button(type, field, type, method);
 	}
 
-	// The button the scene wires to that method of the component, if the table names one.
-	public static UnityEngine.UI.Button ButtonFor(Component target, string method)
+	static void Button(Type owner, string field, Type target, string method)
 	{
-		for (Type t = target.GetType(); t != null; t = t.BaseType)
-			if (buttons.TryGetValue(new KeyValuePair<Type, string>(t, method), out string field))
-				return t.GetField(field)?.GetValue(target) as UnityEngine.UI.Button;
+		wires.Add(new Wire { owner = owner, field = field, target = target, method = method });
+	}
+
+	// The objects of the buttons the scene wires to that method of the component (null where it
+	// wires none): the owners' at or above the component, else every owner's there is.
+	public static List<GameObject> ButtonsFor(Component target, string method)
+	{
+		List<Wire> found = wires.Where(w => w.target.IsInstanceOfType(target) && w.method == method).ToList();
+		if (found.Count == 0) return null;
+		var buttons = new List<GameObject>();
+		foreach (Wire w in found)
+		{
+			List<Component> owners = target.gameObject.GetComponentsInParent<Component>().Where(w.owner.IsInstanceOfType).ToList();
+			foreach (Component owner in owners.Count > 0 ? owners : Owners(w.owner))
+				if (ButtonOf(owner, w.field) is GameObject button) buttons.Add(button);
+		}
+		return buttons;
+	}
+
+	// The component and method a press on that button object calls, if the scene wires it: the
+	// owner's, or the one of that type above the button, above its owner, or else the first there is.
+	public static KeyValuePair<Component, string>? PressOf(GameObject button)
+	{
+		foreach (Wire w in wires)
+			foreach (Component owner in Owners(w.owner))
+			{
+				if (ButtonOf(owner, w.field) != button) continue;
+				Component target = w.owner == w.target ? owner
+					: button.GetComponentsInParent<Component>().Concat(owner.gameObject.GetComponentsInParent<Component>()).FirstOrDefault(w.target.IsInstanceOfType)
+					?? (Component)Object.FindObjectOfType(w.target);
+				if (target != null) return new KeyValuePair<Component, string>(target, w.method);
+			}
 		return null;
+	}
+
+	static IEnumerable<Component> Owners(Type type)
+	{
+		return Engine.AllObjects().SelectMany(g => g.GetComponents<Component>()).Where(type.IsInstanceOfType);
+	}
+
+	static GameObject ButtonOf(Component owner, string path)
+	{
+		object value = owner;
+		foreach (string field in path.Split('.'))
+			value = value?.GetType().GetField(field)?.GetValue(value);
+		return value is Component c && c != null ? c.gameObject : null;
 	}
 
 	static void Add(string name, params object[] roots)

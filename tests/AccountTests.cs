@@ -23,12 +23,12 @@ public class AccountTests
 		Play.NewGameAtHome();
 		string cloud = Environment.GetEnvironmentVariable("LEANCLOUD_STORE");
 		Play.Run("tap RTSaveManager.loginBtnTapped", "tap SDHomeScene.ForgeBtnTapped", "tap SLPopoutController.confirmBtnTapped",
-			"tap SLPopoutController.confirmBtnTapped", "tap RTSaveManager.uploadBtnTapped", "tap SLPopoutController.confirmBtnTapped", "wait 0.5");
+			"tap SLPopoutController.confirmBtnTapped", "tap RTSaveManager.accountSettingBtnTapped", "tap RTSaveManager.uploadBtnTapped", "tap SLPopoutController.confirmBtnTapped", "wait 0.5");
 		Assert.Contains("contentText: \"UPLOAD_DATA_SUCCESS_HINT\"", Play.Run("show"));
 		Assert.Contains("\"userName\":\"local-player\"", File.ReadAllText(Path.Combine(cloud, "gameData.json")));
 
 		NewGameAtHomeWithCloud(cloud);
-		Play.Run("tap RTSaveManager.loginBtnTapped", "tap RTSaveManager.downloladBtnTapped", "wait 0.5", "tap SLPopoutController.confirmBtnTapped", "wait 0.5");
+		Play.Run("tap RTSaveManager.loginBtnTapped", "tap RTSaveManager.accountSettingBtnTapped", "tap RTSaveManager.downloladBtnTapped", "wait 0.5", "tap SLPopoutController.confirmBtnTapped", "wait 0.5");
 		Assert.Contains("contentText: \"DOWNLOAD_DATA_SUCCESS_HINT\"", Play.Run("show"));
 		Play.Run("tap SLPopoutController.confirmBtnTapped");
 		Assert.True(Engine.QuitRequested);
@@ -43,7 +43,7 @@ public class AccountTests
 	public void SignInShowsThePlayersIdAndSignOutAsksFirst()
 	{
 		Play.NewGameAtHome();
-		Assert.Contains("contentText: \"NOT_LOGIN\"", Play.Run("tap RTSaveManager.downloladBtnTapped", "show"));
+		Assert.Contains("contentText: \"NOT_LOGIN\"", Play.Run("tap RTSaveManager.accountSettingBtnTapped", "tap RTSaveManager.downloladBtnTapped", "show"));
 		Assert.Contains("accountText: \"local-player\"", Play.Run("tap SLPopoutController.confirmBtnTapped", "tap RTSaveManager.loginBtnTapped", "show"));
 		Play.Run("tap RTSaveManager.logoutBtnTapped", "tap SLPopoutController.cancelBtnTapped");
 		Assert.True(Social.localUser.authenticated);
@@ -73,6 +73,8 @@ public class AccountTests
 		}
 		string code = Regex.Match(log.ToString(), @"verification code is (\d{6})").Groups[1].Value;
 		Assert.Equal(1, Data.playerData.getCodeTimes);
+		Assert.Contains("can't be pressed now", Play.Run("wait 1", "tap RTSaveManager.getCodeBtnTapped"));
+		Assert.Equal(1, Data.playerData.getCodeTimes);
 		Play.Run("type RTSaveManager.codeText " + (code == "000000" ? "111111" : "000000"), "tap RTSaveManager.loginByPhone");
 		Assert.True(save.codeHintText.gameObject.activeSelf);
 		Assert.NotEqual("13800138000", Data.playerData.lastLoginPhoneNumber);
@@ -89,13 +91,13 @@ public class AccountTests
 			Environment.SetEnvironmentVariable("PLAYER_ID", "alice");
 			Play.NewGameAtHome();
 			string cloud = Environment.GetEnvironmentVariable("LEANCLOUD_STORE");
-			Play.Run("tap RTSaveManager.loginBtnTapped", "tap RTSaveManager.inviteBtnTapped", "wait 0.5", "tap RTInvitePanel.copyBtnTapped", "tap RTInvitePanel.inviteNowBtnTapped");
+			Play.Run("tap RTSaveManager.loginBtnTapped", "tap RTSaveManager.accountSettingBtnTapped", "tap RTSaveManager.inviteBtnTapped", "wait 0.5", "tap RTInvitePanel.copyBtnTapped", "tap RTInvitePanel.inviteNowBtnTapped");
 			string code = GUIUtility.systemCopyBuffer;
 			Assert.Equal(12, code.Length);
 
 			Environment.SetEnvironmentVariable("PLAYER_ID", "bob");
 			NewGameAtHomeWithCloud(cloud);
-			Play.Run("tap RTSaveManager.loginBtnTapped", "tap RTSaveManager.inviteBtnTapped", "wait 0.5", "tap RTInvitePanel.inputBtnTapped",
+			Play.Run("tap RTSaveManager.loginBtnTapped", "tap RTSaveManager.accountSettingBtnTapped", "tap RTSaveManager.inviteBtnTapped", "wait 0.5", "tap RTInvitePanel.inputBtnTapped",
 				"type RTInvitePanel.code " + code, "tap RTInvitePanel.inputCode");
 			Assert.Equal(0, Data.GetGem());
 			Data.SetNewBestLevel(20);
@@ -105,8 +107,9 @@ public class AccountTests
 
 			Environment.SetEnvironmentVariable("PLAYER_ID", "alice");
 			NewGameAtHomeWithCloud(cloud);
-			Assert.Contains("1/1</color>", Play.Run("tap RTSaveManager.loginBtnTapped", "tap RTSaveManager.inviteBtnTapped", "wait 0.5", "show"));
+			Assert.Contains("1/1</color>", Play.Run("tap RTSaveManager.loginBtnTapped", "tap RTSaveManager.accountSettingBtnTapped", "tap RTSaveManager.inviteBtnTapped", "wait 0.5", "show"));
 			Assert.Contains("GetText: \"Invite_9\"", Play.Run("tap RTSingleInvite#1.getRewardBtnTapped", "wait 0.5", "show"));
+			Assert.Contains("can't be pressed now", Play.Run("tap RTSingleInvite#1.getRewardBtnTapped"));
 			Assert.Equal(500, Data.GetGem());
 			Play.NoErrors();
 		}

@@ -98,18 +98,20 @@ public class ItemTests
 	}
 
 	[Fact]
-	public void ForgedItemUpgradeIsPaidWithGemsOrAnAd()
+	public void ForgedItemUpgradeIsPaidWithATicketOrGems()
 	{
 		OpenForge();
 		Random.InitState(1);
 		GiveWeaponMaterials(1);
-		Play.Run("tap RTForgeMaterial.produceBtnTapped", "wait 3");
+		Data.changeAdsTicketsNum(1);
 		Data.ChangeGem(2);
-		string screen = Play.Run("tap RTCommonAdsBtn.gemBtnTapped", "show");
-		Assert.Equal(0, Data.GetGem());
+		Play.Run("tap RTForgeMaterial.produceBtnTapped", "wait 3");
+		Assert.Contains("can't be pressed now", Play.Run("tap RTCommonAdsBtn.gemBtnTapped"));
+		string screen = Play.Run("tap RTCommonAdsBtn.adsTicketBtnTapped", "show");
+		Assert.Equal(0, Data.getAdsTicketsNum());
 		Assert.Single(Outcomes(screen));
-		screen = Play.Run("tap RTAdsController.watchAdsForEquipUpgrade", "wait 1", "show");
-		Assert.Equal(1, PlayerPrefs.GetInt("WatchAdsSuccessNum", 0));
+		screen = Play.Run("tap RTCommonAdsBtn.gemBtnTapped", "wait 1", "show");
+		Assert.Equal(0, Data.GetGem());
 		Assert.Equal(2, Outcomes(screen).Length);
 		Assert.Equal(2, Handhelds());
 		Play.NoErrors();
@@ -200,6 +202,7 @@ public class ItemTests
 		Play.Run("tap RTStoreItemDetail.buyBtnTapped", "wait 0.5");
 		Assert.Equal(2, Gear());
 		Assert.True(Data.getGood(0).isSold);
+		Assert.Contains("can't be pressed now", Play.Run("tap SDSingleEquipItem#1.StoreItemDetailBtnTapped"));
 		SDSingleEquipItem potion = store.storeItems[4];
 		Play.Run("tap SDSingleEquipItem#5.StoreItemDetailBtnTapped", "wait 0.5", "tap RTStoreItemDetail.buyBtnTapped", "wait 0.5");
 		Assert.True(Data.GetCoin() == new Number(1000) - potion.buyPrice);

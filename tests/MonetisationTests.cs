@@ -88,7 +88,8 @@ public class MonetisationTests
 		string screen = Play.Run("tap RTAdsController.watchAdsFor5Gem", "wait 0.5", "show");
 		Assert.Equal(2, Data.GetGem());
 		Assert.Contains("watchAdsCDTimeText: \"00:19:5", screen);
-		Assert.False(Object.FindObjectOfType<SDHomeScene>().watchAdsBtn.GetComponent<Button>().enabled);
+		Assert.Contains("can't be pressed now", Play.Run("tap RTAdsController.watchAdsFor5Gem"));
+		Assert.Equal(2, Data.GetGem());
 		PlayerPrefs.SetString("watchVideoFor5Gem", DateTime.Now.AddMinutes(-21).ToString("yyyyMMddHHmmss"));
 		Play.Run("scene HomeScene", "wait 0.5");
 		Assert.True(Object.FindObjectOfType<SDHomeScene>().watchAdsBtn.GetComponent<Button>().enabled);
@@ -100,12 +101,14 @@ public class MonetisationTests
 	{
 		Play.NewGameAtHome();
 		int items = Data.playerData.handhelds.Count + Data.playerData.armors.Count + Data.playerData.stones.Count;
-		Play.Run("tap RTAdsController.watchAdsFor500Coin", "tap RTAdsController.watchAdsFor10Gem", "tap RTAdsController.watchAdsForRandomEquip",
-			"tap RTAdsController.watchAdsForKnightsRefresh", "tap RTAdsController.watchAdsForGoodsRefresh", "wait 0.5");
+		Play.Run("tap RTAdsController.watchAdsFor500Coin", "tap RTAdsController.watchAdsFor10Gem", "tap SDHomeScene.storeBtnTappped",
+			"tap RTAdsController.watchAdsForRandomEquip", "tap RTAdsController.watchAdsForGoodsRefresh", "tap SDHomeScene.LeagueBtnTapped",
+			"tap RTLeague.hireBtnTapped", "tap RTHirePanel.freeRefreshKnightsBtnTapped", "tap RTAdsController.watchAdsForKnightsRefresh", "wait 0.5");
 		Assert.True(Data.GetCoin() == 1500);
 		Assert.Equal(2, Data.GetGem());
 		Assert.Equal(items + 1, Data.playerData.handhelds.Count + Data.playerData.armors.Count + Data.playerData.stones.Count);
 		Assert.Equal(5, PlayerPrefs.GetInt("WatchAdsSuccessNum", 0));
+		Assert.Contains("can't be pressed now", Play.Run("tap SDHomeScene.storeBtnTappped", "tap RTAdsController.watchAdsForRandomEquip"));
 		Play.NoErrors();
 	}
 

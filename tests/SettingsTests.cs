@@ -93,6 +93,8 @@ public class SettingsTests
 		SDGameManager game = PersistentSingleton<SDGameManager>.Instance;
 		RTSettingPanel panel = OpenSettings();
 		Assert.False(panel.backHomeBtn.gameObject.activeSelf);
+		Assert.Contains("can't be pressed now", Play.Run("tap RTSettingPanel.backHomeBtnTapped", "key Escape", "scene GameScene", "wait 1"));
+		OpenSettings();
 		game.goldRate = 2f;
 		game.isSpeed3ModeEnabled = true;
 		Assert.Contains("contentText: \"BACK_HOME_HINT\"", Play.Run("tap RTSettingPanel.backHomeBtnTapped", "show"));

@@ -171,7 +171,7 @@ namespace UnityEngine
 
 		internal static IEnumerable<GameObject> Roots() { return roots.ToArray(); }
 
-		internal static IEnumerable<GameObject> AllObjects()
+		public static IEnumerable<GameObject> AllObjects()
 		{
 			var all = new List<GameObject>();
 			foreach (GameObject r in roots.ToArray()) Walk(r.transform, all);
