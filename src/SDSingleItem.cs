@@ -5,9 +5,9 @@ using UnityEngine.UI;
 /// <summary>
 /// One slot of a hero or equipment list (SDPageController, the battle team's seats, a hire card).
 /// type says which: Hero for the Init*Hero/Knight forms, otherwise the equipment kind. A tap on
-/// equipment equips it through the list's SDEquipSelect; a tap on a hero hires it while the hire
-/// panel is open, or else hands it to the screen that opened the hero list, after
-/// SDGameManager.knightSelectType.
+/// equipment equips it through the list's SDEquipSelect; a tap on a hire card hires it while the
+/// hire panel is open, and one on a listed hero hands it to the screen that opened the hero list,
+/// after SDGameManager.knightSelectType.
 /// </summary>
 public class SDSingleItem : MonoBehaviour
 {
@@ -155,7 +155,7 @@ public class SDSingleItem : MonoBehaviour
 		{
 			GetComponentInParent<SDPageController>().equipSelect.equipItem(this);
 		}
-		else if (gameManager.isHireKnignt)
+		else if (gameManager.isHireKnignt && GetComponentInParent<RTSingleHireItem>() != null)
 		{
 			hireBtnTapped();
 		}

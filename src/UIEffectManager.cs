@@ -15,10 +15,10 @@ public class UIEffectManager : PersistentSingleton<UIEffectManager>
 
 	private readonly Dictionary<Transform, Tween> tweens = new Dictionary<Transform, Tween>();
 
-	// The panels of a scene that is gone leave the stack with it.
+	// The panels of a scene that is gone, or that the game hid itself, leave the stack.
 	private void Update()
 	{
-		PersistentSingleton<RTAndroidBackController>.Instance.popStacks.RemoveAll(panel => panel == null);
+		PersistentSingleton<RTAndroidBackController>.Instance.popStacks.RemoveAll(panel => panel == null || !panel.gameObject.activeInHierarchy);
 	}
 
 	public void showAnimFadeIn(Transform panel)
@@ -79,11 +79,12 @@ public class UIEffectManager : PersistentSingleton<UIEffectManager>
 		}));
 	}
 
+	// A panel shown again while it fades out goes back on the stack.
 	private void Show(Transform panel)
 	{
-		if (!panel.gameObject.activeSelf)
+		panel.gameObject.SetActive(true);
+		if (!PersistentSingleton<RTAndroidBackController>.Instance.popStacks.Contains(panel))
 		{
-			panel.gameObject.SetActive(true);
 			PersistentSingleton<RTAndroidBackController>.Instance.addToStack(panel);
 		}
 	}

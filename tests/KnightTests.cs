@@ -65,18 +65,29 @@ public class KnightTests
 	}
 
 	[Fact]
-	public void AKnightOfTheListIsNotHiredAgainAfterTheBackKeyLeftTheHirePanel()
+	public void OneBackKeyClosesTheHirePanelAfterAHire()
 	{
 		Play.NewGameAtHome();
 		Data.AddCoin(100000);
 		RTHirePanel hire = OpenHire();
-		Play.Run(Card(hire, 0), "wait 0.5", "tap RTHeroInfo.hireBtnTapped", "wait 0.5", "key Escape", "wait 0.5", "key Escape", "wait 0.5");
+		Play.Run(Card(hire, 0), "wait 0.5", "tap RTHeroInfo.hireBtnTapped", "wait 0.5", "key Escape", "wait 0.5");
 		Assert.False(hire.gameObject.activeInHierarchy);
-		Number coins = Data.GetCoin();
-		Play.Run("tap RTLeague.knightBtnTapped", "wait 0.5");
-		Play.Run(Tap(Object.FindObjectOfType<RTKnightManagePanel>(), i => i.itemId != 0), "wait 0.5", "tap RTHeroInfo.hireBtnTapped");
+		Assert.Equal("HomeScene", Play.Scene);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void AListedKnightOpensItsDetailAfterTheBackKeyLeftTheHirePanel()
+	{
+		Play.NewGameAtHome();
+		int knight = Knight(1, 0);
+		OpenHire();
+		Play.Run("key Escape", "wait 0.5", "tap RTLeague.knightBtnTapped", "wait 0.5");
+		RTKnightManagePanel list = Object.FindObjectOfType<RTKnightManagePanel>();
+		Play.Run(Tap(list, i => i.itemHashcode == knight), "wait 0.5");
+		Assert.True(list.heroDetail.gameObject.activeSelf);
 		Assert.Single(Data.GetHeroOwned());
-		Assert.Equal(coins, Data.GetCoin());
+		Play.NoErrors();
 	}
 
 	[Fact]

@@ -156,6 +156,17 @@ public class SettingsTests
 	}
 
 	[Fact]
+	public void BackKeyClosesSettingsOpenedAgainAtOnce()
+	{
+		Play.NewGameAtHome();
+		RTSettingPanel panel = OpenSettings();
+		Play.Run("tap RTSettingPanel.closeBtnTapped", "wait 0.1", "tap SLPlayerInfoController.settingBtnTapped", "wait 1", "key Escape", "wait 0.5");
+		Assert.False(panel.gameObject.activeSelf);
+		Assert.Equal("HomeScene", Play.Scene);
+		Play.NoErrors();
+	}
+
+	[Fact]
 	public void BackKeyInGameSceneAsksBeforeGoingHomeThoughPanelsWereOpenAtHome()
 	{
 		Play.NewGameAtHome();
