@@ -164,11 +164,36 @@ public static class SceneTable
 			c.transform.parent.GetComponent<RTAchievementPanel>().achieveParent.SetParent(((UnityEngine.UI.ScrollRect)c).content, false));
 		// The seven days of the sign-in, each cell's two backgrounds (plain, today's) and two
 		// rewards (gold, gem); the home screen's badges that it checks on start: the sign-in's and
-		// the forge's, which the sign-in and the forge panel check too.
+		// the forge's, which the sign-in and the forge panel check too, and the store's, the novice
+		// gift's and the targets' (below).
 		Slots(typeof(RTSignUpPanel), "signUpItems", 7);
 		Slots(typeof(RTSignUpItem), "bgSprites", 2);
 		Slots(typeof(RTSignUpItem), "contentSprites", 2);
-		Slots(typeof(SDHomeScene), "reddotsController", typeof(RTRedDotSignUp), typeof(RTReddotForge));
+		Slots(typeof(SDHomeScene), "reddotsController", typeof(RTRedDotSignUp), typeof(RTReddotForge),
+			typeof(RTRedDotStore), typeof(RTRedDotNoviceGift), typeof(RTRedDotTarget));
+		// The badge fields whose check a badge class does hold that class: the store's (the day's free
+		// equipment), the in-app stores' (the novice gift; with the three gifts' pictures) and the
+		// targets' are the home screen's badges above, which the target buttons, panels and tutorial
+		// check too; the target badge's sprites (done, a number). The invite badges of the settings
+		// and the account, the training's and each workplace's (which finds its workplace above it)
+		// are their owner's own.
+		Kind(typeof(RTStorePanel), "redDotController", typeof(RTRedDotStore));
+		Kind(typeof(RTPurchasePanel), "redDotController", typeof(RTRedDotNoviceGift));
+		Slots(typeof(RTPurchasePanel), "noviceGiftSps", 3);
+		Kind(typeof(SLPlayerInfoController), "redDotTarget", typeof(RTRedDotTarget));
+		Kind(typeof(RTCongressPanel), "targetRedDotController", typeof(RTRedDotTarget));
+		Kind(typeof(RTTargetPanel), "redDotController", typeof(RTRedDotTarget));
+		Kind(typeof(RTTutsController), "targetRedDot", typeof(RTRedDotTarget));
+		Slots(typeof(RTRedDotTarget), "redDotSprites", 2);
+		Part(typeof(RTSettingPanel), "inviteRedDot1");
+		Kind(typeof(RTSettingPanel), "inviteRedDot1", typeof(RTReddotInvite));
+		Part(typeof(RTSettingPanel), "inviteRedDot2");
+		Kind(typeof(RTSettingPanel), "inviteRedDot2", typeof(RTReddotInvite));
+		Part(typeof(RTSaveManager), "redDotController");
+		Kind(typeof(RTSaveManager), "redDotController", typeof(RTReddotInvite));
+		Kind(typeof(RTTrainPanel), "redDotController", typeof(RTReddotTrain));
+		Part(typeof(RTSingleJob), "redDotController");
+		Kind(typeof(RTSingleJob), "redDotController", typeof(RTRedDotSingleJob));
 		// The elf stone store's relics (SDConstants.elfStoreStoneNum).
 		Slots(typeof(RTElfStorePanel), "elfstoneItems", SDConstants.elfStoreStoneNum);
 		// The ad SDK's demo menu: its buttons load the three demo scenes below, whose back buttons
@@ -397,6 +422,12 @@ public static class SceneTable
 	{
 		Slots(type, field, kinds.Length);
 		Engine.SceneSlotKinds[new KeyValuePair<Type, string>(type, field)] = kinds;
+	}
+
+	// A field holding a component of its own kind, made from the field's type (a badge with its own rule).
+	static void Kind(Type type, string field, Type kind)
+	{
+		Engine.SceneSlotKinds[new KeyValuePair<Type, string>(type, field)] = new[] { kind };
 	}
 
 	// A field holding what another component's field holds (one panel, two owners).

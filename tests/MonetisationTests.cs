@@ -23,6 +23,17 @@ public class MonetisationTests
 	}
 
 	[Fact]
+	public void TheStoreOffersTheNoviceGiftForADayFromFloorFifteen()
+	{
+		Play.NewGameAtHome();
+		Data.SetMaxPassLevel(15);
+		string screen = Play.Run("scene HomeScene", "wait 0.5", "tap SLPlayerInfoController.inPurchaseStoreBtnTapped", "wait 1", "show");
+		Assert.Contains("noviceContentText: \"5000 Coins\\n20 Diamonds", screen);
+		Assert.Contains("cdTimeText: \"23:59:5", screen);
+		Play.NoErrors();
+	}
+
+	[Fact]
 	public void PaidGemsAndDoubleCoinDoubleTheGemExchange()
 	{
 		Play.NewGameAtHome();

@@ -47,7 +47,8 @@ namespace UnityEngine
 		public static readonly HashSet<KeyValuePair<Type, string>> SceneSlotsHidden = new HashSet<KeyValuePair<Type, string>>();
 
 		// Of those, the ones whose slots hold other components than the field's element type (a
-		// badge of its own kind in an array of badges): the component of each slot, in order.
+		// badge of its own kind in an array of badges): the component of each slot, in order. A
+		// single field with one kind holds that component (a badge with its own rule in a badge field).
 		public static readonly Dictionary<KeyValuePair<Type, string>, Type[]> SceneSlotKinds = new Dictionary<KeyValuePair<Type, string>, Type[]>();
 
 		// Fields whose object is its owner's own (a list inside its panel, a panel it opens), never
@@ -356,7 +357,7 @@ namespace UnityEngine
 					object value = SceneSharedObjects.TryGetValue(key, out string holder) && type.GetField(holder)?.GetValue(owner) is Component on
 						? (on.GetComponent(f.FieldType) ?? on.gameObject.AddComponent(f.FieldType))
 						: ScenePrefabs.Contains(key) ? Prefab(f.Name, f.FieldType)
-						: SameObject(key, f.FieldType) ?? Placeholder(owner, f.Name, f.FieldType, part, null, shown);
+						: SameObject(key, f.FieldType) ?? Placeholder(owner, f.Name, SceneSlotKinds.TryGetValue(key, out Type[] kind) ? kind[0] : f.FieldType, part, null, shown);
 					if (value != null) f.SetValue(owner, value);
 					if (value is Component made && SceneValues.TryGetValue(key, out Action<Component, int> set)) set(made, 0);
 				}
