@@ -91,6 +91,7 @@ public class RewardTests
 		Assert.Equal(4, Data.getHpPerc());
 		Assert.Contains("buyPriceText: \"Sold\"", screen);
 		Assert.Contains("elfStoneNumText: \"10\"", screen);
+		Assert.Contains("can't be pressed now", Play.Run("tap RTSingleElfStoneItem#1.BtnTapped"));
 
 		screen = Play.Run("tap SLPopoutController.confirmBtnTapped", "tap RTSingleElfStoneItem#2.buyBtnTapped", "show");
 		Assert.Contains("contentText: \"ElfStoneNotEnough\"", screen);
