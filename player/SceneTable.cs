@@ -303,26 +303,26 @@ public static class SceneTable
 		Button(typeof(RTSaveManager), "loginBtn", "loginBtnTapped");
 		Button(typeof(RTSaveManager), "accountBtn", "logoutBtnTapped");
 		Button(typeof(RTSettingPanel), "backHomeBtn", "backHomeBtnTapped");
-		Countdown(typeof(RTSaveManager), "uploadCD", "savePanel", typeof(RTSaveManager), "uploadBtnTapped");
-		Countdown(typeof(RTSaveManager), "downloadCD", "savePanel", typeof(RTSaveManager), "downloladBtnTapped");
-		Countdown(typeof(RTSaveManager), "getCodeCD", "loginPanel", typeof(RTSaveManager), "getCodeBtnTapped");
-		Countdown(typeof(RTSaveManager), "inviteBtn", "savePanel", typeof(RTSaveManager), "inviteBtnTapped");
-		Countdown(typeof(RTSettingPanel), "uploadCD", null, typeof(RTSaveManager), "uploadBtnTapped");
-		Countdown(typeof(RTSettingPanel), "downloadCD", null, typeof(RTSaveManager), "downloladBtnTapped");
+		Countdown(typeof(RTSaveManager), "uploadCD", "savePanel", typeof(RTSaveManager), "uploadBtnTapped", null);
+		Countdown(typeof(RTSaveManager), "downloadCD", "savePanel", typeof(RTSaveManager), "downloladBtnTapped", "downloadData");
+		Countdown(typeof(RTSaveManager), "getCodeCD", "loginPanel", typeof(RTSaveManager), "getCodeBtnTapped", "getCode");
+		Countdown(typeof(RTSaveManager), "inviteBtn", "savePanel", typeof(RTSaveManager), "inviteBtnTapped", null);
+		Countdown(typeof(RTSettingPanel), "uploadCD", null, typeof(RTSaveManager), "uploadBtnTapped", null);
+		Countdown(typeof(RTSettingPanel), "downloadCD", null, typeof(RTSaveManager), "downloladBtnTapped", "downloadData");
 	}
 
 	// A countdown (RTCountDown) on the object of the button it guards, shown in the owner's panel of
 	// that name (else in the owner), so that its Update runs while the panel shows. Its key in
-	// PlayerPrefs (TAG, set in the editor; the code's default names the upload) is invented from
-	// its method: the download's and the code's times are their own.
-	static void Countdown(Type type, string field, string panel, Type target, string method)
+	// PlayerPrefs (TAG, set in the editor) is invented where given: the code's default names the
+	// upload, and the download's and the code's times are their own (the invites' is never read).
+	static void Countdown(Type type, string field, string panel, Type target, string method, string tag)
 	{
 		Part(type, field);
 		Value(type, field, (c, i) =>
 		{
 			var countdown = (RTCountDown)c;
 			countdown.cdBtn = c.gameObject.AddComponent<UnityEngine.UI.Button>();
-			if (method != "uploadBtnTapped") countdown.TAG = method;
+			if (tag != null) countdown.TAG = tag;
 			if (panel != null) c.transform.SetParent((Transform)type.GetField(panel).GetValue(c.transform.parent.GetComponent(type)), false);
 		});
 		Button(type, field, target, method);
