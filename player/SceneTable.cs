@@ -141,6 +141,16 @@ public static class SceneTable
 		Value(typeof(RTDoubleCoinPanel), "buyBtn", (c, i) => c.transform.SetParent(c.transform.parent.GetComponent<RTDoubleCoinPanel>().doubleCoinStore, false));
 		// The store's random-equipment button, which the ad that gives the equipment hides.
 		Same(typeof(RTAdsInit), "equipBtn", typeof(RTStorePanel), "getRandomEquipBtn");
+		// The equipment that ad gives shows in a detail of its own (not the store's), with an item of
+		// its own, which RTAdsInit marks sold, and no buy button: it only shows what was given.
+		Part(typeof(RTAdsInit), "bonusEquipDeatil", false);
+		Value(typeof(RTAdsInit), "bonusEquipDeatil", (c, i) =>
+		{
+			var detail = (RTStoreItemDetail)c;
+			detail.equipItem = Engine.Placeholder("bonusEquip", c.transform, false).AddComponent<SDSingleEquipItem>();
+			detail.buyBtn.gameObject.SetActive(false);
+			detail.buyGemBtn.gameObject.SetActive(false);
+		});
 		// Quests: the council's three NPCs, each with its id; a quest row's and the main quest's
 		// button backgrounds and hints (in progress, done); the panels the main quest leads to
 		// (hire, train, level select, forge, buildings, targets).
@@ -275,6 +285,7 @@ public static class SceneTable
 		Button(typeof(RTStorePanel), "getRandomEquipBtn", typeof(RTAdsController), "watchAdsForRandomEquip");
 		Button(typeof(RTDoubleCoinPanel), "doubleCoinBtn", "doubleCoinBtnTapped");
 		Button(typeof(RTDoubleCoinPanel), "buyBtn", typeof(RTPurchasePanel), "buyDoubleCoin");
+		Button(typeof(RTPurchasePanel), "noviceGift", "buyNoviceGift");
 		Button(typeof(SDGameSuccess), "doubleCoinBtn", typeof(RTAdsController), "watchAdsForDoublebattleCoin");
 		Button(typeof(RTAdsInit), "revivePanel", typeof(RTAdsController), "watchAdsForRevive");
 		Button(typeof(RTCommonAdsBtn), "adsBtn", typeof(RTAdsController), "watchAdsForEquipUpgrade");

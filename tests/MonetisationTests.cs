@@ -23,13 +23,15 @@ public class MonetisationTests
 	}
 
 	[Fact]
-	public void TheStoreOffersTheNoviceGiftForADayFromFloorFifteen()
+	public void TheStoreOffersTheNoviceGiftForADayFromFloorFifteenOnly()
 	{
 		Play.NewGameAtHome();
+		Assert.Contains("can't be pressed now", Play.Run("tap SLPlayerInfoController.inPurchaseStoreBtnTapped", "wait 1", "tap RTPurchasePanel.buyNoviceGift"));
 		Data.SetMaxPassLevel(15);
 		string screen = Play.Run("scene HomeScene", "wait 0.5", "tap SLPlayerInfoController.inPurchaseStoreBtnTapped", "wait 1", "show");
 		Assert.Contains("noviceContentText: \"5000 Coins\\n20 Diamonds", screen);
 		Assert.Contains("cdTimeText: \"23:59:5", screen);
+		Assert.Contains("contentText: \"OP_FAIL\"", Play.Run("tap noviceGift", "wait 0.5", "tap SLPopoutController.confirmBtnTapped", "wait 1", "show"));
 		Play.NoErrors();
 	}
 
@@ -120,6 +122,18 @@ public class MonetisationTests
 		Assert.Equal(items + 1, Data.playerData.handhelds.Count + Data.playerData.armors.Count + Data.playerData.stones.Count);
 		Assert.Equal(5, PlayerPrefs.GetInt("WatchAdsSuccessNum", 0));
 		Assert.Contains("can't be pressed now", Play.Run("tap SDHomeScene.storeBtnTappped", "tap RTAdsController.watchAdsForRandomEquip"));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void TheFreeEquipmentShowsInItsOwnDetailAndLeavesTheStoreSlotAsItWas()
+	{
+		Play.NewGameAtHome();
+		Assert.Contains("can't be pressed now", Play.Run("tap SDHomeScene.storeBtnTappped", "tap SDSingleEquipItem#1.StoreItemDetailBtnTapped",
+			"tap RTStoreItemDetail.closeBtnTapped", "wait 0.5", "tap getRandomEquipBtn", "wait 0.5", "tap RTStoreItemDetail.buyBtnTapped"));
+		Assert.False(Data.getGood(0).isSold);
+		Assert.True(Data.GetCoin() == 1000);
+		Assert.Equal(0, Data.getPotionNum(10010));
 		Play.NoErrors();
 	}
 
