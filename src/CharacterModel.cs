@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using DragonBones;
 using DG.Tweening;
 
@@ -734,7 +735,7 @@ public class CharacterModel : MonoBehaviour
 			// integers. "07" would not match 7. With no match, the default offset is returned.
 			if (dataDic["index"] == randInx.ToString())
 			{
-				offset = new Vector3(float.Parse (dataDic ["offsetX"]), float.Parse (dataDic ["offsetY"]), 0f);
+				offset = new Vector3(float.Parse (dataDic ["offsetX"], CultureInfo.InvariantCulture), float.Parse (dataDic ["offsetY"], CultureInfo.InvariantCulture), 0f);
 				break;
 			}
 		}
@@ -751,7 +752,7 @@ public class CharacterModel : MonoBehaviour
 			Dictionary<string, string> dataDic = dataList [i];
 			if (dataDic["index"] == randInx.ToString())
 			{
-				offset = new Vector3(float.Parse (dataDic ["offsetX"]), float.Parse (dataDic ["offsetY"]), 0f);
+				offset = new Vector3(float.Parse (dataDic ["offsetX"], CultureInfo.InvariantCulture), float.Parse (dataDic ["offsetY"], CultureInfo.InvariantCulture), 0f);
 				break;
 			}
 		}
