@@ -186,6 +186,7 @@ public class CharacterModelController : MonoBehaviour
 			_currentCharacterModel.linkedCharacterId = id;
 			// 0 marks that this figure is tied to no hero hashcode.
 			_currentCharacterModel.linkedCharacterHashcode = 0;
+			_currentCharacterModel.isModelAlignBottom = this.isModelAlignBottom;
 			_currentCharacterModel.initCharacterModel(head,body,earring,cloak,mouth,helmet,equip1,equip2, scale);
 			_currentCharacterModel.setFaceDir(isFacingRight);
 
