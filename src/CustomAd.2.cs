@@ -17,6 +17,8 @@ public class CustomAd : MonoBehaviour
 
     public bool isShowing;
 
+    private Sprite iconSprite;
+
     //设为静态确保进入主界面场景只加载一次
     public static bool isLoadBannerAd;
 
@@ -65,9 +67,20 @@ public class CustomAd : MonoBehaviour
             if (imageData.Length <= 0){
                 return ;
             }
+            if (iconSprite != null)
+            {
+                if (iconImage.sprite == iconSprite)
+                {
+                    iconImage.sprite = null;
+                }
+                Destroy(iconSprite.texture);
+                Destroy(iconSprite);
+                iconSprite = null;
+            }
             Texture2D texture2D = new Texture2D(80, 80);
             texture2D.LoadImage(imageData);
             Sprite sprite3 = Sprite.Create(texture2D, new Rect(0f, 0f, texture2D.width, texture2D.height), new Vector2(0.5f, 0.5f));
+            iconSprite = sprite3;
             iconImage.sprite = sprite3;
             //上报自定义广告显示
             CrossPromoteAd.ReportCustomAdShow(this.bannerBlockid);
