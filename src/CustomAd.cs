@@ -26,6 +26,8 @@ public class CustomAd : MonoBehaviour
     public static bool isLoadBannerAd = false;
 
     private String bannerBlockid = "YOUR_BANNER_BLOCK_ID";
+    private Texture2D iconTexture;
+    private Sprite iconSprite;
    
 
  
@@ -75,10 +77,14 @@ public class CustomAd : MonoBehaviour
                 {
                     // The 80 by 80 size is only a starting size, because LoadImage resizes the
                     // texture to the decoded image and the sprite rect reads the resulting size.
+                    if (iconSprite != null) Destroy(iconSprite);
+                    if (iconTexture != null) Destroy(iconTexture);
                     Texture2D tempTexture = new Texture2D(80, 80);
                     tempTexture.LoadImage(iconData);
                     Sprite tempSprite = Sprite.Create(tempTexture, new Rect(0, 0, tempTexture.width, tempTexture.height), new Vector2(0.5f, 0.5f));
                     iconImage.sprite = tempSprite;
+                    iconTexture = tempTexture;
+                    iconSprite = tempSprite;
 
                     CrossPromoteAd.ReportCustomAdShow(bannerBlockid);
                 }
