@@ -1505,37 +1505,37 @@ namespace GameDataEditor
             clone.mainTarget = this.mainTarget;
             // Each list is a new List object, so adding or removing items in the clone leaves the
             // original list untouched, but the element objects are the same. List fields have no
-            // setter, so each copy is followed by its Set_ call to save it. The List copy
-            // constructor needs a non-null source and throws on null.
-            clone.heroesTeam = new List<int>(this.heroesTeam);
+            // setter, so each copy is followed by its Set_ call to save it. A null source list
+            // is copied as an empty list.
+            clone.heroesTeam = new List<int>(this.heroesTeam ?? new List<int>());
             clone.Set_heroesTeam();
-            clone.heroesOwned = new List<GDEHeroData>(this.heroesOwned);
+            clone.heroesOwned = new List<GDEHeroData>(this.heroesOwned ?? new List<GDEHeroData>());
             clone.Set_heroesOwned();
-            clone.relics = new List<GDERelicData>(this.relics);
+            clone.relics = new List<GDERelicData>(this.relics ?? new List<GDERelicData>());
             clone.Set_relics();
-            clone.targets = new List<GDETargetData>(this.targets);
+            clone.targets = new List<GDETargetData>(this.targets ?? new List<GDETargetData>());
             clone.Set_targets();
-            clone.employers = new List<GDEEmployerData>(this.employers);
+            clone.employers = new List<GDEEmployerData>(this.employers ?? new List<GDEEmployerData>());
             clone.Set_employers();
-            clone.armors = new List<GDEArmorData>(this.armors);
+            clone.armors = new List<GDEArmorData>(this.armors ?? new List<GDEArmorData>());
             clone.Set_armors();
-            clone.stones = new List<GDEStoneData>(this.stones);
+            clone.stones = new List<GDEStoneData>(this.stones ?? new List<GDEStoneData>());
             clone.Set_stones();
-            clone.handhelds = new List<GDEHandheldData>(this.handhelds);
+            clone.handhelds = new List<GDEHandheldData>(this.handhelds ?? new List<GDEHandheldData>());
             clone.Set_handhelds();
-            clone.materials = new List<GDERTMaterialData>(this.materials);
+            clone.materials = new List<GDERTMaterialData>(this.materials ?? new List<GDERTMaterialData>());
             clone.Set_materials();
-            clone.potions = new List<GDEPotionData>(this.potions);
+            clone.potions = new List<GDEPotionData>(this.potions ?? new List<GDEPotionData>());
             clone.Set_potions();
-            clone.goods = new List<GDEGoodData>(this.goods);
+            clone.goods = new List<GDEGoodData>(this.goods ?? new List<GDEGoodData>());
             clone.Set_goods();
-            clone.npcs = new List<GDENpcData>(this.npcs);
+            clone.npcs = new List<GDENpcData>(this.npcs ?? new List<GDENpcData>());
             clone.Set_npcs();
-            clone.achievements = new List<GDEAchievementData>(this.achievements);
+            clone.achievements = new List<GDEAchievementData>(this.achievements ?? new List<GDEAchievementData>());
             clone.Set_achievements();
-            clone.jobs = new List<GDEJobsData>(this.jobs);
+            clone.jobs = new List<GDEJobsData>(this.jobs ?? new List<GDEJobsData>());
             clone.Set_jobs();
-            clone.equipments = new List<GDEEquipmentData>(this.equipments);
+            clone.equipments = new List<GDEEquipmentData>(this.equipments ?? new List<GDEEquipmentData>());
             clone.Set_equipments();
             return clone;
         }
