@@ -1577,41 +1577,41 @@ public class GDEPlayerData : IGDEData
 		newData.mainTarget  =  mainTarget;
 		// The int lists are copied into new List containers. Adding to or removing from the copy's
 		// list does not affect the source, and Set_ then persists the copy.
-		newData.heroesTeam = new List<int>(heroesTeam);
+		newData.heroesTeam = new List<int>(heroesTeam ?? new List<int>());
 		newData.Set_heroesTeam();
-		newData.firstTimePassLvReward = new List<int>(firstTimePassLvReward);
+		newData.firstTimePassLvReward = new List<int>(firstTimePassLvReward ?? new List<int>());
 		newData.Set_firstTimePassLvReward();
-		newData.firstTimeChargeStates = new List<int>(firstTimeChargeStates);
+		newData.firstTimeChargeStates = new List<int>(firstTimeChargeStates ?? new List<int>());
 		newData.Set_firstTimeChargeStates();
 		// The custom lists get new containers but hold the same element objects as the source.
 		// Editing an element through either record changes it for both.
-		newData.heroesOwned = new List<GDEHeroData>(heroesOwned);
+		newData.heroesOwned = new List<GDEHeroData>(heroesOwned ?? new List<GDEHeroData>());
 		newData.Set_heroesOwned();
-		newData.relics = new List<GDERelicData>(relics);
+		newData.relics = new List<GDERelicData>(relics ?? new List<GDERelicData>());
 		newData.Set_relics();
-		newData.targets = new List<GDETargetData>(targets);
+		newData.targets = new List<GDETargetData>(targets ?? new List<GDETargetData>());
 		newData.Set_targets();
-		newData.employers = new List<GDEEmployerData>(employers);
+		newData.employers = new List<GDEEmployerData>(employers ?? new List<GDEEmployerData>());
 		newData.Set_employers();
-		newData.armors = new List<GDEArmorData>(armors);
+		newData.armors = new List<GDEArmorData>(armors ?? new List<GDEArmorData>());
 		newData.Set_armors();
-		newData.stones = new List<GDEStoneData>(stones);
+		newData.stones = new List<GDEStoneData>(stones ?? new List<GDEStoneData>());
 		newData.Set_stones();
-		newData.handhelds = new List<GDEHandheldData>(handhelds);
+		newData.handhelds = new List<GDEHandheldData>(handhelds ?? new List<GDEHandheldData>());
 		newData.Set_handhelds();
-		newData.materials = new List<GDERTMaterialData>(materials);
+		newData.materials = new List<GDERTMaterialData>(materials ?? new List<GDERTMaterialData>());
 		newData.Set_materials();
-		newData.potions = new List<GDEPotionData>(potions);
+		newData.potions = new List<GDEPotionData>(potions ?? new List<GDEPotionData>());
 		newData.Set_potions();
-		newData.goods = new List<GDEGoodData>(goods);
+		newData.goods = new List<GDEGoodData>(goods ?? new List<GDEGoodData>());
 		newData.Set_goods();
-		newData.npcs = new List<GDENpcData>(npcs);
+		newData.npcs = new List<GDENpcData>(npcs ?? new List<GDENpcData>());
 		newData.Set_npcs();
-		newData.achievements = new List<GDEAchievementData>(achievements);
+		newData.achievements = new List<GDEAchievementData>(achievements ?? new List<GDEAchievementData>());
 		newData.Set_achievements();
-		newData.jobs = new List<GDEJobsData>(jobs);
+		newData.jobs = new List<GDEJobsData>(jobs ?? new List<GDEJobsData>());
 		newData.Set_jobs();
-		newData.equipments = new List<GDEEquipmentData>(equipments);
+		newData.equipments = new List<GDEEquipmentData>(equipments ?? new List<GDEEquipmentData>());
 		newData.Set_equipments();
 		return newData;
 	}
