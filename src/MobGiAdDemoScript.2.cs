@@ -13,6 +13,8 @@ public class MobGiAdDemoScript : MonoBehaviour {
 
     private static bool isInit;
 
+    private static int initStepsDone;
+
 	private string appkey = "YOUR_APP_KEY";
 	private string windowBlockid = "YOUR_WINDOW_BLOCK_ID";//广告位平铺列表ID
     private string listBlockid = "YOUR_LIST_BLOCK_ID";//广告位列表ID
@@ -26,14 +28,11 @@ public class MobGiAdDemoScript : MonoBehaviour {
 
 	public MobGiAdDemoScript(){}
 
-    /// <summary>
-    /// Creates the MonoBehaviour with new, so the returned object is attached to no GameObject.
-    /// </summary>
     public MobGiAdDemoScript getInstance()
     {
         if (_instance == null)
         {
-            _instance = new MobGiAdDemoScript();
+            _instance = this;
         }
         return _instance;
     }
@@ -115,27 +114,35 @@ public class MobGiAdDemoScript : MonoBehaviour {
             // Each SDK starts in its own coroutine, 0.2 s apart, so the services initialise one
             // after another, not all in one frame.
             StartCoroutine(DelayToInvokeDo(() => {
+                if (initStepsDone > 0) return;
                 Debug.Log("开始初始化交叉推广广告");
                 CrossPromoteAd.InitSDK(appkey);
                 CrossPromoteAd.PreloadCustomWindowAd(windowBlockid, listBlockid);
+                initStepsDone = 1;
             }, 0.2f));
 
             StartCoroutine(DelayToInvokeDo(() => {
+                if (initStepsDone > 1) return;
                 Debug.Log("开始初始化视频聚合广告");
                 AggregationVideoAd.InitSDK(appkey, new string[]{ videoBlockid });
+                initStepsDone = 2;
             }, 0.4f));
 
             StartCoroutine(DelayToInvokeDo(() => {
+                if (initStepsDone > 2) return;
                 Debug.Log("开始初始化插页聚合广告");
                 AggregationInterstitialAd.InitSDK(appkey);
                 AggregationInterstitialAd.Preload(interstitialBlockid);
+                initStepsDone = 3;
             }, 0.6f));
 
             StartCoroutine(DelayToInvokeDo(() => {
+                if (initStepsDone > 3) return;
                 Debug.Log("开始初始化原生聚合广告");
                 // Both native block ids must be listed here; NativeAdBlockid returns
                 // nativeAdBlockid1, so dropping it leaves GetNativeAdData with nothing to return.
                 AggregationNativeAd.InitSDK(appkey, new string[] { nativeAdBlockid1, nativeAdBlockid2, String.Empty });
+                initStepsDone = 4;
             }, 0.8f));
             
             // Set right away, before any delayed init runs, so a second Start in the same frame
@@ -153,5 +160,12 @@ public class MobGiAdDemoScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
+	}
+
+	void OnDestroy () {
+		if (initStepsDone < 4)
+		{
+			isInit = false;
+		}
 	}
 }
