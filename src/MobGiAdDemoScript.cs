@@ -17,6 +17,7 @@ public class MobGiAdDemoScript : MonoBehaviour
 {
     private static MobGiAdDemoScript _instance;
     private static bool isInit;
+    private static int initStep;
 
     private String appkey = "YOUR_APP_KEY";
 
@@ -33,7 +34,7 @@ public class MobGiAdDemoScript : MonoBehaviour
     {
         if (_instance == null)
         {
-            _instance = new MobGiAdDemoScript();
+            _instance = this;
         }
         return _instance;
     }
@@ -109,23 +110,31 @@ public class MobGiAdDemoScript : MonoBehaviour
             // The delays of 0.2, 0.4, 0.6 and 0.8 seconds run the cross-promotion, video,
             // interstitial and native setups in that order.
             StartCoroutine(DelayToInvokeDo(() => {
+                if (initStep >= 1) return;
+                initStep = 1;
                 Debug.Log("开始初始化交叉推广广告");
                 CrossPromoteAd.InitSDK(appkey);
                 CrossPromoteAd.PreloadCustomWindowAd(windowBlockid, listBlockid);
             }, 0.2f));
 
             StartCoroutine(DelayToInvokeDo(() => {
+                if (initStep >= 2) return;
+                initStep = 2;
                 Debug.Log("开始初始化视频聚合广告");
                 AggregationVideoAd.InitSDK(appkey, new String[] { videoBlockid });
             }, 0.4f));
 
             StartCoroutine(DelayToInvokeDo(() => {
+                if (initStep >= 3) return;
+                initStep = 3;
                 Debug.Log("开始初始化插页聚合广告");
                 AggregationInterstitialAd.InitSDK(appkey);
                 AggregationInterstitialAd.Preload(interstitialBlockid);
             }, 0.6f));
 
             StartCoroutine(DelayToInvokeDo(() => {
+                if (initStep >= 4) return;
+                initStep = 4;
                 Debug.Log("开始初始化原生聚合广告");
                 AggregationNativeAd.InitSDK(appkey, new String[] { nativeAdBlockid1, nativeAdBlockid2, String.Empty });
             }, 0.8f));
@@ -139,6 +148,14 @@ public class MobGiAdDemoScript : MonoBehaviour
             Debug.Log(" ad has init!");
         }
 		
+    }
+
+    void OnDestroy()
+    {
+        if (initStep < 4)
+        {
+            isInit = false;
+        }
     }
 
     // Update is called once per frame
