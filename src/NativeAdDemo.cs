@@ -21,6 +21,9 @@ public class NativeAdDemo: MonoBehaviour
 
     public Sprite targetSprite;
 
+    private Texture2D lastIconTexture;
+    private Sprite lastIconSprite;
+
     public void PresentNativeAd()
     {
         if (this.isShowing)
@@ -41,7 +44,10 @@ public class NativeAdDemo: MonoBehaviour
 
             // The texture starts at 149 by 163. With no icon path, the sprite is built from this
             // blank texture; otherwise LoadImage resizes it to the decoded image.
+            if (lastIconSprite != null) Destroy(lastIconSprite);
+            if (lastIconTexture != null) Destroy(lastIconTexture);
             Texture2D iconTexture = new Texture2D(149, 163);
+            lastIconTexture = iconTexture;
             Debug.Log("广告位：" + MobGiAdDemoScript.NativeAdBlockid + "：要使用的icon图片本地地址!" + nativeAd.iconLocalURL);
             if (nativeAd.iconLocalURL.Length == 0)
             {
@@ -54,6 +60,7 @@ public class NativeAdDemo: MonoBehaviour
             }
 
             Sprite nativeImageSprite = Sprite.Create(iconTexture, new Rect(0, 0, iconTexture.width, iconTexture.height), new Vector2(0.5f, 0.5f));
+            lastIconSprite = nativeImageSprite;
 
             // Keeps a reference in the public field as well as on the Image.
             targetSprite = nativeImageSprite;
