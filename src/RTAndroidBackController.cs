@@ -4,7 +4,7 @@
  * pending exit once an upload has flagged completion, and on Escape either hides the newest entry
  * in popStacks or calls changeScene, then resumeGame. On the SHANJI channel a confirm prompt leads
  * either straight to exitZY or through saveDataBeforeExit and uploadData. The save continuation
- * only sets uploadDataSuccessFlag, so the hide-loading and exit steps run later in Update.
+ * only sets uploadDataSuccessFlag or uploadDataFailFlag, so the UI and exit steps run later in Update.
  * isExiting keeps a second exit prompt from opening while one is pending.
  */
 using System.Collections;
@@ -35,6 +35,7 @@ public class RTAndroidBackController : PersistentSingleton<RTAndroidBackControll
     /// exit.
     /// </summary>
     public bool uploadDataSuccessFlag;
+    bool uploadDataFailFlag;
     public Transform loadingPanel;
     /// <summary>
     /// True from the moment the SHANJI exit prompt opens. It is cleared on cancel, on direct exits,
@@ -71,6 +72,11 @@ public class RTAndroidBackController : PersistentSingleton<RTAndroidBackControll
             isExiting = false;
             PersistentSingleton<SDGameManager>.Instance.isUploadingZYData = false;
             exitZY();
+        }
+        if (uploadDataFailFlag) {
+            uploadDataFailFlag = false;
+            popOutMsg(SDGameManager.T("OP_FAIL"));
+            isExiting = false;
         }
         if (!enableBackBtn) {
             return;
@@ -171,7 +177,7 @@ public class RTAndroidBackController : PersistentSingleton<RTAndroidBackControll
     /// <summary>
     /// Writes the current save to the "gameData" class, keyed by userName = lastZYLoginAccount. It
     /// updates the first matching record, or creates one when there is none, with coin always
-    /// written as 0. Completion is reported only through uploadDataSuccessFlag.
+    /// written as 0. Completion is reported only through uploadDataSuccessFlag or uploadDataFailFlag.
     /// </summary>
     public void uploadData() {
         showLoading();
@@ -191,13 +197,12 @@ public class RTAndroidBackController : PersistentSingleton<RTAndroidBackControll
         var query = new AVQuery<AVObject>("gameData")
             .WhereEqualTo("userName", PersistentSingleton<SDGameManager>.Instance.lastZYLoginAccount);
         try {
-            // Failures inside the query task come through here, not the catch below. They show
-            // OP_FAIL and release isExiting so the back key can prompt again.
+            // Failures inside the query task come through here, not the catch below. They flag
+            // Update to show OP_FAIL and release isExiting so the back key can prompt again.
             query.FindAsync().ContinueWith(t => {
                 if (t.IsCanceled || t.IsFaulted) {
                     Debug.Log("Cathy自动上传数据失败1");
-                    popOutMsg(SDGameManager.T("OP_FAIL"));
-                    isExiting = false;
+                    uploadDataFailFlag = true;
                     return;
                 }
                 IEnumerable<AVObject> avObjects = t.Result;
@@ -231,7 +236,12 @@ public class RTAndroidBackController : PersistentSingleton<RTAndroidBackControll
                         // Only a flag is set here; hiding the loading panel and exiting happen in
                         // the next Update after the cooldown.
                         avObject.SaveAsync().ContinueWith(t2 => {
-                            uploadDataSuccessFlag = true;
+                            if (t2.IsCanceled || t2.IsFaulted) {
+                                uploadDataFailFlag = true;
+                            }
+                            else {
+                                uploadDataSuccessFlag = true;
+                            }
                         });
                     }
                     else {
@@ -252,7 +262,12 @@ public class RTAndroidBackController : PersistentSingleton<RTAndroidBackControll
                         current["mainMissionProgress"] = mainMissionProgress;
                         current["tut_reborn_enter_congress"] = tut_reborn_enter_congress;
                         current.SaveAsync().ContinueWith(t4 => {
-                            uploadDataSuccessFlag = true;
+                            if (t4.IsCanceled || t4.IsFaulted) {
+                                uploadDataFailFlag = true;
+                            }
+                            else {
+                                uploadDataSuccessFlag = true;
+                            }
                         });
                     }
                 }
@@ -275,7 +290,12 @@ public class RTAndroidBackController : PersistentSingleton<RTAndroidBackControll
                         {"tut_reborn_enter_congress", tut_reborn_enter_congress}
                     };
                     avObject.SaveAsync().ContinueWith(t5 => {
-                        uploadDataSuccessFlag = true;
+                        if (t5.IsCanceled || t5.IsFaulted) {
+                            uploadDataFailFlag = true;
+                        }
+                        else {
+                            uploadDataSuccessFlag = true;
+                        }
                     });
                 }
             });
