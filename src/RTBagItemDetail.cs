@@ -978,13 +978,15 @@ public class RTBagItemDetail : MonoBehaviour
 
 	/// <summary>
 	/// Summoning costs exactly 50 stones. The stones are consumed before the animation starts,
-	/// while bagItem.itemNum is left as it was.
+	/// and bagItem.itemNum is lowered to match.
 	/// </summary>
 	public void summonBtnTapped()
 	{
 		if (bagItem.itemNum >= 50)
 		{
 			PersistentSingleton<SDDataManager>.Instance.consumeMaterial(bagItem.itemId, 50);
+			bagItem.itemNum -= 50;
+			refreshBtnStates();
 			int rareKnightId = 0;
 			if (bagItem.itemId == 10068)
 			{

@@ -168,12 +168,16 @@ public class ItemTests
 	public void BagFiftySummonStonesGiveTheirRareKnight()
 	{
 		Play.NewGameAtHome();
-		Data.addMaterial(10068, 50);
+		Data.addMaterial(10068, 60);
 		OpenBagPage(SDConstants.BagItemsType.Material);
 		string screen = Play.Run("tap RTSingleBagItem.itemBtnTapped", "wait 0.5", "tap RTBagItemDetail.summonBtnTapped", "wait 3", "show");
-		Assert.Equal(0, Data.getMaterialNum(10068));
+		Assert.Equal(10, Data.getMaterialNum(10068));
 		Assert.True(Data.checkHeroOwned(10000001));
 		Assert.Contains("heroName: \"Brave Keith\"", screen);
+		// The ten stones left sell for 1000 / 50 = 20 each, not the sixty the panel opened with.
+		Play.Run("tap RTBagItemDetail.sellAllBtnTapped", "wait 0.5");
+		Assert.Equal(0, Data.getMaterialNum(10068));
+		Assert.True(Data.GetCoin() == 1200);
 		Play.NoErrors();
 	}
 
