@@ -105,7 +105,7 @@ public class RTCountDown : MonoBehaviour
 
 
 		PlayerPrefs.SetString (TAG + "RefreshTime", strDateTimeNow);
-		remainT = SDConstants.knightsRefreshSeconds;
+		remainT = refreshDuration;
 	}
 
 }
