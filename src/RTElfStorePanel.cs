@@ -52,7 +52,7 @@ public class RTElfStorePanel : MonoBehaviour {
 
         //mp add
         int mpPerc = PersistentSingleton<SDDataManager>.Instance.getMpPerc();
-        currElfStoneEffectText.text += string.Format(SDGameManager.T("Relic_DES_3"), "<color=#2c74fb>" + mpPerc + "</color>") + string.Empty;
+        currElfStoneEffectText.text += string.Format(SDGameManager.T("Relic_DES_3"), "<color=#2c74fb>" + mpPerc + "</color>") + " ";
 
         //mg add
         int mgPerc = PersistentSingleton<SDDataManager>.Instance.getMgDmgPerc();
