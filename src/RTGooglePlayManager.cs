@@ -24,9 +24,10 @@ public class RTGooglePlayManager : MonoBehaviour {
     /// switch.
     /// </summary>
     public bool uploadDataSuccessFlag;
+    bool uploadDataFailFlag;
     /// <summary>
-    /// Set on entry to SwitchToOpenScene. It is cleared by Update after a completed save and by the
-    /// query-failure path in uploadData.
+    /// Set on entry to SwitchToOpenScene. It is cleared by Update after a completed or failed upload,
+    /// and when the player dismisses the upload prompt.
     /// </summary>
     public bool isUploading;
     public Transform loadingPanel;
@@ -99,6 +100,8 @@ public class RTGooglePlayManager : MonoBehaviour {
                     if (d == SLPopoutController.PopoutWindowAlertActionType.OnConfirm) {
                         PersistentSingleton<SDGameManager>.Instance.isUploadingZYData = true;
                         uploadData();
+                    } else {
+                        isUploading = false;
                     }
                     
                 }, string.Empty);
@@ -118,6 +121,8 @@ public class RTGooglePlayManager : MonoBehaviour {
                         if (d == SLPopoutController.PopoutWindowAlertActionType.OnConfirm) {
                             PersistentSingleton<SDGameManager>.Instance.isUploadingZYData = true;
                             uploadData();
+                        } else {
+                            isUploading = false;
                         }
                     }, string.Empty);
             }
@@ -134,7 +139,7 @@ public class RTGooglePlayManager : MonoBehaviour {
     /// <summary>
     /// Builds the same "gameData" record as the back-key uploader: it updates the first record
     /// whose userName matches lastZYLoginAccount, or creates one. Success is signalled only through
-    /// uploadDataSuccessFlag, and a failed query releases isUploading instead of an exit guard.
+    /// uploadDataSuccessFlag, and a failure through uploadDataFailFlag, which releases isUploading instead of an exit guard.
     /// </summary>
     public void uploadData() {
         showLoading();
@@ -154,12 +159,11 @@ public class RTGooglePlayManager : MonoBehaviour {
             .WhereEqualTo("userName", PersistentSingleton<SDGameManager>.Instance.lastZYLoginAccount);
         try {
             query.FindAsync().ContinueWith(t => {
-                // Task failures land here, not in the catch; they show OP_FAIL and release
-                // isUploading so the player can retry.
+                // Task failures land here, not in the catch; they raise uploadDataFailFlag so Update
+                // shows OP_FAIL and releases isUploading, letting the player retry.
                 if (t.IsCanceled || t.IsFaulted) {
                     Debug.Log("Cathy自动上传数据失败1");
-                    popOutMsg(SDGameManager.T("OP_FAIL"));
-                    isUploading = false;
+                    uploadDataFailFlag = true;
                     return;
                 }
                 IEnumerable<AVObject> avObjects = t.Result;
@@ -191,7 +195,8 @@ public class RTGooglePlayManager : MonoBehaviour {
                         // Completion only raises a flag; the scene load happens in the next
                         // Update.
                         avObject.SaveAsync().ContinueWith(t2 => {
-                            uploadDataSuccessFlag = true;
+                            if (t2.IsCanceled || t2.IsFaulted) uploadDataFailFlag = true;
+                            else uploadDataSuccessFlag = true;
                         });
                     }
                     else {
@@ -212,7 +217,8 @@ public class RTGooglePlayManager : MonoBehaviour {
                         current["mainMissionProgress"] = mainMissionProgress;
                         current["tut_reborn_enter_congress"] = tut_reborn_enter_congress;
                         current.SaveAsync().ContinueWith(t4 => {
-                            uploadDataSuccessFlag = true;
+                            if (t4.IsCanceled || t4.IsFaulted) uploadDataFailFlag = true;
+                            else uploadDataSuccessFlag = true;
                         });
                     }
                 }
@@ -234,7 +240,8 @@ public class RTGooglePlayManager : MonoBehaviour {
                         {"tut_reborn_enter_congress", tut_reborn_enter_congress}
                     };
                     avObject.SaveAsync().ContinueWith(t5 => {
-                        uploadDataSuccessFlag = true;
+                        if (t5.IsCanceled || t5.IsFaulted) uploadDataFailFlag = true;
+                        else uploadDataSuccessFlag = true;
                     });
                 }
             });
@@ -256,6 +263,11 @@ public class RTGooglePlayManager : MonoBehaviour {
             PersistentSingleton<SDGameManager>.Instance.isChangeZYAccount = true;
             SLLoadingSceneController.LoadScene("Open");
             SLLoadingSceneController.loadingScenePreAnimationName = string.Empty;
+            isUploading = false;
+        }
+        if (uploadDataFailFlag) {
+            uploadDataFailFlag = false;
+            popOutMsg(SDGameManager.T("OP_FAIL"));
             isUploading = false;
         }
     }
