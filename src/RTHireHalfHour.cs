@@ -151,9 +151,11 @@ public class RTHireHalfHour : MonoBehaviour {
                 result = result + ":" + (60 - myCurrSecond);
             }
         }
-        // This runs every frame from Update. Once the minute reaches the target, saving the new
-        // slot changes nextRefreshTime, so the refresh fires only once per boundary.
-        if(myCurrMinute==nextRefreshTime){
+        // This runs every frame from Update. Once the current half-hour slot differs from the saved
+        // one, saving the new slot makes them match again, so the refresh fires only once per boundary.
+        string savedSlot = PlayerPrefs.GetString("employersRefreshTime", "197001010000");
+        string currSlot = PersistentSingleton<SDDataManager>.Instance.getMyCurrTime().ToString("yyyyMMddHH") + (myCurrMinute>=30?"30":"00");
+        if(savedSlot!=currSlot){
             saveCurrentRefreshTime();
             refreshEmployers();
         // Closes an open hero detail, since the employer it shows has just been replaced.
