@@ -239,7 +239,7 @@ public class RTHirePanel : MonoBehaviour
             // Example at castle level 9: four-star 0.015, five-star 0.08, three-star 0.905. Past
             // castle level 128 this goes below zero.
             float threeStarKnightProb = 1f - fourStarKnightProb - fiveStarKnightProb;
-            star = PersistentSingleton<SDDataManager>.Instance.getRandomRarityByProb(threeStarKnightProb, fiveStarKnightProb, fourStarKnightProb, 0, 0);
+            star = PersistentSingleton<SDDataManager>.Instance.getRandomRarityByProb(0f, threeStarKnightProb, fourStarKnightProb, fiveStarKnightProb, 0);
 
         }
 
