@@ -23,8 +23,8 @@ public class RTLeanCloudManager : MonoBehaviour
     /// </summary>
     private bool uploadDataSuccessFlag;
     /// <summary>
-    /// Set on failures of both upload and download: a failed or cancelled query, a missing record
-    /// on download, or an exception while starting a query. Update clears it and shows the generic
+    /// Set on failures of upload, download and sign-up: a failed or cancelled query or save, a missing
+    /// record on download, or an exception while starting a query. Update clears it and shows the generic
     /// failure popup.
     /// </summary>
     private bool downloadDataFailFlag; 
@@ -32,6 +32,18 @@ public class RTLeanCloudManager : MonoBehaviour
     /// Optional. When it is unassigned, refreshLastUploadDataTime does nothing.
     /// </summary>
     public Text uploadDataTimeText;
+    /// <summary>
+    /// Work queued from task continuations and run by Update on the main thread.
+    /// </summary>
+    private readonly System.Collections.Generic.Queue<System.Action> mainThreadActions = new System.Collections.Generic.Queue<System.Action>();
+
+    private void runOnMainThread(System.Action action)
+    {
+        lock (mainThreadActions)
+        {
+            mainThreadActions.Enqueue(action);
+        }
+    }
 
     void Start()
     {
@@ -85,7 +97,7 @@ public class RTLeanCloudManager : MonoBehaviour
                             else
                             {
                                 Debug.Log("uploadData current data exist ");
-                                uploadDataTimeText.text = gameData["updatedAt"].ToString();
+                                runOnMainThread(() => uploadDataTimeText.text = gameData.UpdatedAt.ToString());
                             }
                         } else
                         {
@@ -106,6 +118,17 @@ public class RTLeanCloudManager : MonoBehaviour
     /// </summary>
     void Update()
     {
+        System.Action[] pending;
+        lock (mainThreadActions)
+        {
+            pending = mainThreadActions.ToArray();
+            mainThreadActions.Clear();
+        }
+        foreach (System.Action action in pending)
+        {
+            action();
+        }
+
         if (uploadDataSuccessFlag)
         {
             uploadDataSuccessFlag = false;
@@ -243,6 +266,11 @@ public class RTLeanCloudManager : MonoBehaviour
 
                         gameData2.SaveAsync().ContinueWith(t2 =>
                         {
+                            if (t2.IsCanceled || t2.IsFaulted)
+                            {
+                                downloadDataFailFlag = true;
+                                return;
+                            }
                             uploadDataSuccessFlag = true;
                         });
                     }
@@ -269,6 +297,11 @@ public class RTLeanCloudManager : MonoBehaviour
 
                             gameData.SaveAsync().ContinueWith(t4 =>
                             {
+                                if (t4.IsCanceled || t4.IsFaulted)
+                                {
+                                    downloadDataFailFlag = true;
+                                    return;
+                                }
                                 uploadDataSuccessFlag = true;
                             });
                         });
@@ -295,6 +328,11 @@ public class RTLeanCloudManager : MonoBehaviour
                     };
                     gameData.SaveAsync().ContinueWith(t5 =>
                     {
+                        if (t5.IsCanceled || t5.IsFaulted)
+                        {
+                            downloadDataFailFlag = true;
+                            return;
+                        }
                         uploadDataSuccessFlag = true;
                     });
                 }
@@ -355,7 +393,7 @@ public class RTLeanCloudManager : MonoBehaviour
                         int _mainMissionProgress = gameData.Get<int>("mainMissionProgress");
                         int _tut_reborn_enter_congress = gameData.Get<int>("tut_reborn_enter_congress");
 
-                        savePlayerPrefsData(_GDEData, _firstTimePass100, _firstTimePass500, _tut_reborn, _tut_ending, _JobsLockState, _ForgeLockState, _mainMissionProgress, _tut_reborn_enter_congress);
+                        runOnMainThread(() => savePlayerPrefsData(_GDEData, _firstTimePass100, _firstTimePass500, _tut_reborn, _tut_ending, _JobsLockState, _ForgeLockState, _mainMissionProgress, _tut_reborn_enter_congress));
                     }
                     else
                     {
@@ -380,7 +418,7 @@ public class RTLeanCloudManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs inside the download continuation. It restores the GDE data through SaveByLeanCloudDData
+    /// Runs on the main thread after the download succeeds. It restores the GDE data through SaveByLeanCloudDData
     /// and overwrites the eight PlayerPrefs keys. It then shows a single-button alert whose confirm
     /// quits the application.
     /// </summary>
@@ -431,6 +469,11 @@ public class RTLeanCloudManager : MonoBehaviour
 
         user.SignUpAsync().ContinueWith(t =>
         {
+            if (t.IsCanceled || t.IsFaulted)
+            {
+                downloadDataFailFlag = true;
+                return;
+            }
             string result = user.ObjectId;
         });
     }   
