@@ -226,6 +226,10 @@ public class RTMainTarget : MonoBehaviour
 					// Argument order matters: the mission kind is saved as targetType and the
 					// row's type as missionType.
 					this.addNewMainTarget(this.targetId, missionParts[0], PersistentSingleton<SDDataManager>.Instance.getInteger(missionParts[1]), this.targetType);
+					if (row["type"] != "items")
+					{
+						this.targetCurrentNum = PersistentSingleton<SDDataManager>.Instance.getMainTargetProgressNum();
+					}
 				}
 				break;
 			}

@@ -118,6 +118,26 @@ public class QuestTests
 	}
 
 	[Fact]
+	public void AMainQuestThatCountsStartsFromNothingAfterTheOneBeforeIsPaid()
+	{
+		Play.NewGameAtHome();
+		PlayerPrefs.SetInt("tut_deco", 1);
+		Data.playerData.mainTargetID = 6;
+		Data.playerData.refreshMainTarget = true;
+		Play.Run("scene HomeScene", "wait 0.5");
+		for (int i = 0; i < 30; i++) Data.addTargetkilledMonsterNum(1);
+		Play.Run("wait 1", "tap RTMainTarget.TargetStateBtnTapped");
+		Assert.Equal(7, Data.playerData.mainTargetID);
+		// The boss of floor 10 is not beaten: a second tap pays nothing and leads to the floors.
+		int gems = Data.GetGem();
+		Play.Run("tap RTMainTarget.TargetStateBtnTapped", "wait 0.5");
+		Assert.Equal(7, Data.playerData.mainTargetID);
+		Assert.Equal(gems, Data.GetGem());
+		Assert.Equal(0, Data.getMainTargetProgressNum());
+		Play.NoErrors();
+	}
+
+	[Fact]
 	public void AFinishedAchievementPaysItsRewardAndShowsAsReceivedAndAnUnfinishedOneCannotBeTaken()
 	{
 		Play.NewGameAtHome();
