@@ -38,7 +38,7 @@ public class RTManaGift : MonoBehaviour                                         
 		// TryParseExact always writes savedDate, so the result depends only on the 14-digit
 		// string. An unparsable string gives DateTime.MinValue, a negative remainder and a hidden
 		// button.
-		DateTime.TryParseExact(savedDateTime, "yyyyMMddHHmmss", CultureInfo.CurrentCulture, DateTimeStyles.None, out savedDate);
+		DateTime.TryParseExact(savedDateTime, "yyyyMMddHHmmss", CultureInfo.InvariantCulture, DateTimeStyles.None, out savedDate);
 		// time remain
 		var timeleft = savedDate.Subtract (PersistentSingleton<SDDataManager>.Instance.getMyCurrTime());
 		// TimeUp is shown until the next Update overwrites it with the countdown.
