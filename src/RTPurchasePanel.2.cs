@@ -130,7 +130,7 @@ public class RTPurchasePanel : MonoBehaviour
             }
             priceTexts[3].fontSize = 16;
         }
-        else
+        else if (priceTexts[3] != null)
         {
             priceTexts[3].fontSize = 20;
         }
