@@ -321,7 +321,7 @@ public class RTPurchasePanel : MonoBehaviour
             }
             priceTexts[6].fontSize = 16;
         }
-        else
+        else if (priceTexts[6] != null)
         {
             priceTexts[6].fontSize = 20;
         }
@@ -794,7 +794,7 @@ public class RTPurchasePanel : MonoBehaviour
     {
         Debug.Log("robin buyGem68Success");
         hideLoading();
-        Umeng.GA.Pay(68f, GA.PaySource.Paypal, 50);
+        Umeng.GA.Pay(68f, GA.PaySource.Paypal, 680);
         Umeng.Analytics.Event("BuySuccess", "Gem68");
         if (PersistentSingleton<SDDataManager>.Instance.playerData.firstTimeChargeStates[2] == 0)
         {
@@ -821,7 +821,7 @@ public class RTPurchasePanel : MonoBehaviour
     {
         Debug.Log("robin buyGem98Success");
         hideLoading();
-        Umeng.GA.Pay(98f, GA.PaySource.Paypal, 50);
+        Umeng.GA.Pay(98f, GA.PaySource.Paypal, 980);
         Umeng.Analytics.Event("BuySuccess", "Gem98");
         if (PersistentSingleton<SDDataManager>.Instance.playerData.firstTimeChargeStates[3] == 0)
         {
@@ -848,7 +848,7 @@ public class RTPurchasePanel : MonoBehaviour
     {
         Debug.Log("robin buyGem328Success");
         hideLoading();
-        Umeng.GA.Pay(328, GA.PaySource.Paypal, 50);
+        Umeng.GA.Pay(328, GA.PaySource.Paypal, 3280);
         Umeng.Analytics.Event("BuySuccess", "Gem328");
         if (PersistentSingleton<SDDataManager>.Instance.playerData.firstTimeChargeStates[4] == 0)
         {
@@ -875,7 +875,7 @@ public class RTPurchasePanel : MonoBehaviour
     {
         Debug.Log("robin buyGem648Success");
         hideLoading();
-        Umeng.GA.Pay(648, GA.PaySource.Paypal, 50);
+        Umeng.GA.Pay(648, GA.PaySource.Paypal, 6480);
         Umeng.Analytics.Event("BuySuccess", "Gem648");
         if (PersistentSingleton<SDDataManager>.Instance.playerData.firstTimeChargeStates[5] == 0)
         {
