@@ -17,9 +17,10 @@ public class RTPushManager : MonoBehaviour {
                 if (PlayerPrefs.GetInt("PushPermission", 0) == 0)
                 {
                     PlayerPrefs.SetInt("PushPermission", 1);
+                    PlayerPrefs.SetInt("PushNoti10", 1);
                     pushNotiAfter10Min();
                 }
-                if (PlayerPrefs.GetInt("PushNoti10", 0) == 0)
+                else if (PlayerPrefs.GetInt("PushNoti10", 0) == 0)
                 {
                     PlayerPrefs.SetInt("PushNoti10", 1);
                     pushNotiAfter10Min();

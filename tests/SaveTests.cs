@@ -67,11 +67,11 @@ public class SaveTests
 		Play.NewGameAtHome();
 		int before = JPush.JPushBinding.localNotifications.Count;
 		Play.Run("background");
-		Assert.Equal(new[] { "#0 in 600 s: NOTI_TITLE_HERO: NOTI_1", "#1 in 600 s: NOTI_TITLE_HERO: NOTI_1" }, JPush.JPushBinding.localNotifications.Skip(before));
+		Assert.Equal(new[] { "#0 in 600 s: NOTI_TITLE_HERO: NOTI_1" }, JPush.JPushBinding.localNotifications.Skip(before));
 		Play.Run("foreground");
 		Assert.Empty(JPush.JPushBinding.localNotifications);
 		Play.Run("background", "foreground", "background");
-		Assert.Equal(new[] { "#3 in 86400 s: NOTI_TITLE: NOTI_3" }, JPush.JPushBinding.localNotifications);
+		Assert.Equal(new[] { "#2 in 86400 s: NOTI_TITLE: NOTI_3" }, JPush.JPushBinding.localNotifications);
 		Play.Run("foreground");
 		Play.NoErrors();
 	}
