@@ -60,9 +60,9 @@ public class RTRewardWeekly : MonoBehaviour {
 		{
 			DateTime.TryParseExact(tempTime , "yyyyMMdd" , System.Globalization.CultureInfo.CurrentCulture , System.Globalization.DateTimeStyles.None , out myTime);
 		}
-		// Shown date is the last claim plus seven days, although the button unlocks only after
+		// Shown date is the last claim plus eight days, matching the button unlocking only after
 		// more than seven days.
-		DateTime tomorrow = myTime.AddDays(7);
+		DateTime tomorrow = myTime.AddDays(8);
 		string timeStr = tomorrow.ToString("yyyy-MM-dd");
 		return timeStr;
 	}

@@ -133,7 +133,7 @@ public class RewardTests
 		Assert.True(Assert.Single(Data.GetHeroOwned()).lv >= 4);
 		RTRewardWeekly weekly = Object.FindObjectOfType<RTRewardWeekly>();
 		Assert.False(weekly.GetRewardBtn.enabled);
-		Assert.Contains("VIP_NEXT_REWARD_TIME" + DateTime.Now.AddDays(7).ToString("yyyy-MM-dd"), weekly.nextRewardTime.text);
+		Assert.Contains("VIP_NEXT_REWARD_TIME" + DateTime.Now.AddDays(8).ToString("yyyy-MM-dd"), weekly.nextRewardTime.text);
 		PlayerPrefs.SetString("lastSubscribedWeeklyRewardTime", DaysAgo(8));
 		Play.Run("tap RTPurchasePanel.closeBtnTapped", "wait 0.5", "tap SLPlayerInfoController.inPurchaseStoreBtnTapped");
 		Assert.True(weekly.GetRewardBtn.enabled);
