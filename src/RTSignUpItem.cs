@@ -121,7 +121,7 @@ public class RTSignUpItem : MonoBehaviour
 
         int signUpTimes = PlayerPrefs.GetInt("signUpTimes", 0);
 
-        // signUpTimes counts claims in order, so with 3 claims, cells 0, 1 and 2 show as received.
+        // signUpTimes records how far claims have reached, so with 3, cells 0, 1 and 2 show as received.
         if (signUpTimes > dayIndex)
         {
             isRewardReceived = true;
@@ -142,6 +142,7 @@ public class RTSignUpItem : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("SignUpDone", 0) == 1
             || isRewardReceived
+            || !isCurrGetRewardDay
             )
         {
             string message = SDGameManager.T("DAILY_SIGNUP_DONE");
@@ -156,7 +157,7 @@ public class RTSignUpItem : MonoBehaviour
             int signUpTimes = PlayerPrefs.GetInt("signUpTimes", 0);
             // The claim count rises only after the currency has been granted; initSignUpItem then
             // marks this cell as received.
-            PlayerPrefs.SetInt("signUpTimes", signUpTimes + 1);
+            PlayerPrefs.SetInt("signUpTimes", Mathf.Max(signUpTimes, dayIndex + 1));
 
             initSignUpItem();
         }
@@ -164,7 +165,7 @@ public class RTSignUpItem : MonoBehaviour
         {
             getGem(rewardNum);
             int signUpTimes = PlayerPrefs.GetInt("signUpTimes", 0);
-            PlayerPrefs.SetInt("signUpTimes", signUpTimes + 1);
+            PlayerPrefs.SetInt("signUpTimes", Mathf.Max(signUpTimes, dayIndex + 1));
 
             initSignUpItem();
         }
