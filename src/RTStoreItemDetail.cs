@@ -234,7 +234,7 @@ public class RTStoreItemDetail : MonoBehaviour
                 // This table rarity only feeds the badge text. The frame still uses
                 // equipItem.itemRarity.
                 int materialRarity = PersistentSingleton<SDDataManager>.Instance.getInteger(dataDic["rarity"]);
-                itemType.text = "药水";
+                itemType.text = "材料";
 
                 // Later assignments override earlier ones: default text first, then badge text,
                 // then the id-range text.
