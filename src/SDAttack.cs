@@ -63,6 +63,7 @@ public class SDAttack : SDBasicSkillController
 
 		Debug.Log(performer.name + " cause " + damage + " damage to " + target.name);
 		target._hpController.isCriDmg = isCausedCriDmg;
+		Number hpBeforeHit = target._hpController.CurrentHp;
 		target._hpController.getDamaged(damage,true);
 
 
@@ -71,9 +72,9 @@ public class SDAttack : SDBasicSkillController
 		//============================//
 		if(target.getUnitDmgReflection() != 0)
 		{
-			// CurrentHp is read after getDamaged above. For example, damage 200, HP 500 and
+			// CurrentHp is read before getDamaged above. For example, damage 200, HP 500 and
 			// reflection 20 send back 40.
-			Number reflectionDamage = (damage <  target._hpController.CurrentHp ? damage : (Number)target._hpController.CurrentHp)
+			Number reflectionDamage = (damage <  hpBeforeHit ? damage : hpBeforeHit)
 				* (float)target.getUnitDmgReflection()/100.0f;
 			// A miss or an invisible target deals zero, so nothing is reflected.
 			if(reflectionDamage > Number.Zero)
