@@ -299,7 +299,7 @@ public class SDBattleUnit : MonoBehaviour
         Number hpRegenPerTurn = Number.Zero;
         int relicType = 0;
         string name = string.Empty;
-        _heroController._armor.initData(id, hp, str, def, speed, cri, criDmg, dodge, dmgReduction,
+        _heroController._relic.initData(id, hp, str, def, speed, cri, criDmg, dodge, dmgReduction,
         dmgReflection, goldRate, mgDamage, mgRate, mp, hpRegenPerTurn, relicType, name);
     }
 
