@@ -172,19 +172,19 @@ public class SDBonus : MonoBehaviour
 		// This is the default rarity spread. The level bands below replace it.
 		rarity = PersistentSingleton<SDDataManager>.Instance.getRandomRarityByProb(0.6f, 0.36f, 0.04f, 0f, 0f);
 
-		if (currentLevel > 101 && currentLevel < 201)
+		if (currentLevel >= 101 && currentLevel < 201)
 		{
 			rarity = PersistentSingleton<SDDataManager>.Instance.getRandomRarityByProb(0.21f, 0.4f, 0.36f, 0.03f, 0f);
 		}
-		else if (currentLevel > 201 && currentLevel < 301)
+		else if (currentLevel >= 201 && currentLevel < 301)
 		{
 			rarity = PersistentSingleton<SDDataManager>.Instance.getRandomRarityByProb(0.21f, 0.4f, 0.36f, 0.03f, 0f);
 		}
-		else if (currentLevel > 301 && currentLevel < 401)
+		else if (currentLevel >= 301 && currentLevel < 401)
 		{
 			rarity = PersistentSingleton<SDDataManager>.Instance.getRandomRarityByProb(0f, 0.21f, 0.4f, 0.36f, 0.03f);
 		}
-		else if (currentLevel > 401 && currentLevel < 501)
+		else if (currentLevel >= 401 && currentLevel < 501)
 		{
 			rarity = PersistentSingleton<SDDataManager>.Instance.getRandomRarityByProb(0f, 0f, 0.6f, 0.36f, 0.04f);
 		}
