@@ -33,6 +33,12 @@ public class SDDaggerToss : SDBasicSkillController
         damageArr [0] = Random.Range (0, remainEnemyCount);
         damageArr [1] = Random.Range (0, remainEnemyCount);
         damageArr [2] = Random.Range (0, remainEnemyCount);
+        SDBattleUnit[] targets = new SDBattleUnit[3];
+        if (remainEnemyCount != 0) {
+            for (int t = 0; t < 3; t++) {
+                targets [t] = _apController._battleManager.remainingEnermyUnits [damageArr [t]];
+            }
+        }
         // damageNum[i] counts how many of the three picks chose the same enemy as pick i.
         damageNum [0] = 1;
         if (damageArr [1] == damageArr [0]) {
@@ -84,8 +90,8 @@ public class SDDaggerToss : SDBasicSkillController
                 }
             }
 
-            if (_apController._battleManager.remainingEnermyUnits.Count != 0) {
-                SDBattleUnit enemy2 = _apController._battleManager.remainingEnermyUnits [damageArr [i]];
+            SDBattleUnit enemy2 = targets [i];
+            if (enemy2 != null && _apController._battleManager.remainingEnermyUnits.Contains (enemy2)) {
 
                 int damage = damageCaused (performer, enemy2) * damageNum [i];
                 Debug.Log (performer.name + " cause " + damage + " damage to " + enemy2.name);
