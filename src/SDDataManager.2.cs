@@ -341,11 +341,11 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager> {
 	public void addEquip(SDConstants.EquipType type, int id, int lv, int equipType, int num=1){
 		// Any other equipment type adds nothing.
 		if (type == SDConstants.EquipType.Armor) {
-			addArmor (id, lv, equipType, num);
+			addArmor (id, lv, 0, equipType, num);
 		} else if (type == SDConstants.EquipType.Handheld) {
-			addHandheld (id, lv, equipType, num);
+			addHandheld (id, lv, 0, equipType, num);
 		} else if (type == SDConstants.EquipType.Stone) {
-			addStone (id, lv, equipType, num);
+			addStone (id, lv, 0, equipType, num);
 		}
 	}
 	public void addArmor(int id, int lv, int upLv, int type, int num=1){
@@ -373,6 +373,7 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager> {
 			data.lv = lv;
 			data.num = num;
 			data.index = indexNeed;
+			data.upLv = upLv;
 			data.armorType = type;
 			playerData.armors.Add (data);
 			playerData.Set_armors ();
@@ -397,6 +398,7 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager> {
 			data.lv = lv;
 			data.num = num;
 			data.handheldType = type;
+			data.upLv = upLv;
 			data.index = indexNeed;
 			playerData.handhelds.Add (data);
 			playerData.Set_handhelds ();
@@ -421,6 +423,7 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager> {
 			data.lv = lv;
 			data.num = num;
 			data.index = indexNeed;
+			data.upLv = upLv;
 			data.stoneType = type;
 			playerData.stones.Add (data);
 			playerData.Set_stones ();
@@ -450,7 +453,7 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager> {
 		for (int i = 0; i < list.Count; i++) {
 			var record = list [i];
 			if (getInteger (record ["id"]) == equipId) {
-				resultLv = getInteger(record["level"])+upLv;
+				resultLv = getInteger(record["level"]);
 				break;
 			}
 		}
@@ -463,7 +466,7 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager> {
 		for (int i = 0; i < list.Count; i++) {
 			var record = list [i];
 			if (getInteger (record ["id"]) == equipId) {
-				resultLv = getInteger(record["level"])+upLv;
+				resultLv = getInteger(record["level"]);
 				break;
 			}
 		}
@@ -476,7 +479,7 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager> {
 		for (int i = 0; i < list.Count; i++) {
 			var record = list [i];
 			if (getInteger (record ["id"]) == equipId) {
-				resultLv = getInteger(record["level"])+upLv;
+				resultLv = getInteger(record["level"]);
 				break;
 			}
 		}
