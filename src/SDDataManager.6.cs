@@ -110,7 +110,7 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
         }
         // An off-hand with the same id as the main hand is not counted a second time. The same
         // applies to a second stone that matches the first.
-        if (heroToFire.equipedSlaveHand != null && heroToFire.equipedSlaveHand.equipId != 0 && heroToFire.equipedMasterHand.equipId != heroToFire.equipedSlaveHand.equipId&& 
+        if (heroToFire.equipedSlaveHand != null && heroToFire.equipedSlaveHand.equipId != 0 && (heroToFire.equipedMasterHand == null || heroToFire.equipedMasterHand.equipId != heroToFire.equipedSlaveHand.equipId)&& 
             checkHandheldInUnequipedHandhelds(heroToFire.equipedSlaveHand.equipId, heroToFire.equipedSlaveHand.equipUpLv) == false) {
             checkUnequipHandheldNum++;
         }
@@ -118,7 +118,7 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
             checkStoneInUnequipedStones(heroToFire.equipedStone1.equipId, heroToFire.equipedStone1.equipUpLv) == false) {
             checkUnequipStoneNum++;
         }
-        if (heroToFire.equipedStone2 != null && heroToFire.equipedStone2.equipId != 0 && heroToFire.equipedStone1.equipId != heroToFire.equipedStone2.equipId && 
+        if (heroToFire.equipedStone2 != null && heroToFire.equipedStone2.equipId != 0 && (heroToFire.equipedStone1 == null || heroToFire.equipedStone1.equipId != heroToFire.equipedStone2.equipId) && 
             checkStoneInUnequipedStones(heroToFire.equipedStone2.equipId, heroToFire.equipedStone2.equipUpLv) == false) {
             checkUnequipStoneNum++;
         }
@@ -756,7 +756,7 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
                 valueStr = string.Empty + new Number(fixValue);
             }
 
-            afterStr = string.Format(des, string.Empty + new Number(percentValue), string.Empty + new Number(fixValue));
+            afterStr = string.Format(des, percentStr, valueStr);
         }
 
         return afterStr;
