@@ -728,30 +728,32 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
     }
     public IEnumerator CompareTime()
     {
-        WWW www = new WWW(timeURL);
+        using (WWW www = new WWW(timeURL))
+        {
 
-        // Yields each frame until the request finishes.
-        while (!www.isDone)
-        {
-            yield return www;
-        }
-        // The reply must hold at least the 19 characters of "yyyy-MM-dd HH:mm:ss". Shorter or
-        // empty replies are ignored without a warning.
-        if (www.text.Length > 18)
-        {
-            string timeStr = www.text.Substring(0, 19);
-            // ParseExact throws if the first 19 characters do not match the format, which ends the
-            // coroutine.
-            DateTime ntpTime = DateTime.ParseExact(timeStr, "yyyy-MM-dd HH:mm:ss", CultureInfo.CurrentCulture);
-            DateTime now = getMyCurrTime();
-            TimeSpan diff = now.Subtract(ntpTime);
-            Debug.Log("Robin nettime:" + ntpTime.ToString() + " compare:" + diff.TotalSeconds);
-            // A warning appears when the device clock differs from the server time by 600 seconds
-            // (ten minutes) or more, in either direction.
-            if (diff.TotalSeconds >= 600 || diff.TotalSeconds <= -600)
+            // Yields each frame until the request finishes.
+            while (!www.isDone)
             {
-                string des = SDGameManager.T("检测到本地时间异常，可能会对游戏造成问题。");
-                SLPopoutController.CreatePopoutAlert("", des, 901, true, SLPopoutController.PopoutWindowAlertType.ConfrimMessage);
+                yield return www;
+            }
+            // The reply must hold at least the 19 characters of "yyyy-MM-dd HH:mm:ss". Shorter or
+            // empty replies are ignored without a warning.
+            if (www.text.Length > 18)
+            {
+                string timeStr = www.text.Substring(0, 19);
+                // ParseExact throws if the first 19 characters do not match the format, which ends the
+                // coroutine.
+                DateTime ntpTime = DateTime.ParseExact(timeStr, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+                DateTime now = getMyCurrTime();
+                TimeSpan diff = now.Subtract(ntpTime);
+                Debug.Log("Robin nettime:" + ntpTime.ToString() + " compare:" + diff.TotalSeconds);
+                // A warning appears when the device clock differs from the server time by 600 seconds
+                // (ten minutes) or more, in either direction.
+                if (diff.TotalSeconds >= 600 || diff.TotalSeconds <= -600)
+                {
+                    string des = SDGameManager.T("检测到本地时间异常，可能会对游戏造成问题。");
+                    SLPopoutController.CreatePopoutAlert("", des, 901, true, SLPopoutController.PopoutWindowAlertType.ConfrimMessage);
+                }
             }
         }
     }
