@@ -162,7 +162,7 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
         // 修复最高城堡等级
         setLastMainCastleMaxLevel();
         // 修复排序问题
-        playerData.materialUnlockedNum = SDConstants.materialItemsStartNum;
+        if (playerData.materialUnlockedNum < SDConstants.materialItemsStartNum) playerData.materialUnlockedNum = SDConstants.materialItemsStartNum;
         // 修复装备位置
         Debug_Equips_Bug();
         // 新任务系统 & 修复新主线任务完成后和NPC状态没有再刷新的问题
@@ -551,7 +551,7 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
     {
         if (playerData.npcs.Count < SDConstants.npcsNum)
         {
-            for (int i = 0; i < SDConstants.npcsNum; ++i)
+            for (int i = playerData.npcs.Count; i < SDConstants.npcsNum; ++i)
             {
                 // NPC keys run from NPC1 to NPCn.
                 GDENpcData npcData = new GDENpcData("NPC" + (i + 1));
@@ -617,7 +617,7 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
     {
         if (playerData.relics != null && playerData.relics.Count < SDConstants.elfStoreStoneNum)
         {
-            for (int i = 0; i < SDConstants.elfStoreStoneNum; ++i)
+            for (int i = playerData.relics.Count; i < SDConstants.elfStoreStoneNum; ++i)
             {
                 // Relic keys start at Relic0, but ids start at 10001. For example, i = 0 gives
                 // Relic0 with id 10001.
