@@ -646,7 +646,10 @@ public class SDHomeScene : MonoBehaviour {
 			// reward.
 			string lastCalTime = PlayerPrefs.GetString("lastDispatchCalculateTime", PersistentSingleton<SDDataManager>.Instance.getMyCurrTime().ToString());
 
-			DateTime dt = System.Convert.ToDateTime(lastCalTime);
+			DateTime dt;
+			if(!DateTime.TryParse(lastCalTime, out dt)){
+				dt = PersistentSingleton<SDDataManager>.Instance.getMyCurrTime();
+			}
 			DateTime dToday = PersistentSingleton<SDDataManager>.Instance.getMyCurrTime();
 			TimeSpan tsLast  = new TimeSpan(dt.Ticks);
 			TimeSpan tsToday = new TimeSpan(dToday.Ticks);
@@ -657,7 +660,7 @@ public class SDHomeScene : MonoBehaviour {
 			if(tsTemp.TotalSeconds>3600*dispathTimeMax){
 				availableTimeSeconds = 3600*dispathTimeMax;
 			}else{
-				availableTimeSeconds = (int)tsTemp.TotalSeconds;  //单位秒
+				availableTimeSeconds = Mathf.Max(0, (int)tsTemp.TotalSeconds);  //单位秒
 			}
 			//可用挖矿时间 单位 秒
 			int availableTime = availableTimeSeconds;
@@ -692,7 +695,10 @@ public class SDHomeScene : MonoBehaviour {
 
 		string lastCalTime = PlayerPrefs.GetString("lastDispatchCalculateTime", PersistentSingleton<SDDataManager>.Instance.getMyCurrTime().ToString());
 
-		DateTime dt = System.Convert.ToDateTime(lastCalTime);
+		DateTime dt;
+		if(!DateTime.TryParse(lastCalTime, out dt)){
+			dt = PersistentSingleton<SDDataManager>.Instance.getMyCurrTime();
+		}
 		DateTime dToday = PersistentSingleton<SDDataManager>.Instance.getMyCurrTime();
 		TimeSpan tsLast  = new TimeSpan(dt.Ticks);
 		TimeSpan tsToday = new TimeSpan(dToday.Ticks);
@@ -701,7 +707,7 @@ public class SDHomeScene : MonoBehaviour {
 		if(tsTemp.TotalSeconds>3600*dispathTimeMax){
 			availableTimeSeconds = 3600*dispathTimeMax;
 		}else{
-			availableTimeSeconds = (int)tsTemp.TotalSeconds;  //单位秒
+			availableTimeSeconds = Mathf.Max(0, (int)tsTemp.TotalSeconds);  //单位秒
 		}
 		return availableTimeSeconds;
 	}
