@@ -108,7 +108,7 @@ public class SDLevelSelect : MonoBehaviour
 		content.localPosition = Vector3.zero;
 		int lv = PersistentSingleton<SDDataManager>.Instance.GetMaxPassLevel ();
 		if (lv >= currentIndex * 100 + 1 && lv <= (currentIndex + 1) * 100) {
-			float v = lv % 100 / (float)100;
+			float v = (lv - currentIndex * 100) / (float)100;
 			if (v > 1)
 				v = 1;
 			if (v < 0)
