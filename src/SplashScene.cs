@@ -21,6 +21,7 @@ public class SplashScene : MonoBehaviour
         // Resumes after the first frame renders, then waits 0.4 s more.
         yield return new WaitForEndOfFrame();
         yield return new WaitForSeconds(0.4f);
+        LoadFirstScreen();
     }
 
 }
