@@ -96,7 +96,7 @@ public class bajian : MonoBehaviour {
 						jian.color = new Color (200f / 255f, 200f / 255f, 200f / 255f, 255f);
 					}
 				} else if (timm < 4.5f) {
-					if (!anims.IsName ("bj5")) {
+					if (!late && !anims.IsName ("bj5")) {
 						late = true;
 						light.SetActive (true);
 						anima.CrossFade ("bj5",0.05f);
