@@ -18,6 +18,8 @@ public class NativeAdDemo : MonoBehaviour
 
     public Sprite targetSprite;
 
+    private Texture2D lastIconTexture;
+    private Sprite lastIconSprite;
 
     public void PresentNativeAd()
     {
@@ -36,8 +38,11 @@ public class NativeAdDemo : MonoBehaviour
             actionText.text = nativeAd.actionLanguageText == String.Empty?"立即下载":nativeAd.actionLanguageText;
 
             adNameText.text = nativeAd.adName;
+            if (lastIconSprite != null) Destroy(lastIconSprite);
+            if (lastIconTexture != null) Destroy(lastIconTexture);
             // With no icon path, this blank 149x163 texture is still turned into the sprite.
             Texture2D icontexture = new Texture2D(149, 163);
+            lastIconTexture = icontexture;
             Debug.Log("广告位：" + MobGiAdDemoScript.NativeAdBlockid + "：要使用的icon图片本地地址!" + nativeAd.iconLocalURL);
             byte[] byteArray;
             // Only an empty path is checked; a path to a missing file makes ReadAllBytes throw and
@@ -56,6 +61,7 @@ public class NativeAdDemo : MonoBehaviour
             }
 
             Sprite spr = Sprite.Create(icontexture, new Rect(0, 0, icontexture.width, icontexture.height), new Vector2(0.5f, 0.5f));
+            lastIconSprite = spr;
 
             this.targetSprite = spr;
 
