@@ -96,7 +96,7 @@ public class bajian : MonoBehaviour
                 }
                 else if (timm < 4.5f)
                 {
-                    if (!info.IsName("bj5"))
+                    if (!late && !info.IsName("bj5"))
                     {
                         late = true;
                         light.SetActive(true);
