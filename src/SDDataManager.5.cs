@@ -459,7 +459,11 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
     {
         int addSeconds = 0;
 
-        DateTime lastTime = Convert.ToDateTime(PlayerPrefs.GetString("lastDispatchCalculateTime", getMyCurrTime().ToString()));
+        DateTime lastTime;
+        if (!DateTime.TryParse(PlayerPrefs.GetString("lastDispatchCalculateTime", getMyCurrTime().ToString()), out lastTime))
+        {
+            lastTime = getMyCurrTime();
+        }
         DateTime currTime = getMyCurrTime();
         TimeSpan lastCountdown = new TimeSpan(lastTime.Ticks);
         TimeSpan currCountdown = new TimeSpan(currTime.Ticks);
@@ -471,7 +475,7 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
         }
         else
         {
-            addSeconds = (int)sub.TotalSeconds;
+            addSeconds = Mathf.Max(0, (int)sub.TotalSeconds);
         }
 
         return addSeconds;

@@ -130,6 +130,11 @@ public class EconomyTests
 		PlayerPrefs.SetString("lastDispatchCalculateTime", DateTime.Now.AddHours(-1).ToString());
 		Play.Run("tap RTDispatchPanel.initDispatchPanel");
 		Assert.InRange(Data.getWoodNum() - wood, 3600, 3602);
+		// A clock set back an hour takes no wood away.
+		wood = Data.getWoodNum();
+		PlayerPrefs.SetString("lastDispatchCalculateTime", DateTime.Now.AddHours(1).ToString());
+		Play.Run("tap RTDispatchPanel.initDispatchPanel");
+		Assert.InRange(Data.getWoodNum() - wood, 0, 2);
 
 		string screen = Play.Run("tap RTDispatchMission#1.upgradeBtnTapped", "show");
 		Assert.Equal(2, Data.getWoodMineLv());
