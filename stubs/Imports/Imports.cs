@@ -1,6 +1,6 @@
 // Stand-in for the namespaces of plugins the game's files import and use nothing from (SDUtils,
 // SleekRender, Respawn's GUI Animator, MasterAudio, GameAnalytics, SDPayment) and for the six type
-// names of the Anti-Cheat Toolkit that SDDataManager.7.cs aliases and never uses. Only what makes
+// names of the Anti-Cheat Toolkit that SDDataManager.HeroStatsAndTime.cs aliases and never uses. Only what makes
 // those using lines compile. Not the makers' code.
 
 namespace SDUtils
