@@ -129,7 +129,7 @@ public class RTCongressPanel : MonoBehaviour
 
 				// The int overload excludes its maximum, so the index is 0..Count-1. Two NPCs can
 				// draw the same quest.
-				int targetIndex = (int)UnityEngine.Random.Range (0, allTargets.Count);
+				int targetIndex = UnityEngine.Random.Range (0, allTargets.Count);
 				Dictionary<string, string> targetData = allTargets [targetIndex];
 
 				int targetId = PersistentSingleton<SDDataManager>.Instance.getInteger(targetData["id"]);

@@ -207,7 +207,7 @@ public class RTHirePanel : MonoBehaviour
             int randomIndex = unlockedCareers[UnityEngine.Random.Range(0, unlockedCareersCount)];
 
             Number expNestedInThisLevel = getRandomExpByLevel(PersistentSingleton<SDDataManager>.Instance.getMaxCareerLv(randomIndex));
-            int levelFromExp = PersistentSingleton<SDDataManager>.Instance.getLevelByExp((Number)expNestedInThisLevel);
+            int levelFromExp = PersistentSingleton<SDDataManager>.Instance.getLevelByExp(expNestedInThisLevel);
             int star = getStarNumByLevel(levelFromExp, mainCastleLevel);
             // The id encodes career * 100000 plus a band of 20000 per star. Example: career 2 with
             // star 3 gives an id from 240000 to 259999.

@@ -240,7 +240,7 @@ public class SDBattleUnit : MonoBehaviour
         this.unityHashcode = heroHashcode;
         // The saved hero record supplies the potion bonuses and exp. Stars come from the table row
         // chosen by starNumUpgradeTimes.
-        GDEHeroData gdeHero = (GDEHeroData)PersistentSingleton<SDDataManager>.Instance.GetHeroOwnedByHashcode(heroHashcode);
+        GDEHeroData gdeHero = PersistentSingleton<SDDataManager>.Instance.GetHeroOwnedByHashcode(heroHashcode);
         int heroid = PersistentSingleton<SDDataManager>.Instance.getHeroIdByHashCode(heroHashcode);
 
         SDHero hero = gameObject.AddComponent<SDHero>();

@@ -100,21 +100,21 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
             ROHeroData warrior = new ROHeroData();
             int[] glevel = new int[] { 1, 10, 36, 66, 240 };
             warrior.starNum = level + starNumUpgradeTimes;
-            warrior.def = (int)0;
+            warrior.def = 0;
             // At level 1 this is 100 + Rand(12, 15), giving hp 112 to 114.
             warrior.hp = new Number("" + (100 + Rand(level * 12, level * 15, id, 1)));
             warrior.str = new Number("" + Rand(level * 10, level * 20 + 10, id, 2));
             warrior.speed = 200  + Rand(level, level * 2 + 1, id, 3);
             warrior.cri = 3 + Rand(level, level * 2, id, 4);
             warrior.criDmg = 30 + Rand(level * 2, level * 3, id, 5);
-            warrior.dodge = (int)0;
+            warrior.dodge = 0;
             // The float overload is chosen here because level*20 - 1 is an int while level * 22 is
             // too, so this is the int overload: at level 1 it gives 19, 20 or 21.
-            warrior.dmgReduction = (int)Rand((level*20)-1, level * 22, id, 6);
-            warrior.dmgReflection = (int)0;
+            warrior.dmgReduction = Rand((level*20)-1, level * 22, id, 6);
+            warrior.dmgReflection = 0;
             warrior.goldRate = new Number("" + glevel[level - 1]);
             warrior.mgDamage = Number.Zero;
-            warrior.mgRate = (int)0;
+            warrior.mgRate = 0;
             warrior.mp = new Number("" + (3 + Rand(level * 2, level * 3, id, 7)));
             warrior.hpRegenPerTurn = Number.Zero;
             warrior.name = "Brave Keith";
@@ -139,11 +139,11 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
             priest.cri = 2 + Rand(level * 5, level * 7, id, 4);
             priest.criDmg = 30 + Rand(level * 10, level * 12, id, 5);
             priest.dodge = 14 + Rand(level, level * 2, id, 6);
-            priest.dmgReduction = (int)0;
-            priest.dmgReflection = (int)0;
+            priest.dmgReduction = 0;
+            priest.dmgReflection = 0;
             priest.goldRate = new Number("" + glevel[level - 1]);
             priest.mgDamage = Number.Zero;
-            priest.mgRate = (int)0;
+            priest.mgRate = 0;
             priest.mp = new Number("" + (6 + Rand(level * 3, level * 4, id, 7)));
             priest.hpRegenPerTurn = Number.Zero;
             priest.name = "Vampire Tagore";
@@ -163,16 +163,16 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
             // level 1 it gives 20 + 2..4.5, so str is 22 to 24.
             warrior.str = new Number("" + (int)(20 + Rand(level * 2, level * 3.5f+1, id, 2)));
             warrior.speed = 300 + Rand(level, level * 2 + 1, id, 3);
-             warrior.cri = (int)0;
-            warrior.criDmg = (int)100;
-            warrior.dodge = (int)2;
-            warrior.dmgReduction = (int)0;
+             warrior.cri = 0;
+            warrior.criDmg = 100;
+            warrior.dodge = 2;
+            warrior.dmgReduction = 0;
             // The upper bound is exclusive, so this always gives exactly level * 20, which is 20
             // at level 1.
-            warrior.dmgReflection =(int) Rand(level * 20, level * 20 + 1, id, 4);
+            warrior.dmgReflection =Rand(level * 20, level * 20 + 1, id, 4);
             warrior.goldRate = new Number("" + glevel[level - 1]);
             warrior.mgDamage = Number.Zero;
-            warrior.mgRate = (int)0;
+            warrior.mgRate = 0;
             // At level 1 this rolls 1 to 6 with no base added.
             warrior.mp = new Number("" + Rand(level, level * 2 + 5, id, 5));
             warrior.hpRegenPerTurn = new Number("" + Rand(level * 2, level * 4 + 1, id, 6));
@@ -193,12 +193,12 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
             warrior.speed = 290 + Rand(level, level * 2 + 1, id, 3);
             warrior.cri = 10 + Rand(level*2, level * 3, id, 4);
             warrior.criDmg = 198 + Rand(level * 3, level * 5, id, 5);
-            warrior.dodge = (int)0;
-            warrior.dmgReduction = (int)0;
-            warrior.dmgReflection = (int)0;
+            warrior.dodge = 0;
+            warrior.dmgReduction = 0;
+            warrior.dmgReflection = 0;
             warrior.goldRate = new Number("" + glevel[level - 1]);
             warrior.mgDamage = Number.Zero;
-            warrior.mgRate = (int)0;
+            warrior.mgRate = 0;
             warrior.mp = new Number("" + (6+Rand(level , level * 2, id, 6)));
             warrior.hpRegenPerTurn = Number.Zero;
             warrior.name = "Aya The Ranger";
@@ -218,14 +218,14 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
             warrior.str = new Number("" + Rand(level*15,level*25+1, id, 1));
             // At level 1, 280 + Rand(1, 3) + 10 gives speed 291 or 292.
             warrior.speed = 280 + Rand(level, level * 2 + 1, id, 2)+10;
-            warrior.cri = (int)0;
-            warrior.criDmg = (int)100;
-            warrior.dodge = (int)0;
-            warrior.dmgReduction = (int)0;
-            warrior.dmgReflection = (int)0;
+            warrior.cri = 0;
+            warrior.criDmg = 100;
+            warrior.dodge = 0;
+            warrior.dmgReduction = 0;
+            warrior.dmgReflection = 0;
             warrior.goldRate = new Number("" + glevel[level - 1]);
             warrior.mgDamage = new Number("" + (40+Rand(level*6,level*10, id, 3)));
-            warrior.mgRate = (int)180;
+            warrior.mgRate = 180;
             warrior.mp = new Number("" + (1 + Rand(level * 4, level * 5, id, 4)));
             warrior.hpRegenPerTurn = Number.Zero;
             warrior.name = "Mage Beca";
@@ -238,7 +238,7 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
             // begin with more stars.
             ROHeroData returnData =new ROHeroData();
             returnData.starNum=level+ starNumUpgradeTimes;
-            returnData.def = (int)0;
+            returnData.def = 0;
             // The gender roll uses key 11, and the dodge bonus roll further down also uses key 11
             // with the same 0..99 range. Both draws therefore return the same number for a given
             // id: any hero whose value is above 80 is also male.
@@ -262,13 +262,13 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
                 returnData.speed = 100+Rand(level,level*2+1, id, 3);
                 returnData.cri =  3+Rand(level,level*2, id, 4);
                 returnData.criDmg=30+ Rand(level*2,level*3, id, 5);
-				returnData.dodge=(int)0;
+				returnData.dodge=0;
                 // At level 1, Rand(0, 3) gives 0 to 2 damage reduction.
-                returnData.dmgReduction=(int) Rand(level - 1, level * 3, id, 6);
-                   returnData.dmgReflection= (int)0;
+                returnData.dmgReduction=Rand(level - 1, level * 3, id, 6);
+                   returnData.dmgReflection= 0;
                 returnData.goldRate = new Number("" + glevel[level - 1]);
 					returnData.mgDamage= Number.Zero;
-					returnData.mgRate= (int)0;
+					returnData.mgRate= 0;
 				returnData.mp= new Number(""+(3 + Rand(level, level * 2, id, 7)));
                 returnData.hpRegenPerTurn = Number.Zero;
             }
@@ -280,14 +280,14 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
                 returnData.hp = new Number("" + (5 + level * 5));
                 returnData.str = new Number(""+Rand(level,level*2+1, id, 1));
                 returnData.speed =100+ Rand(level, level * 2+1, id, 2)+10;
-                returnData.cri = (int)0;
-                returnData.criDmg = (int)100;
-				returnData.dodge=(int)0;
-                returnData.dmgReduction = (int)0;
-				returnData.dmgReflection = (int)0;
+                returnData.cri = 0;
+                returnData.criDmg = 100;
+				returnData.dodge=0;
+                returnData.dmgReduction = 0;
+				returnData.dmgReflection = 0;
                 returnData.goldRate = new Number("" + glevel[level - 1]) ;
 				returnData.mgDamage= new Number("" + (1 + Rand(level * 4, level * 6, id, 3)));
-                returnData.mgRate = (int)0;
+                returnData.mgRate = 0;
 				returnData.mp= new Number("" + (1 + Rand(level * 4, level * 6, id, 4)));
                 returnData.hpRegenPerTurn = Number.Zero;
             }
@@ -297,14 +297,14 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
                 returnData.hp = new Number("" + (5 + Rand(level * 4,level *6, id, 1)));
                 returnData.str = new Number("" + Rand(level,level*2+1, id, 2));
                 returnData.speed = 150 + Rand(level * 10, level * 15, id, 3);
-                returnData.cri = (int)0;
-                returnData.criDmg = (int)100;
-				returnData.dodge=(int)0;
-                returnData.dmgReduction = (int)0;
-				returnData.dmgReflection= (int)0;
+                returnData.cri = 0;
+                returnData.criDmg = 100;
+				returnData.dodge=0;
+                returnData.dmgReduction = 0;
+				returnData.dmgReflection= 0;
                 returnData.goldRate = new Number("" + glevel[level - 1]);
                 returnData.mgDamage = new Number("" + (5 + Rand(level, level * 2 + 1, id, 4)));
-                returnData.mgRate = (int)0;
+                returnData.mgRate = 0;
 				returnData.mp= new Number("" + (6 + Rand(level * 4, level * 5+1, id, 5)));
                 returnData.hpRegenPerTurn = Number.Zero;
             }
@@ -316,12 +316,12 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
                 returnData.speed = 130+Rand(level,level*2+1, id, 3);
                 returnData.cri = 2+Rand(level,level*2, id, 4);
                 returnData.criDmg = 20 + Rand(level * 3, level * 5, id, 5);
-				returnData.dodge=(int)0;
-                returnData.dmgReduction = (int)0;
-				returnData.dmgReflection= (int)0;
+				returnData.dodge=0;
+                returnData.dmgReduction = 0;
+				returnData.dmgReflection= 0;
                 returnData.goldRate = new Number("" + glevel[level - 1]);
 				returnData.mgDamage= Number.Zero;
-					returnData.mgRate= (int)0;
+					returnData.mgRate= 0;
 					returnData.mp= new Number("" + (3 + Rand(level , level * 2, id, 6)));
                 returnData.hpRegenPerTurn = Number.Zero;
             }
@@ -331,14 +331,14 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
                 returnData.hp = new Number("" + (7 + Rand(level * 6,level * 8, id, 1)));
                 returnData.str = new Number("" + (2 + Rand(level, level * 2+1, id, 2)));
                 returnData.speed = 100 + Rand(level, level * 2 + 1, id, 3);
-                returnData.cri = (int)0;
-                returnData.criDmg = (int)100;
-				returnData.dodge=(int)0;
-                returnData.dmgReduction= (int)0;
+                returnData.cri = 0;
+                returnData.criDmg = 100;
+				returnData.dodge=0;
+                returnData.dmgReduction= 0;
 					returnData.dmgReflection = Rand( level, level * 2 + 1, id, 4);
                 returnData.goldRate = new Number("" + glevel[level - 1]) ;
 					returnData.mgDamage= Number.Zero;
-					returnData.mgRate= (int)0;
+					returnData.mgRate= 0;
 					returnData.mp = new Number("" + Rand(level, level * 2 + 1, id, 5));
                 returnData.hpRegenPerTurn = new Number(""+Rand(level, level * 2 + 1, id, 6));
             }
@@ -353,11 +353,11 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
                 returnData.cri = 2+Rand(level * 3, level * 4, id, 4);
                 returnData.criDmg = 20 + Rand(level * 10, level * 12, id, 5);
                 returnData.dodge = 3 + Rand(level, level * 2, id, 6);
-                returnData.dmgReduction = (int)0;
-				returnData.dmgReflection = (int)0;
+                returnData.dmgReduction = 0;
+				returnData.dmgReflection = 0;
                 returnData.goldRate = new Number("" + glevel[level - 1]) ;
 					returnData.mgDamage= Number.Zero;
-					returnData.mgRate= (int)0;
+					returnData.mgRate= 0;
 					returnData.mp= new Number("" + (3 + Rand(level * 3, level * 4, id, 7)));
                 returnData.hpRegenPerTurn = Number.Zero;
             }
@@ -371,14 +371,14 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
                 returnData.str = new Number("" + Rand(level,level*2+1, id, 3));
                 returnData.speed = 100 + Rand(level, level * 2+1, id, 3);
                 // At level 1 crit stays 0; only higher bands roll it.
-                returnData.cri = level > 1 ? Rand(level, level*2+3, id, 4) :(int) 0;
+                returnData.cri = level > 1 ? Rand(level, level*2+3, id, 4) :0;
                 returnData.criDmg = 30 + Rand(level * 2, level * 3, id, 5);
-                returnData.dodge = (int)0;
-                returnData.dmgReduction =(int) 0;
-                    returnData.dmgReflection= (int)0;
+                returnData.dodge = 0;
+                returnData.dmgReduction =0;
+                    returnData.dmgReflection= 0;
                 returnData.goldRate = new Number("" + glevel[level - 1]);
 					returnData.mgDamage= Number.Zero;
-					returnData.mgRate= (int)0;
+					returnData.mgRate= 0;
 					returnData.mp= new Number("" + (1+Rand(level * 2, level * 3, id, 6)));
                 returnData.hpRegenPerTurn = Number.Zero;
             }   
@@ -390,12 +390,12 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
                 returnData.speed = 100 + Rand(level, level * 2 + 1, id, 3);
                     returnData.cri = 5 + Rand(level, level * 2, id, 4);
                 returnData.criDmg = 30 + Rand(level * 2, level * 3, id, 5);
-				returnData.dodge= (int)0;
+				returnData.dodge= 0;
                 returnData.dmgReduction = Rand(level - 1, level * 3, id, 6);
                   returnData.dmgReflection = Rand(level - 1, level * 3, id, 7);
                   returnData.goldRate = new Number("" + glevel[level - 1]);
 					returnData.mgDamage = new Number("" + Rand(level*2,level*3+5, id, 8));
-                returnData.mgRate= (int)0;
+                returnData.mgRate= 0;
 				returnData.mp= new Number("" + (8+Rand(level * 2, level * 3, id, 9)));
                 returnData.hpRegenPerTurn = Number.Zero;
             }
@@ -407,12 +407,12 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
                 returnData.speed = 100 + Rand(level, level * 2 + 1, id, 3);
                    returnData.cri = 1 + Rand(level, level * 2, id, 4);
                 returnData.criDmg = 30 + Rand(level * 2, level * 3, id, 5);
-                returnData.dodge = (int)0;
-				returnData.dmgReduction = (int)0;
-                    returnData.dmgReflection = (int)0;
+                returnData.dodge = 0;
+				returnData.dmgReduction = 0;
+                    returnData.dmgReflection = 0;
                 returnData.goldRate = new Number("" + glevel[level - 1]) ;
 					returnData.mgDamage = new Number("" + (10 + Rand(level * 5, level * 6+1, id, 6)));
-                returnData.mgRate = (int)0;
+                returnData.mgRate = 0;
 					returnData.mp= new Number("" + (3+Rand(level * 3, level * 5, id, 7)));
                 returnData.hpRegenPerTurn =  new Number("" + (1 + Rand(level, level * 2, id, 8)));
             }
