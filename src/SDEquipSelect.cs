@@ -82,7 +82,7 @@ public class SDEquipSelect : MonoBehaviour
 		}
 		if (isFull)
 		{
-			SLPopoutController.CreatePopoutMessage(SDGameManager.T("Inventory_Full_Rearrange"), 901);
+			SLPopoutController.CreatePopoutMessage(SDGameManager.T("Inventory_Full_Rearrange"), GlobalConstants.PopoutWindowAlert);
 			return;
 		}
 		if (_type == SDConstants.EquipType.Armor)
@@ -142,7 +142,7 @@ public class SDEquipSelect : MonoBehaviour
 		}
 		else
 		{
-			SLPopoutController.CreatePopoutMessage(SDGameManager.T("Inventory_Full_Rearrange"), 901);
+			SLPopoutController.CreatePopoutMessage(SDGameManager.T("Inventory_Full_Rearrange"), GlobalConstants.PopoutWindowAlert);
 			return;
 		}
 		heroDetail.InitHeroDetailPanel(heroHashcode);

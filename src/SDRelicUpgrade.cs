@@ -42,13 +42,13 @@ public class SDRelicUpgrade : MonoBehaviour
 	{
 		if (currentRelic.currentLv >= currentRelic.maxLv)
 		{
-			SLPopoutController.CreatePopoutMessage(SDGameManager.T("MAXLevel"), 901, null);
+			SLPopoutController.CreatePopoutMessage(SDGameManager.T("MAXLevel"), GlobalConstants.PopoutWindowAlert, null);
 			return;
 		}
 		Number price = getUpgradePrice(currentRelic);
 		if (PersistentSingleton<SDDataManager>.Instance.GetCoin() < price)
 		{
-			SLPopoutController.CreatePopoutMessage(SDGameManager.T("CoinsNotEnough"), 901, null);
+			SLPopoutController.CreatePopoutMessage(SDGameManager.T("CoinsNotEnough"), GlobalConstants.PopoutWindowAlert, null);
 			return;
 		}
 		PersistentSingleton<SDDataManager>.Instance.SubCoin(price);

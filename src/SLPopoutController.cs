@@ -83,7 +83,7 @@ public class SLPopoutController : MonoBehaviour
 		img.sprite = Resources.Load<Sprite>(sprite);
 	}
 
-	public static void CreatePopoutMessage(string message, int windowId = 901, string conPath = null)
+	public static void CreatePopoutMessage(string message, int windowId = GlobalConstants.PopoutWindowAlert, string conPath = null)
 	{
 		SLPopoutController popout = Create("PopoutMessage", conPath, string.Empty, message, false, PopoutWindowAlertType.ConfrimMessage, null);
 		popout.StartCoroutine(popout.IECloseMessage());
