@@ -36,10 +36,10 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
         // The state must be saved before InitState and restored after Range; dropping either step
         // would make every later UnityEngine.Random call in the game repeat the same sequence
         // after each roll.
-        var i = UnityEngine.Random.state;
+        var savedState = UnityEngine.Random.state;
         UnityEngine.Random.InitState(id + key);
         var result = UnityEngine.Random.Range(a, b);
-        UnityEngine.Random.state = i;
+        UnityEngine.Random.state = savedState;
         return result;
     }
 
@@ -49,10 +49,10 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
     /// </summary>
     public static float Rand(float a, float b, int id, int key)
     {
-        var i = UnityEngine.Random.state;
+        var savedState = UnityEngine.Random.state;
         UnityEngine.Random.InitState(id + key);
         var result = UnityEngine.Random.Range(a, b);
-        UnityEngine.Random.state = i;
+        UnityEngine.Random.state = savedState;
         return result;
     }
 

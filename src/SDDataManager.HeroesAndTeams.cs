@@ -51,11 +51,11 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
         Number addEquipFightMgDamage = Number.Zero;
 
         //直接读取表格
-        List<Dictionary<string, string>> _a = PersistentSingleton<SDDataManager>.Instance.ReadFromCSV("armor");
+        List<Dictionary<string, string>> armorTable = PersistentSingleton<SDDataManager>.Instance.ReadFromCSV("armor");
         // Both hand slots look up the "handheld" table, and both stone slots look up the "stone"
         // table.
-        List<Dictionary<string, string>> _b = PersistentSingleton<SDDataManager>.Instance.ReadFromCSV("handheld");
-        List<Dictionary<string, string>> _c = PersistentSingleton<SDDataManager>.Instance.ReadFromCSV("stone");
+        List<Dictionary<string, string>> handheldTable = PersistentSingleton<SDDataManager>.Instance.ReadFromCSV("handheld");
+        List<Dictionary<string, string>> stoneTable = PersistentSingleton<SDDataManager>.Instance.ReadFromCSV("stone");
         //检测是否装备了护甲
         if (hero.equipedArmor != null && hero.equipedArmor.equipId != 0)
         {
@@ -64,9 +64,9 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
             int equipId = hero.equipedArmor.equipId;
             // The loop has no break, so if an id appears on several CSV rows, every matching row
             // adds its stats.
-            for (int j = 0; j < _a.Count; j++)
+            for (int j = 0; j < armorTable.Count; j++)
             {
-                Dictionary<string, string> info = _a[j];
+                Dictionary<string, string> info = armorTable[j];
                 if (info["id"] == equipId.ToString())
                 {
                     // Each stat is scaled by its percentage bonus. Example: an hp of 100 with
@@ -82,9 +82,9 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
         if (hero.equipedMasterHand != null && hero.equipedMasterHand.equipId != 0)
         {
             int equipId = hero.equipedMasterHand.equipId;
-            for (int j = 0; j < _b.Count; j++)
+            for (int j = 0; j < handheldTable.Count; j++)
             {
-                Dictionary<string, string> info = _b[j];
+                Dictionary<string, string> info = handheldTable[j];
                 if (info["id"] == equipId.ToString())
                 {
                     addEquipFightHp += new Number(info["hp"]) * (PersistentSingleton<SDDataManager>.Instance.getHpPerc() + 100) / 100F;
@@ -98,9 +98,9 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
         if (hero.equipedSlaveHand != null && hero.equipedSlaveHand.equipId != 0)
         {
             int equipId = hero.equipedSlaveHand.equipId;
-            for (int j = 0; j < _b.Count; j++)
+            for (int j = 0; j < handheldTable.Count; j++)
             {
-                Dictionary<string, string> info = _b[j];
+                Dictionary<string, string> info = handheldTable[j];
                 if (info["id"] == equipId.ToString())
                 {
                     addEquipFightHp += new Number(info["hp"]) * (PersistentSingleton<SDDataManager>.Instance.getHpPerc() + 100) / 100F;
@@ -116,9 +116,9 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
             // Stone1 and Stone2 are computed the same way. Two slots holding the same id count
             // that stone twice.
             int equipId = hero.equipedStone1.equipId;
-            for (int j = 0; j < _c.Count; j++)
+            for (int j = 0; j < stoneTable.Count; j++)
             {
-                Dictionary<string, string> info = _c[j];
+                Dictionary<string, string> info = stoneTable[j];
                 if (info["id"] == equipId.ToString())
                 {
                     addEquipFightHp += new Number(info["hp"] ) * (PersistentSingleton<SDDataManager>.Instance.getHpPerc() + 100) / 100F;
@@ -132,9 +132,9 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
         if (hero.equipedStone2 != null && hero.equipedStone2.equipId != 0)
         {
             int equipId = hero.equipedStone2.equipId;
-            for (int j = 0; j < _c.Count; j++)
+            for (int j = 0; j < stoneTable.Count; j++)
             {
-                Dictionary<string, string> info = _c[j];
+                Dictionary<string, string> info = stoneTable[j];
                 if (info["id"] == equipId.ToString())
                 {
                     addEquipFightHp += new Number(info["hp"]) * (PersistentSingleton<SDDataManager>.Instance.getHpPerc() + 100) / 100F;
@@ -843,36 +843,36 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
         // array. The result is a new list, and heroesOwned keeps its order. Example: keys [3, 5,
         // 4] give the order of indices 1, 2, 0. Heroes with equal keys are not guaranteed to keep
         // their original relative order.
-        List<GDEHeroData> _a = playerData.heroesOwned;
-        int[] _keyVal = new int[_a.Count];
-        int[] _newindex = new int[_a.Count];
-        for (int i = 0; i < _a.Count; i++)
+        List<GDEHeroData> heroes = playerData.heroesOwned;
+        int[] _keyVal = new int[heroes.Count];
+        int[] _newindex = new int[heroes.Count];
+        for (int i = 0; i < heroes.Count; i++)
         {
             _newindex[i] = i;
         }
-        for (int i = 0; i < _a.Count; i++)
+        for (int i = 0; i < heroes.Count; i++)
         {
-            _keyVal[i] = _a[i].lv + _a[i].starNumUpgradeTimes;
+            _keyVal[i] = heroes[i].lv + heroes[i].starNumUpgradeTimes;
         }
         // 对数组进行排序
-        for (int i = 0; i < _a.Count; i++)
+        for (int i = 0; i < heroes.Count; i++)
         {
-            for (int j = i + 1; j < _a.Count; j++)
+            for (int j = i + 1; j < heroes.Count; j++)
             {
                 if (_keyVal[i] < _keyVal[j])
                 {
-                    int count = _keyVal[i];
+                    int swapKey = _keyVal[i];
                     _keyVal[i] = _keyVal[j];
-                    _keyVal[j] = count;
-                    int count2 = _newindex[i];
+                    _keyVal[j] = swapKey;
+                    int swapIndex = _newindex[i];
                     _newindex[i] = _newindex[j];
-                    _newindex[j] = count2;
+                    _newindex[j] = swapIndex;
                 }
             }
         }
-        for (int i = 0; i < _a.Count; i++)
+        for (int i = 0; i < heroes.Count; i++)
         {
-            sortList.Add(_a[_newindex[i]]);
+            sortList.Add(heroes[_newindex[i]]);
         }
         return sortList;
     }
@@ -969,42 +969,42 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
     {
         // This is the same descending swap sort as GetHeroOwnedByLevel, but keyed on the computed
         // power. Computing the keys runs getHeroWithEquipFightForce once per hero.
-        List<GDEHeroData> _a = playerData.heroesOwned;
-        List<GDEHeroData> _b = new List<GDEHeroData>();
-        Number[] _keyVal = new Number[_a.Count];
-        int[] _newindex = new int[_a.Count];
+        List<GDEHeroData> heroes = playerData.heroesOwned;
+        List<GDEHeroData> sortList = new List<GDEHeroData>();
+        Number[] _keyVal = new Number[heroes.Count];
+        int[] _newindex = new int[heroes.Count];
 
-        for (int i = 0; i < _a.Count; i++)
+        for (int i = 0; i < heroes.Count; i++)
         {
             _newindex[i] = i;
         }
-        for (int i = 0; i < _a.Count; i++)
+        for (int i = 0; i < heroes.Count; i++)
         {
             //注意：这里的战斗力是勇士的战斗力数值
-            _keyVal[i] = getHeroWithEquipFightForce(_a[i].hashCode);
+            _keyVal[i] = getHeroWithEquipFightForce(heroes[i].hashCode);
         }
 
         // 对数组进行排序
-        for (int i = 0; i < _a.Count; i++)
+        for (int i = 0; i < heroes.Count; i++)
         {
-            for (int j = i + 1; j < _a.Count; j++)
+            for (int j = i + 1; j < heroes.Count; j++)
             {
                 if (_keyVal[i] < _keyVal[j])
                 {
-                    Number count = _keyVal[i];
+                    Number swapKey = _keyVal[i];
                     _keyVal[i] = _keyVal[j];
-                    _keyVal[j] = count;
-                    int count2 = _newindex[i];
+                    _keyVal[j] = swapKey;
+                    int swapIndex = _newindex[i];
                     _newindex[i] = _newindex[j];
-                    _newindex[j] = count2;
+                    _newindex[j] = swapIndex;
                 }
             }
         }
-        for (int i = 0; i < _a.Count; i++)
+        for (int i = 0; i < heroes.Count; i++)
         {
-            _b.Add(_a[_newindex[i]]);
+            sortList.Add(heroes[_newindex[i]]);
         }
-        return _b;
+        return sortList;
     }
 
     //通过hashcode获取勇士
@@ -1063,12 +1063,12 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
     {
         // Returns lv + starNumUpgradeTimes, or 0 when the hero is not owned.
         int level = 0;
-        List<GDEHeroData> _a = playerData.heroesOwned;
-        foreach (GDEHeroData np in _a)
+        List<GDEHeroData> heroes = playerData.heroesOwned;
+        foreach (GDEHeroData hero in heroes)
         {
-            if (np.hashCode == hashcode)
+            if (hero.hashCode == hashcode)
             {
-                level = np.lv + np.starNumUpgradeTimes;
+                level = hero.lv + hero.starNumUpgradeTimes;
                 break;
             }
         }
@@ -1080,13 +1080,13 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
     /// </summary>
     public int GetHeroState(int hashcode)
     {
-        List<GDEHeroData> _a = playerData.heroesOwned;
+        List<GDEHeroData> heroes = playerData.heroesOwned;
         int state = 0;
-        foreach (GDEHeroData np in _a)
+        foreach (GDEHeroData hero in heroes)
         {
-            if (np.hashCode == hashcode)
+            if (hero.hashCode == hashcode)
             {
-                state = np.state;
+                state = hero.state;
                 break;
             }
         }
