@@ -11,61 +11,61 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager> {
 		// Tables load one per step with a pause of READ_CSV_TIME between them, so the work is
 		// spread over several frames instead of stalling one. The results are cached in fields
 		// that the lazy readers check before reading again.
-		dataListResult1 = ReadDataFromCSV("achievement");
+		achievementTable = ReadDataFromCSV("achievement");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult2 = ReadDataFromCSV("armor");
+		armorTable = ReadDataFromCSV("armor");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult3 = ReadDataFromCSV("decoration");
+		decorationTable = ReadDataFromCSV("decoration");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult4 = ReadDataFromCSV("enemy");
+		enemyTable = ReadDataFromCSV("enemy");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult5 = ReadDataFromCSV("femaleHeadOffset");
+		femaleHeadOffsetTable = ReadDataFromCSV("femaleHeadOffset");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult6 = ReadDataFromCSV("femaleNames");
+		femaleNamesTable = ReadDataFromCSV("femaleNames");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult7 = ReadDataFromCSV("forgeLvUp");
+		forgeLvUpTable = ReadDataFromCSV("forgeLvUp");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult8 = ReadDataFromCSV("forgeMaterial");
+		forgeMaterialTable = ReadDataFromCSV("forgeMaterial");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult9 = ReadDataFromCSV("handheld");
+		handheldTable = ReadDataFromCSV("handheld");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult10 = ReadDataFromCSV("maleHeadOffset");
+		maleHeadOffsetTable = ReadDataFromCSV("maleHeadOffset");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult11 = ReadDataFromCSV("maleNames");
+		maleNamesTable = ReadDataFromCSV("maleNames");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult12 = ReadDataFromCSV("material");
+		materialTable = ReadDataFromCSV("material");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult13 = ReadDataFromCSV("knightLvUp");
+		knightLvUpTable = ReadDataFromCSV("knightLvUp");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult14 = ReadDataFromCSV("potion");
+		potionTable = ReadDataFromCSV("potion");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult15 = ReadDataFromCSV("relic");
+		relicTable = ReadDataFromCSV("relic");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult16 = ReadDataFromCSV("stone");
+		stoneTable = ReadDataFromCSV("stone");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult17 = ReadDataFromCSV("target");
+		targetTable = ReadDataFromCSV("target");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult18 = ReadAnimDataFromCSV("enemyAnim");
+		enemyAnimTable = ReadAnimDataFromCSV("enemyAnim");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult20 = ReadAnimDataFromCSV("knightAnim0");
+		knightAnim0Table = ReadAnimDataFromCSV("knightAnim0");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult21 = ReadAnimDataFromCSV("knightAnim1");
+		knightAnim1Table = ReadAnimDataFromCSV("knightAnim1");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult22 = ReadAnimDataFromCSV("knightAnim2");
+		knightAnim2Table = ReadAnimDataFromCSV("knightAnim2");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult23 = ReadAnimDataFromCSV("knightAnim3");
+		knightAnim3Table = ReadAnimDataFromCSV("knightAnim3");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult24 = ReadAnimDataFromCSV("knightAnim4");
+		knightAnim4Table = ReadAnimDataFromCSV("knightAnim4");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult25 = ReadAnimDataFromCSV("knightAnim5");
+		knightAnim5Table = ReadAnimDataFromCSV("knightAnim5");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult26 = ReadAnimDataFromCSV("knightAnim6");
+		knightAnim6Table = ReadAnimDataFromCSV("knightAnim6");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult27 = ReadAnimDataFromCSV("knightAnim7");
+		knightAnim7Table = ReadAnimDataFromCSV("knightAnim7");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult28 = ReadAnimDataFromCSV("knightAnim8");
+		knightAnim8Table = ReadAnimDataFromCSV("knightAnim8");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
-		dataListResult29 = ReadDataFromCSV("mainTarget");
+		mainTargetTable = ReadDataFromCSV("mainTarget");
 		yield return new WaitForSeconds(SDConstants.READ_CSV_TIME);
 	}
 
@@ -76,55 +76,55 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager> {
 	/// </summary>
 	public List<Dictionary<string, string>> ReadAnimFromCSV(string filename){
 		if (filename == "enemyAnim") {
-			if (dataListResult18 == null) {
-				dataListResult18 = ReadAnimDataFromCSV("enemyAnim");
+			if (enemyAnimTable == null) {
+				enemyAnimTable = ReadAnimDataFromCSV("enemyAnim");
 			}
-			return dataListResult18;
+			return enemyAnimTable;
 		} else if (filename == "knightAnim0") {
-			if (dataListResult20 == null) {
-				dataListResult20 = ReadAnimDataFromCSV("knightAnim0");
+			if (knightAnim0Table == null) {
+				knightAnim0Table = ReadAnimDataFromCSV("knightAnim0");
 			}
-			return dataListResult20;
+			return knightAnim0Table;
 		} else if (filename == "knightAnim1") {
-			if (dataListResult21 == null) {
-				dataListResult21 = ReadAnimDataFromCSV("knightAnim1");
+			if (knightAnim1Table == null) {
+				knightAnim1Table = ReadAnimDataFromCSV("knightAnim1");
 			}
-			return dataListResult21;
+			return knightAnim1Table;
 		} else if (filename == "knightAnim2") {
-			if (dataListResult22 == null) {
-				dataListResult22 = ReadAnimDataFromCSV("knightAnim2");
+			if (knightAnim2Table == null) {
+				knightAnim2Table = ReadAnimDataFromCSV("knightAnim2");
 			}
-			return dataListResult22;
+			return knightAnim2Table;
 		} else if (filename == "knightAnim3") {
-			if (dataListResult23 == null) {
-				dataListResult23 = ReadAnimDataFromCSV("knightAnim3");
+			if (knightAnim3Table == null) {
+				knightAnim3Table = ReadAnimDataFromCSV("knightAnim3");
 			}
-			return dataListResult23;
+			return knightAnim3Table;
 		} else if (filename == "knightAnim4") {
-			if (dataListResult24 == null) {
-				dataListResult24 = ReadAnimDataFromCSV("knightAnim4");
+			if (knightAnim4Table == null) {
+				knightAnim4Table = ReadAnimDataFromCSV("knightAnim4");
 			}
-			return dataListResult24;
+			return knightAnim4Table;
 		} else if (filename == "knightAnim5") {
-			if (dataListResult25 == null) {
-				dataListResult25 = ReadAnimDataFromCSV("knightAnim5");
+			if (knightAnim5Table == null) {
+				knightAnim5Table = ReadAnimDataFromCSV("knightAnim5");
 			}
-			return dataListResult25;
+			return knightAnim5Table;
 		} else if (filename == "knightAnim6") {
-			if (dataListResult26 == null) {
-				dataListResult26 = ReadAnimDataFromCSV("knightAnim6");
+			if (knightAnim6Table == null) {
+				knightAnim6Table = ReadAnimDataFromCSV("knightAnim6");
 			}
-			return dataListResult26;
+			return knightAnim6Table;
 		} else if (filename == "knightAnim7") {
-			if (dataListResult27 == null) {
-				dataListResult27 = ReadAnimDataFromCSV("knightAnim7");
+			if (knightAnim7Table == null) {
+				knightAnim7Table = ReadAnimDataFromCSV("knightAnim7");
 			}
-			return dataListResult27;
+			return knightAnim7Table;
 		} else if (filename == "knightAnim8") {
-			if (dataListResult28 == null) {
-				dataListResult28 = ReadAnimDataFromCSV("knightAnim8");
+			if (knightAnim8Table == null) {
+				knightAnim8Table = ReadAnimDataFromCSV("knightAnim8");
 			}
-			return dataListResult28;
+			return knightAnim8Table;
 		} else {
 			return ReadAnimDataFromCSV(filename);
 		}

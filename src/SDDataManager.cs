@@ -16,34 +16,34 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
 
     public SDBasicProperty _hero;
 
-    private List<Dictionary<string, string>> dataListResult1;
-    private List<Dictionary<string, string>> dataListResult2;
-    private List<Dictionary<string, string>> dataListResult3;
-    private List<Dictionary<string, string>> dataListResult4;
-    private List<Dictionary<string, string>> dataListResult5;
-    private List<Dictionary<string, string>> dataListResult6;
-    private List<Dictionary<string, string>> dataListResult7;
-    private List<Dictionary<string, string>> dataListResult8;
-    private List<Dictionary<string, string>> dataListResult9;
-    private List<Dictionary<string, string>> dataListResult10;
-    private List<Dictionary<string, string>> dataListResult11;
-    private List<Dictionary<string, string>> dataListResult12;
-    private List<Dictionary<string, string>> dataListResult13;
-    private List<Dictionary<string, string>> dataListResult14;
-    private List<Dictionary<string, string>> dataListResult15;
-    private List<Dictionary<string, string>> dataListResult16;
-    private List<Dictionary<string, string>> dataListResult17;
-    private List<Dictionary<string, string>> dataListResult18;
-    private List<Dictionary<string, string>> dataListResult20;
-    private List<Dictionary<string, string>> dataListResult21;
-    private List<Dictionary<string, string>> dataListResult22;
-    private List<Dictionary<string, string>> dataListResult23;
-    private List<Dictionary<string, string>> dataListResult24;
-    private List<Dictionary<string, string>> dataListResult25;
-    private List<Dictionary<string, string>> dataListResult26;
-    private List<Dictionary<string, string>> dataListResult27;
-    private List<Dictionary<string, string>> dataListResult28;
-    private List<Dictionary<string, string>> dataListResult29;
+    private List<Dictionary<string, string>> achievementTable;
+    private List<Dictionary<string, string>> armorTable;
+    private List<Dictionary<string, string>> decorationTable;
+    private List<Dictionary<string, string>> enemyTable;
+    private List<Dictionary<string, string>> femaleHeadOffsetTable;
+    private List<Dictionary<string, string>> femaleNamesTable;
+    private List<Dictionary<string, string>> forgeLvUpTable;
+    private List<Dictionary<string, string>> forgeMaterialTable;
+    private List<Dictionary<string, string>> handheldTable;
+    private List<Dictionary<string, string>> maleHeadOffsetTable;
+    private List<Dictionary<string, string>> maleNamesTable;
+    private List<Dictionary<string, string>> materialTable;
+    private List<Dictionary<string, string>> knightLvUpTable;
+    private List<Dictionary<string, string>> potionTable;
+    private List<Dictionary<string, string>> relicTable;
+    private List<Dictionary<string, string>> stoneTable;
+    private List<Dictionary<string, string>> targetTable;
+    private List<Dictionary<string, string>> enemyAnimTable;
+    private List<Dictionary<string, string>> knightAnim0Table;
+    private List<Dictionary<string, string>> knightAnim1Table;
+    private List<Dictionary<string, string>> knightAnim2Table;
+    private List<Dictionary<string, string>> knightAnim3Table;
+    private List<Dictionary<string, string>> knightAnim4Table;
+    private List<Dictionary<string, string>> knightAnim5Table;
+    private List<Dictionary<string, string>> knightAnim6Table;
+    private List<Dictionary<string, string>> knightAnim7Table;
+    private List<Dictionary<string, string>> knightAnim8Table;
+    private List<Dictionary<string, string>> mainTargetTable;
     private List<Dictionary<string, string>> femaleNamesDatas;
     private List<Dictionary<string, string>> maleNamesDatas;
 
@@ -792,93 +792,93 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
         // it changes it for every later caller.
         if (filename == "achievement")
         {
-            if (dataListResult1 == null) dataListResult1 = ReadDataFromCSV("achievement");
-            return dataListResult1;
+            if (achievementTable == null) achievementTable = ReadDataFromCSV("achievement");
+            return achievementTable;
         }
         else if (filename == "armor")
         {
-            if (dataListResult2 == null) dataListResult2 = ReadDataFromCSV("armor");
-            return dataListResult2;
+            if (armorTable == null) armorTable = ReadDataFromCSV("armor");
+            return armorTable;
         }
         else if (filename == "decoration")
         {
-            if (dataListResult3 == null) dataListResult3 = ReadDataFromCSV("decoration");
-            return dataListResult3;
+            if (decorationTable == null) decorationTable = ReadDataFromCSV("decoration");
+            return decorationTable;
         }
         else if (filename == "enemy")
         {
-            if (dataListResult4 == null) dataListResult4 = ReadDataFromCSV("enemy");
-            return dataListResult4;
+            if (enemyTable == null) enemyTable = ReadDataFromCSV("enemy");
+            return enemyTable;
         }
         else if (filename == "femaleHeadOffset")
         {
-            if (dataListResult5 == null) dataListResult5 = ReadDataFromCSV("femaleHeadOffset");
-            return dataListResult5;
+            if (femaleHeadOffsetTable == null) femaleHeadOffsetTable = ReadDataFromCSV("femaleHeadOffset");
+            return femaleHeadOffsetTable;
         }
         else if (filename == "femaleNames")
         {
-            if (dataListResult6 == null) dataListResult6 = ReadDataFromCSV("femaleNames");
-            return dataListResult6;
+            if (femaleNamesTable == null) femaleNamesTable = ReadDataFromCSV("femaleNames");
+            return femaleNamesTable;
         }
         else if (filename == "forgeLvUp")
         {
-            if (dataListResult7 == null) dataListResult7 = ReadDataFromCSV("forgeLvUp");
-            return dataListResult7;
+            if (forgeLvUpTable == null) forgeLvUpTable = ReadDataFromCSV("forgeLvUp");
+            return forgeLvUpTable;
         }
         else if (filename == "forgeMaterial")
         {
-            if (dataListResult8 == null) dataListResult8 = ReadDataFromCSV("forgeMaterial");
-            return dataListResult8;
+            if (forgeMaterialTable == null) forgeMaterialTable = ReadDataFromCSV("forgeMaterial");
+            return forgeMaterialTable;
         }
         else if (filename == "handheld")
         {
-            if (dataListResult9 == null) dataListResult9 = ReadDataFromCSV("handheld");
-            return dataListResult9;
+            if (handheldTable == null) handheldTable = ReadDataFromCSV("handheld");
+            return handheldTable;
         }
         else if (filename == "maleHeadOffset")
         {
-            if (dataListResult10 == null) dataListResult10 = ReadDataFromCSV("maleHeadOffset");
-            return dataListResult10;
+            if (maleHeadOffsetTable == null) maleHeadOffsetTable = ReadDataFromCSV("maleHeadOffset");
+            return maleHeadOffsetTable;
         }
         else if (filename == "maleNames")
         {
-            if (dataListResult11 == null) dataListResult11 = ReadDataFromCSV("maleNames");
-            return dataListResult11;
+            if (maleNamesTable == null) maleNamesTable = ReadDataFromCSV("maleNames");
+            return maleNamesTable;
         }
         else if (filename == "material")
         {
-            if (dataListResult12 == null) dataListResult12 = ReadDataFromCSV("material");
-            return dataListResult12;
+            if (materialTable == null) materialTable = ReadDataFromCSV("material");
+            return materialTable;
         }
         else if (filename == "knightLvUp")
         {
-            if (dataListResult13 == null) dataListResult13 = ReadDataFromCSV("knightLvUp");
-            return dataListResult13;
+            if (knightLvUpTable == null) knightLvUpTable = ReadDataFromCSV("knightLvUp");
+            return knightLvUpTable;
         }
         else if (filename == "potion")
         {
-            if (dataListResult14 == null) dataListResult14 = ReadDataFromCSV("potion");
-            return dataListResult14;
+            if (potionTable == null) potionTable = ReadDataFromCSV("potion");
+            return potionTable;
         }
         else if (filename == "relic")
         {
-            if (dataListResult15 == null) dataListResult15 = ReadDataFromCSV("relic");
-            return dataListResult15;
+            if (relicTable == null) relicTable = ReadDataFromCSV("relic");
+            return relicTable;
         }
         else if (filename == "stone")
         {
-            if (dataListResult16 == null) dataListResult16 = ReadDataFromCSV("stone");
-            return dataListResult16;
+            if (stoneTable == null) stoneTable = ReadDataFromCSV("stone");
+            return stoneTable;
         }
         else if (filename == "target")
         {
-            if (dataListResult17 == null) dataListResult17 = ReadDataFromCSV("target");
-            return dataListResult17;
+            if (targetTable == null) targetTable = ReadDataFromCSV("target");
+            return targetTable;
         }
         else if (filename == "mainTarget")
         {
-            if (dataListResult29 == null) dataListResult29 = ReadDataFromCSV("mainTarget");
-            return dataListResult29;
+            if (mainTargetTable == null) mainTargetTable = ReadDataFromCSV("mainTarget");
+            return mainTargetTable;
         }
         return ReadDataFromCSV(filename);
     }
