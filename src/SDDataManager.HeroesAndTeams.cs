@@ -51,11 +51,11 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
         Number addEquipFightMgDamage = Number.Zero;
 
         //直接读取表格
-        List<Dictionary<string, string>> armorTable = PersistentSingleton<SDDataManager>.Instance.ReadFromCSV("armor");
+        List<Dictionary<string, string>> armorRows = PersistentSingleton<SDDataManager>.Instance.ReadFromCSV("armor");
         // Both hand slots look up the "handheld" table, and both stone slots look up the "stone"
         // table.
-        List<Dictionary<string, string>> handheldTable = PersistentSingleton<SDDataManager>.Instance.ReadFromCSV("handheld");
-        List<Dictionary<string, string>> stoneTable = PersistentSingleton<SDDataManager>.Instance.ReadFromCSV("stone");
+        List<Dictionary<string, string>> handheldRows = PersistentSingleton<SDDataManager>.Instance.ReadFromCSV("handheld");
+        List<Dictionary<string, string>> stoneRows = PersistentSingleton<SDDataManager>.Instance.ReadFromCSV("stone");
         //检测是否装备了护甲
         if (hero.equipedArmor != null && hero.equipedArmor.equipId != 0)
         {
@@ -64,9 +64,9 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
             int equipId = hero.equipedArmor.equipId;
             // The loop has no break, so if an id appears on several CSV rows, every matching row
             // adds its stats.
-            for (int j = 0; j < armorTable.Count; j++)
+            for (int j = 0; j < armorRows.Count; j++)
             {
-                Dictionary<string, string> info = armorTable[j];
+                Dictionary<string, string> info = armorRows[j];
                 if (info["id"] == equipId.ToString())
                 {
                     // Each stat is scaled by its percentage bonus. Example: an hp of 100 with
@@ -82,9 +82,9 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
         if (hero.equipedMasterHand != null && hero.equipedMasterHand.equipId != 0)
         {
             int equipId = hero.equipedMasterHand.equipId;
-            for (int j = 0; j < handheldTable.Count; j++)
+            for (int j = 0; j < handheldRows.Count; j++)
             {
-                Dictionary<string, string> info = handheldTable[j];
+                Dictionary<string, string> info = handheldRows[j];
                 if (info["id"] == equipId.ToString())
                 {
                     addEquipFightHp += new Number(info["hp"]) * (PersistentSingleton<SDDataManager>.Instance.getHpPerc() + 100) / 100F;
@@ -98,9 +98,9 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
         if (hero.equipedSlaveHand != null && hero.equipedSlaveHand.equipId != 0)
         {
             int equipId = hero.equipedSlaveHand.equipId;
-            for (int j = 0; j < handheldTable.Count; j++)
+            for (int j = 0; j < handheldRows.Count; j++)
             {
-                Dictionary<string, string> info = handheldTable[j];
+                Dictionary<string, string> info = handheldRows[j];
                 if (info["id"] == equipId.ToString())
                 {
                     addEquipFightHp += new Number(info["hp"]) * (PersistentSingleton<SDDataManager>.Instance.getHpPerc() + 100) / 100F;
@@ -116,9 +116,9 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
             // Stone1 and Stone2 are computed the same way. Two slots holding the same id count
             // that stone twice.
             int equipId = hero.equipedStone1.equipId;
-            for (int j = 0; j < stoneTable.Count; j++)
+            for (int j = 0; j < stoneRows.Count; j++)
             {
-                Dictionary<string, string> info = stoneTable[j];
+                Dictionary<string, string> info = stoneRows[j];
                 if (info["id"] == equipId.ToString())
                 {
                     addEquipFightHp += new Number(info["hp"] ) * (PersistentSingleton<SDDataManager>.Instance.getHpPerc() + 100) / 100F;
@@ -132,9 +132,9 @@ public partial class SDDataManager : PersistentSingleton<SDDataManager>
         if (hero.equipedStone2 != null && hero.equipedStone2.equipId != 0)
         {
             int equipId = hero.equipedStone2.equipId;
-            for (int j = 0; j < stoneTable.Count; j++)
+            for (int j = 0; j < stoneRows.Count; j++)
             {
-                Dictionary<string, string> info = stoneTable[j];
+                Dictionary<string, string> info = stoneRows[j];
                 if (info["id"] == equipId.ToString())
                 {
                     addEquipFightHp += new Number(info["hp"]) * (PersistentSingleton<SDDataManager>.Instance.getHpPerc() + 100) / 100F;
