@@ -453,14 +453,14 @@ public class RTLeanCloudManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Signs up a LeanCloud user whose username and email are both the game-center id, with a fixed
+    /// Signs up a LeanCloud user whose username and email are both the game-center id, with a random
     /// password.
     /// </summary>
     public void registerUser()
     {
         Debug.Log("registerUser");
         string username = this.getUserUniqId();
-        string password = "leancloud";
+        string password = System.Guid.NewGuid().ToString("N");
         string email = this.getUserUniqId();
         AVUser user = new AVUser();
         user.Username = username;

@@ -39,7 +39,7 @@ public class RTReddotInvite : RTBasicRedDotController {
 						if(avobject!=null){
 							// Runs in the query continuation, so it only stores the count and sets
 							// a flag for Update to act on.
-							inviteNum = avobject.Get<int>("inviteCodeNum");
+							inviteNum = avobject.ContainsKey("inviteCodeNum") ? avobject.Get<int>("inviteCodeNum") : 0;
 							// 可以显示小红点了
 							showReddotFlag = true;
 						}

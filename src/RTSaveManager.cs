@@ -60,6 +60,8 @@ public class RTSaveManager : MonoBehaviour
     private bool inviteRewardAddNumSuccessFlag;
     public bool inviteOpenState;
     private bool inviteOpenDataSuccess;
+    private bool loginByPhoneSuccessFlag;
+    private bool loginByPhoneFailFlag;
     public RTBasicRedDotController redDotController;
     public RTSettingPanel settingPanel;
 
@@ -151,7 +153,7 @@ public class RTSaveManager : MonoBehaviour
                        if (t2.IsCanceled || t2.IsFaulted)
                        {
                            Debug.Log("codeException" + t2.IsCanceled + "," + t2.IsFaulted);
-                           codeHintText.gameObject.SetActive(true);
+                           loginByPhoneFailFlag = true;
                        }
                        else
                        {
@@ -159,9 +161,7 @@ public class RTSaveManager : MonoBehaviour
                            Debug.Log("dev code result:" + isRight);
 
                            SDDataManager.Instance.playerData.lastLoginPhoneNumber = phoneText.text;
-                           //登录成功
-                           checkUserLogInState();
-                           closeLoginPanel();
+                           loginByPhoneSuccessFlag = true;
                        }
                    });
 
@@ -524,6 +524,19 @@ public class RTSaveManager : MonoBehaviour
                 inviteBtn.refreshBtnState(false);
             }
         }
+        //手机登录
+        else if (loginByPhoneSuccessFlag)
+        {
+            loginByPhoneSuccessFlag = false;
+            //登录成功
+            checkUserLogInState();
+            closeLoginPanel();
+        }
+        else if (loginByPhoneFailFlag)
+        {
+            loginByPhoneFailFlag = false;
+            codeHintText.gameObject.SetActive(true);
+        }
     }
 
     public void createNoDownloadTimePopout()
@@ -603,6 +616,11 @@ public class RTSaveManager : MonoBehaviour
         gameData["gem"] = 123456;
         gameData.SaveAsync().ContinueWith(t2 =>
         {
+            if (t2.IsCanceled || t2.IsFaulted)
+            {
+                downloadDataFailFlag = true;
+                return;
+            }
             uploadDataSuccessFlag = true;
         });
 
@@ -669,6 +687,11 @@ public class RTSaveManager : MonoBehaviour
 
                             gameDataNew.SaveAsync().ContinueWith(t2 =>
                             {
+                                if (t2.IsCanceled || t2.IsFaulted)
+                                {
+                                    downloadDataFailFlag = true;
+                                    return;
+                                }
                                 uploadDataSuccessFlag = true;
                             });
                         }
@@ -691,6 +714,11 @@ public class RTSaveManager : MonoBehaviour
                                 gameData["tut_reborn_enter_congress"] = tut_reborn_enter_congress;
                                 gameData.SaveAsync().ContinueWith(t4 =>
                                 {
+                                    if (t4.IsCanceled || t4.IsFaulted)
+                                    {
+                                        downloadDataFailFlag = true;
+                                        return;
+                                    }
                                     uploadDataSuccessFlag = true;
                                 });
                             });
@@ -716,6 +744,11 @@ public class RTSaveManager : MonoBehaviour
 
                         gameDataNew.SaveAsync().ContinueWith(t5 =>
                         {
+                            if (t5.IsCanceled || t5.IsFaulted)
+                            {
+                                downloadDataFailFlag = true;
+                                return;
+                            }
                             uploadDataSuccessFlag = true;
                         });
 
@@ -855,7 +888,7 @@ public class RTSaveManager : MonoBehaviour
         Debug.Log("registerUser");
         // 注册
         var username = getUserUniqId();
-        var password = "YOUR_PASSWORD";
+        var password = Guid.NewGuid().ToString("N");
         var email = getUserUniqId();
 
         AVUser user = new AVUser();
@@ -950,13 +983,18 @@ public class RTSaveManager : MonoBehaviour
                             inviterCode = string.Empty;
                             gameData.SaveAsync().ContinueWith(t2 =>
                             {
+                                if (t2.IsCanceled || t2.IsFaulted)
+                                {
+                                    downloadDataFailFlag = true;
+                                    return;
+                                }
                                 inviteDataSuccessFlag = true;
                             });
                         }
                         else
                         {//拿到数据就保存下来，如果没有inviteCode则创建新的。
-                            inviteNum = gameData.Get<int>("inviteCodeNum");
-                            inviteRewardGetNum = gameData.Get<int>("inviteCodeGetNum");
+                            inviteNum = gameData.ContainsKey("inviteCodeNum") ? gameData.Get<int>("inviteCodeNum") : 0;
+                            inviteRewardGetNum = gameData.ContainsKey("inviteCodeGetNum") ? gameData.Get<int>("inviteCodeGetNum") : 0;
                             if (gameData.Get<string>("inviteCode") != null)
                             {
                                 myInviteCode = gameData.Get<string>("inviteCode");
@@ -978,9 +1016,16 @@ public class RTSaveManager : MonoBehaviour
                             {
                                 var inviteCode = GetRandomInviteCode();
                                 gameData["inviteCode"] = inviteCode;
+                                gameData["inviteCodeNum"] = inviteNum;
+                                gameData["inviteCodeGetNum"] = inviteRewardGetNum;
                                 myInviteCode = inviteCode;
                                 gameData.SaveAsync().ContinueWith(t6 =>
                                 {
+                                    if (t6.IsCanceled || t6.IsFaulted)
+                                    {
+                                        downloadDataFailFlag = true;
+                                        return;
+                                    }
                                     inviteDataSuccessFlag = true;
                                 });
                             }
@@ -1005,6 +1050,11 @@ public class RTSaveManager : MonoBehaviour
                         inviterCode = string.Empty;
                         gameData.SaveAsync().ContinueWith(t2 =>
                         {
+                            if (t2.IsCanceled || t2.IsFaulted)
+                            {
+                                downloadDataFailFlag = true;
+                                return;
+                            }
                             inviteDataSuccessFlag = true;
                         });
                     }
@@ -1061,6 +1111,11 @@ public class RTSaveManager : MonoBehaviour
                             gameData["inviteCodeNum"] = int.Parse(gameData["inviteCodeNum"].ToString()) + 1;
                             gameData.SaveAsync().ContinueWith(t6 =>
                             {
+                                if (t6.IsCanceled || t6.IsFaulted)
+                                {
+                                    downloadDataFailFlag = true;
+                                    return;
+                                }
                                 inviterCodeExistFlag = true;
                             });
                         }
@@ -1114,6 +1169,11 @@ public class RTSaveManager : MonoBehaviour
 
                             gameData.SaveAsync().ContinueWith(t6 =>
                             {
+                                if (t6.IsCanceled || t6.IsFaulted)
+                                {
+                                    downloadDataFailFlag = true;
+                                    return;
+                                }
                                 inviterCodeSuccessFlag = true;
                                 invitePanel.inviterCode = inviterCode;
                             });
@@ -1174,6 +1234,11 @@ public class RTSaveManager : MonoBehaviour
 
                             gameData.SaveAsync().ContinueWith(t6 =>
                             {
+                                if (t6.IsCanceled || t6.IsFaulted)
+                                {
+                                    downloadDataFailFlag = true;
+                                    return;
+                                }
                                 inviteRewardAddNumSuccessFlag = true;
                             });
                         }
@@ -1208,7 +1273,7 @@ public class RTSaveManager : MonoBehaviour
         for (int i = 0; i < 12; i++)
         {
             // 创建验证码是会使用一个随机数
-            var rand2 = SDDataManager.Rand(0, chars.Length, 1, DateTime.Now.Millisecond + i);
+            var rand2 = UnityEngine.Random.Range(0, chars.Length);
             verifyString += chars[rand2];
         }
         return verifyString;

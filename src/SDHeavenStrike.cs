@@ -35,8 +35,6 @@ public class SDHeavenStrike : SDBasicSkillController
 
         int damage = damageCaused (performer);
         Debug.Log (performer.name + " cause " + damage + " 2X damage to " + target.name);
-        // The target takes 2x inside the loop if it is still in the list, then 1x more below, so
-        // 3x in total.
         foreach (SDBattleUnit enemy in _apController._battleManager.remainingEnermyUnits) {
             if (enemy == target) {
                 enemy._hpController.getDamaged (2 * damage);
@@ -44,7 +42,6 @@ public class SDHeavenStrike : SDBasicSkillController
                 enemy._hpController.getDamaged (damage);
             }
         }
-        target._hpController.getDamaged (damage);
 
         StartCoroutine (IEWaitForEnd (performer));
     }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -36,6 +37,11 @@ public class AccountTests
 		Play.Run("scene HomeScene", "wait 0.5");
 		Assert.True(Data.GetCoin() == 500);
 		Assert.Equal(1, PlayerPrefs.GetInt("ForgeLockState", 0));
+
+		// A store that can't be written to: the upload tells the player it failed.
+		NewGameAtHomeWithCloud(Path.Combine(cloud, "gameData.json"));
+		Play.Run("tap RTSaveManager.loginBtnTapped", "tap RTSaveManager.accountSettingBtnTapped", "tap RTSaveManager.uploadBtnTapped", "tap SLPopoutController.confirmBtnTapped", "wait 0.5");
+		Assert.Contains("contentText: \"OP_FAIL\"", Play.Run("show"));
 		Play.NoErrors();
 	}
 
@@ -91,7 +97,11 @@ public class AccountTests
 			Environment.SetEnvironmentVariable("PLAYER_ID", "alice");
 			Play.NewGameAtHome();
 			string cloud = Environment.GetEnvironmentVariable("LEANCLOUD_STORE");
-			Play.Run("tap RTSaveManager.loginBtnTapped", "tap RTSaveManager.accountSettingBtnTapped", "tap RTSaveManager.inviteBtnTapped", "wait 0.5", "tap RTInvitePanel.copyBtnTapped", "tap RTInvitePanel.inviteNowBtnTapped");
+			RTSaveManager save = Object.FindObjectOfType<RTSaveManager>();
+			Assert.Equal(1001, Enumerable.Range(0, 1001).Select(i => save.GetRandomInviteCode()).Distinct().Count());
+			// Alice's record is made by an upload, before she has an invite code.
+			Play.Run("tap RTSaveManager.loginBtnTapped", "tap RTSaveManager.accountSettingBtnTapped", "tap RTSaveManager.uploadBtnTapped", "tap SLPopoutController.confirmBtnTapped", "wait 0.5",
+				"tap SLPopoutController.confirmBtnTapped", "tap RTSaveManager.inviteBtnTapped", "wait 0.5", "tap RTInvitePanel.copyBtnTapped", "tap RTInvitePanel.inviteNowBtnTapped");
 			string code = GUIUtility.systemCopyBuffer;
 			Assert.Equal(12, code.Length);
 

@@ -120,6 +120,8 @@ namespace LeanCloud
 
 		public void Add(string key, object value) { fields.Add(key, value); }
 
+		public bool ContainsKey(string key) { return fields.ContainsKey(key); }
+
 		public T Get<T>(string key)
 		{
 			object v = this[key];
